@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Media;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
-using NetExtender.Drivers.VPN;
 using NetExtender.Properties;
 using NetExtender.Settings;
 namespace NetExtender;

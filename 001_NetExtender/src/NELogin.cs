@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
-using static NetExtender.DownloadForms.DownloadForm;
 
 namespace NetExtender
 {

@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using static NetExtender.NECommonUtil;
-using static ParseVpnMessage;
+using static NetExtender.ParseVpnMessage;
 
 namespace NetExtender
 {

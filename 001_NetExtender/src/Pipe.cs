@@ -195,12 +195,12 @@ namespace NetExtender{
                         ModifyPipeName(DEF_LIST_VPN_PIPE_NAME + NECommonUtil.GetOwnerString());
                         // Allows one instance, inbound only; asynchronous so the wait can be woken
                         // by either a connection or StopVpnPipe through the same event.
-                        pipeServer = new NamedPipeServerStream(DEF_LIST_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+                        pipeServer = new NamedPipeServerStream(DEF_LIST_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                     }
                     else
                     {
                         ModifyPipeName(DEF_LIST_VPN_PIPE_NAME + "PreLogon");
-                        pipeServer = new NamedPipeServerStream(DEF_LIST_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+                        pipeServer = new NamedPipeServerStream(DEF_LIST_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                     }
                 }
                 catch 

@@ -1,3 +1,4 @@
+using NetExtender;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using NetExtender;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -150,7 +151,7 @@ namespace NEUpgradeUI
                 NamedPipeServerStream  readVpnPipe = new NamedPipeServerStream(Pipe.DEF_LIST_VPN_UPGRADE_PIPE_NAME,
                                                                                             PipeDirection.In,
                                                                                             1,
-                                                                                            PipeTransmissionMode.Message,
+                                                                                            PipeTransmissionMode.Byte,
                                                                                             PipeOptions.Asynchronous);
 
                 // The completion delegate only sets the signal; the loop below does the work, so

@@ -1,4 +1,5 @@
 using NEUpgradeUI;
+using NetExtender;
 using System;
 using System.Globalization;
 using System.Net;

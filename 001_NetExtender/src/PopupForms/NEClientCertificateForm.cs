@@ -13,10 +13,6 @@ using System.Management.Instrumentation;
 using System.Management;
 using System.Linq;
 using System.Drawing.Drawing2D;
-using NetExtender.Utilities.DataTypes;
-using NetExtender.Models;
-using NetExtender.Utilities.UI;
-using NetExtender.Utilities.Core;
 
 namespace NetExtender.PopupForms
 {

@@ -1,5 +1,3 @@
-using NetExtender.Utilities.Core;
-using NetExtender.Utilities.Types;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -50,26 +48,26 @@ namespace NetExtender.PopupForms
         string m_editProfileName = "";
 
         private IContainer components = null;
-        private ClientControl.NEClientTextbox domainTextbox;
+        private NEClientTextbox domainTextbox;
         private System.Windows.Forms.Label domainLabel;
-        private ClientControl.NEClientCombobox domainCombobox;
+        private NEClientCombobox domainCombobox;
         private System.Windows.Forms.Label passwordLabel;
         private System.Windows.Forms.Label userNameLabel;
-        private ClientControl.NEClientTextbox passwordTextbox;
-        private ClientControl.NEClientTextbox userNameTextbox;
+        private NEClientTextbox passwordTextbox;
+        private NEClientTextbox userNameTextbox;
         private System.Windows.Forms.Label serverLabel;
-        private ClientControl.NEClientTextbox serverTextbox;
+        private NEClientTextbox serverTextbox;
         private System.Windows.Forms.Label nameLabel;
-        private ClientControl.NEClientTextbox nameTextbox;
-        private ClientControl.NEClientButton deleteButton;
-        private ClientControl.NEClientButton nextButton;
-        private ClientControl.NEClientTextbox protocolTextbox;
+        private NEClientTextbox nameTextbox;
+        private NEClientButton deleteButton;
+        private NEClientButton nextButton;
+        private NEClientTextbox protocolTextbox;
         private System.Windows.Forms.Label protocolLabel;
-        private ClientControl.NEClientCombobox protocolCombobox;
+        private NEClientCombobox protocolCombobox;
         private System.Windows.Forms.Label certificateLabel;
-        private ClientControl.NEClientCombobox certificateCombobox;
-        private ClientControl.NEClientTextbox certificateTextbox;
-        private ClientControl.NEClientCheckbox visibleCheckBox;
+        private NEClientCombobox certificateCombobox;
+        private NEClientTextbox certificateTextbox;
+        private NEClientCheckbox visibleCheckBox;
 
         public NEEditConnectionForm(bool alwaysOnMode)
         {
@@ -485,9 +483,9 @@ namespace NetExtender.PopupForms
         private int ErrorCallBack(MessageCallBackData.MessageData cbData)
         {
             var msgType = cbData.m_type;
-            if (msgType == MessageCallBackData.MessageType.profileError ||
-                msgType == MessageCallBackData.MessageType.profileNameExist ||
-                msgType == MessageCallBackData.MessageType.profileInvalidSaml ||
+            if (msgType == MessageCallBackData.MessageType.saveProfile ||
+                msgType == MessageCallBackData.MessageType.detectProfile ||
+                msgType == MessageCallBackData.MessageType.deleteProfile ||
                 msgType == MessageCallBackData.MessageType.proxyAuthenticate)
             {
                 var error = m_vpnResponseParser.ParseDataJson<ParseVpnMessage.vpnProfileErrorData>(cbData);
@@ -1441,26 +1439,26 @@ namespace NetExtender.PopupForms
 
         private void InitializeComponent()
         {
-            this.domainTextbox = new ClientControl.NEClientTextbox();
+            this.domainTextbox = new NEClientTextbox();
             this.domainLabel = new System.Windows.Forms.Label();
-            this.domainCombobox = new ClientControl.NEClientCombobox();
+            this.domainCombobox = new NEClientCombobox();
             this.passwordLabel = new System.Windows.Forms.Label();
             this.userNameLabel = new System.Windows.Forms.Label();
-            this.passwordTextbox = new ClientControl.NEClientTextbox();
-            this.userNameTextbox = new ClientControl.NEClientTextbox();
+            this.passwordTextbox = new NEClientTextbox();
+            this.userNameTextbox = new NEClientTextbox();
             this.serverLabel = new System.Windows.Forms.Label();
-            this.serverTextbox = new ClientControl.NEClientTextbox();
+            this.serverTextbox = new NEClientTextbox();
             this.nameLabel = new System.Windows.Forms.Label();
-            this.nameTextbox = new ClientControl.NEClientTextbox();
-            this.deleteButton = new ClientControl.NEClientButton();
-            this.nextButton = new ClientControl.NEClientButton();
-            this.protocolTextbox = new ClientControl.NEClientTextbox();
+            this.nameTextbox = new NEClientTextbox();
+            this.deleteButton = new NEClientButton();
+            this.nextButton = new NEClientButton();
+            this.protocolTextbox = new NEClientTextbox();
             this.protocolLabel = new System.Windows.Forms.Label();
-            this.protocolCombobox = new ClientControl.NEClientCombobox();
+            this.protocolCombobox = new NEClientCombobox();
             this.certificateLabel = new System.Windows.Forms.Label();
-            this.certificateCombobox = new ClientControl.NEClientCombobox();
-            this.certificateTextbox = new ClientControl.NEClientTextbox();
-            this.visibleCheckBox = new ClientControl.NEClientCheckbox();
+            this.certificateCombobox = new NEClientCombobox();
+            this.certificateTextbox = new NEClientTextbox();
+            this.visibleCheckBox = new NEClientCheckbox();
             this.SuspendLayout();
             // 
             // domainTextbox
@@ -1471,7 +1469,7 @@ namespace NetExtender.PopupForms
             this.domainTextbox.Size = new System.Drawing.Size(190, 23);
             this.domainTextbox.TabIndex = 6;
             this.domainTextbox.UserText = "";
-            this.domainTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.domainTextbox_ccKeyUpEvent);
+            this.domainTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.domainTextbox_ccKeyUpEvent);
             this.domainTextbox.Enter += new System.EventHandler(this.domainTextbox_Enter);
             this.domainTextbox.Leave += new System.EventHandler(this.domainTextbox_Leave);
             // 
@@ -1497,7 +1495,7 @@ namespace NetExtender.PopupForms
             this.domainCombobox.TabIndex = 7;
             this.domainCombobox.UserSelect = -1;
             this.domainCombobox.UserText = "Select During Login";
-            this.domainCombobox.ccSelectChangedEvent += new ClientControl.NEClientCombobox.ccSelectChangedDel(this.domainCombobox_ccSelectChangedEvent);
+            this.domainCombobox.ccSelectChangedEvent += new NEClientCombobox.ccSelectChangedDel(this.domainCombobox_ccSelectChangedEvent);
             this.domainCombobox.Enter += new System.EventHandler(this.domainCombobox_Enter);
             this.domainCombobox.Leave += new System.EventHandler(this.domainCombobox_Leave);
             // 
@@ -1533,7 +1531,7 @@ namespace NetExtender.PopupForms
             this.passwordTextbox.Size = new System.Drawing.Size(190, 23);
             this.passwordTextbox.TabIndex = 5;
             this.passwordTextbox.UserText = "";
-            this.passwordTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.passwordTextbox_ccKeyUpEvent);
+            this.passwordTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.passwordTextbox_ccKeyUpEvent);
             this.passwordTextbox.Enter += new System.EventHandler(this.passwordTextbox_Enter);
             this.passwordTextbox.Leave += new System.EventHandler(this.passwordTextbox_Leave);
             // 
@@ -1545,7 +1543,7 @@ namespace NetExtender.PopupForms
             this.userNameTextbox.Size = new System.Drawing.Size(190, 23);
             this.userNameTextbox.TabIndex = 4;
             this.userNameTextbox.UserText = "";
-            this.userNameTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
+            this.userNameTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
             this.userNameTextbox.Enter += new System.EventHandler(this.userNameTextbox_Enter);
             this.userNameTextbox.Leave += new System.EventHandler(this.userNameTextbox_Leave);
             // 
@@ -1569,8 +1567,8 @@ namespace NetExtender.PopupForms
             this.serverTextbox.Size = new System.Drawing.Size(190, 23);
             this.serverTextbox.TabIndex = 2;
             this.serverTextbox.UserText = "";
-            this.serverTextbox.ccTextEvent += new ClientControl.NEClientTextbox.ccTextChangedDel(this.callback_ccTextEvent);
-            this.serverTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.serverTextbox_ccKeyUpEvent);
+            this.serverTextbox.ccTextEvent += new NEClientTextbox.ccTextChangedDel(this.callback_ccTextEvent);
+            this.serverTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.serverTextbox_ccKeyUpEvent);
             this.serverTextbox.Enter += new System.EventHandler(this.serverTextbox_Enter);
             this.serverTextbox.Leave += new System.EventHandler(this.serverTextbox_Leave);
             // 
@@ -1594,7 +1592,7 @@ namespace NetExtender.PopupForms
             this.nameTextbox.Size = new System.Drawing.Size(190, 23);
             this.nameTextbox.TabIndex = 1;
             this.nameTextbox.UserText = "";
-            this.nameTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
+            this.nameTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
             this.nameTextbox.Enter += new System.EventHandler(this.nameTextbox_Enter);
             this.nameTextbox.Leave += new System.EventHandler(this.nameTextbox_Leave);
             // 
@@ -1606,14 +1604,14 @@ namespace NetExtender.PopupForms
             this.deleteButton.buttonEvent = true;
             this.deleteButton.buttonFocusEnable = true;
             this.deleteButton.buttonText = "Default Button";
-            this.deleteButton.buttonType = ClientControl.NEClientButton.ButtonType.normalFull;
+            this.deleteButton.buttonType = NEClientButton.ButtonType.normalFull;
             this.deleteButton.ForeColor = System.Drawing.Color.Transparent;
             this.deleteButton.Location = new System.Drawing.Point(30, 348);
             this.deleteButton.Margin = new System.Windows.Forms.Padding(0);
             this.deleteButton.Name = "deleteButton";
             this.deleteButton.Size = new System.Drawing.Size(92, 27);
             this.deleteButton.TabIndex = 19;
-            this.deleteButton.ccMouseUpEvent += new ClientControl.NEClientButton.ccBtnMouseUpDel(this.deleteButton_ccBtnEvent);
+            this.deleteButton.ccMouseUpEvent += new NEClientButton.ccBtnMouseUpDel(this.deleteButton_ccBtnEvent);
             // 
             // nextButton
             // 
@@ -1623,14 +1621,14 @@ namespace NetExtender.PopupForms
             this.nextButton.buttonEvent = true;
             this.nextButton.buttonFocusEnable = true;
             this.nextButton.buttonText = "Default Button";
-            this.nextButton.buttonType = ClientControl.NEClientButton.ButtonType.normalFull;
+            this.nextButton.buttonType = NEClientButton.ButtonType.normalFull;
             this.nextButton.ForeColor = System.Drawing.Color.Transparent;
             this.nextButton.Location = new System.Drawing.Point(379, 326);
             this.nextButton.Margin = new System.Windows.Forms.Padding(0);
             this.nextButton.Name = "nextButton";
             this.nextButton.Size = new System.Drawing.Size(92, 27);
             this.nextButton.TabIndex = 22;
-            this.nextButton.ccMouseUpEvent += new ClientControl.NEClientButton.ccBtnMouseUpDel(this.nextButton_ccBtnEvent);
+            this.nextButton.ccMouseUpEvent += new NEClientButton.ccBtnMouseUpDel(this.nextButton_ccBtnEvent);
             // 
             // protocolTextbox
             // 

@@ -6,9 +6,8 @@ using System.Drawing.Drawing2D;
 using NetExtender;
 using NetExtender.Properties;
 using NetExtender.NEBasicControl;
-using MessageCallBackData;
+using static NetExtender.MessageCallBackData;
 using QRCoder;
-using NELoggingManaged;
 
 namespace NetExtender.PopupForms
 {
@@ -30,6 +29,7 @@ namespace NetExtender.PopupForms
         /// </summary>
         static private Dictionary<MessageResponseType, Func<MessageData, int>> m_msgCB = new Dictionary<MessageResponseType, Func<MessageData, int>>();
 
+        private const int WM_LBUTTONDOWN = 0x0201;
         private const int WM_PARENTNOTIFY = 0x0210;
 
         public NEOneTimePasscodeForm()
@@ -562,8 +562,8 @@ namespace NetExtender.PopupForms
             // A click on a child control does not reach the form as WM_LBUTTONDOWN. Windows
             // reports it to the parent as WM_PARENTNOTIFY, so both messages are checked. A hidden
             // panel is never hit-tested.
-            if (m.Msg == Constant.WM_LBUTTONDOWN ||
-                (m.Msg == WM_PARENTNOTIFY && (int)m.WParam == Constant.WM_LBUTTONDOWN))
+            if (m.Msg == WM_LBUTTONDOWN ||
+                (m.Msg == WM_PARENTNOTIFY && (int)m.WParam == WM_LBUTTONDOWN))
             {
                 if (appPanel.Visible == true && appPanel.ClientRectangle.Contains(appPanel.PointToClient(Cursor.Position)) == true)
                 {
@@ -765,7 +765,7 @@ namespace NetExtender.PopupForms
         {
             this.MessageLabel = new NetExtender.NEBasicControl.NEClientLabel();
             this.passcodeLabel = new System.Windows.Forms.Label();
-            this.passcodeTextbox = new NetExtender.PopupForms.NEClientTextbox();
+            this.passcodeTextbox = new NetExtender.NEClientTextbox();
             this.tipLabel = new System.Windows.Forms.Label();
             this.picBox = new System.Windows.Forms.PictureBox();
             this.emailPanel = new System.Windows.Forms.Panel();
@@ -827,7 +827,7 @@ namespace NetExtender.PopupForms
             this.passcodeTextbox.Size = new System.Drawing.Size(190, 22);
             this.passcodeTextbox.TabIndex = 5;
             this.passcodeTextbox.UserText = "";
-            this.passcodeTextbox.ccKeyUpEvent += new NetExtender.PopupForms.NEClientTextbox.ccKeyUpDel(this.passcodeTextbox_ccKeyUpEvent);
+            this.passcodeTextbox.ccKeyUpEvent += new NetExtender.NEClientTextbox.ccKeyUpDel(this.passcodeTextbox_ccKeyUpEvent);
             this.passcodeTextbox.Enter += new System.EventHandler(this.passcodeTextbox_Enter);
             this.passcodeTextbox.Leave += new System.EventHandler(this.passcodeTextbox_Leave);
             // 
@@ -1074,7 +1074,7 @@ namespace NetExtender.PopupForms
 
         private NetExtender.NEBasicControl.NEClientLabel MessageLabel;
         private System.Windows.Forms.Label passcodeLabel;
-        private NetExtender.PopupForms.NEClientTextbox passcodeTextbox;
+        private NetExtender.NEClientTextbox passcodeTextbox;
         private System.Windows.Forms.Label tipLabel;
         private System.Windows.Forms.PictureBox picBox;
         private System.Windows.Forms.Panel emailPanel;

@@ -267,8 +267,8 @@ namespace NetExtender.PopupForms
             this.passwordLabel = new System.Windows.Forms.Label();
             this.userNameLabel = new System.Windows.Forms.Label();
             this.StaticMessage = new System.Windows.Forms.Label();
-            this.userNameTextbox = new NetExtender.PopupForms.NEClientTextbox();
-            this.passwordTextbox = new NetExtender.PopupForms.NEClientTextbox();
+            this.userNameTextbox = new NetExtender.NEClientTextbox();
+            this.passwordTextbox = new NetExtender.NEClientTextbox();
             this.SuspendLayout();
             // 
             // passwordLabel
@@ -315,7 +315,7 @@ namespace NetExtender.PopupForms
             this.userNameTextbox.Size = new System.Drawing.Size(190, 23);
             this.userNameTextbox.TabIndex = 1;
             this.userNameTextbox.UserText = "";
-            this.userNameTextbox.ccKeyUpEvent += new NetExtender.PopupForms.NEClientTextbox.ccKeyUpDel(this.userNameTextbox_ccKeyUpEvent);
+            this.userNameTextbox.ccKeyUpEvent += new NetExtender.NEClientTextbox.ccKeyUpDel(this.userNameTextbox_ccKeyUpEvent);
             this.userNameTextbox.Enter += new System.EventHandler(this.userNameTextbox_Enter);
             this.userNameTextbox.Leave += new System.EventHandler(this.userNameTextbox_Leave);
             // 
@@ -327,7 +327,7 @@ namespace NetExtender.PopupForms
             this.passwordTextbox.Size = new System.Drawing.Size(190, 23);
             this.passwordTextbox.TabIndex = 2;
             this.passwordTextbox.UserText = "";
-            this.passwordTextbox.ccKeyUpEvent += new NetExtender.PopupForms.NEClientTextbox.ccKeyUpDel(this.passwordTextbox_ccKeyUpEvent);
+            this.passwordTextbox.ccKeyUpEvent += new NetExtender.NEClientTextbox.ccKeyUpDel(this.passwordTextbox_ccKeyUpEvent);
             this.passwordTextbox.Enter += new System.EventHandler(this.passwordTextbox_Enter);
             this.passwordTextbox.Leave += new System.EventHandler(this.passwordTextbox_Leave);
             // 
@@ -343,7 +343,7 @@ namespace NetExtender.PopupForms
             this.Controls.Add(this.StaticMessage);
             this.Name = "NEProxyPasswordForm";
             this.Text = "NEProxyPasswordForm";
-            this.callBackEvent += new NetExtender.PopupForms.NEBasicPopupForm.CallBackBtnClickedDel(this.NEProxyPasswordForm_callBackEvent);
+            this.callBackEvent += new NetExtender.NEBasicPopupForm.CallBackBtnClickedDel(this.NEProxyPasswordForm_callBackEvent);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NEProxyPasswordForm_FormClosing);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.NEProxyPasswordForm_Paint);
             this.Resize += new System.EventHandler(this.NEProxyPasswordForm_Resize);

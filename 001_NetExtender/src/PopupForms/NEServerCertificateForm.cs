@@ -178,7 +178,7 @@ namespace NetExtender.PopupForms
         private void InitializeComponent()
         {
             this.InformationLabel = new System.Windows.Forms.Label();
-            this.viewButton = new NetExtender.PopupForms.NEClientButton();
+            this.viewButton = new NetExtender.NEClientButton();
             this.ThirdPic = new System.Windows.Forms.Label();
             this.informationLabel2 = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -203,14 +203,14 @@ namespace NetExtender.PopupForms
             this.viewButton.buttonEvent = true;
             this.viewButton.buttonFocusEnable = true;
             this.viewButton.buttonText = "Default Button";
-            this.viewButton.buttonType = NetExtender.PopupForms.NEClientButton.ButtonType.normalFull;
+            this.viewButton.buttonType = NetExtender.NEClientButton.ButtonType.normalFull;
             this.viewButton.ForeColor = System.Drawing.Color.Transparent;
             this.viewButton.Location = new System.Drawing.Point(9, 348);
             this.viewButton.Margin = new System.Windows.Forms.Padding(0);
             this.viewButton.Name = "viewButton";
             this.viewButton.Size = new System.Drawing.Size(92, 27);
             this.viewButton.TabIndex = 1;
-            this.viewButton.ccMouseUpEvent += new NetExtender.PopupForms.NEClientButton.ccBtnMouseUpDel(this.viewButton_ccBtnEvent);
+            this.viewButton.ccMouseUpEvent += new NetExtender.NEClientButton.ccBtnMouseUpDel(this.viewButton_ccBtnEvent);
             // 
             // ThirdPic
             // 
