@@ -2805,13 +2805,13 @@ namespace NetExtender
 
             if (m_isDropedDown)
             {
-                ConnectionTextLabel.BackColor = NECommonUtil.s_controlTranspareFullColor;
-                DropButton.BackColor = NECommonUtil.s_controlTranspareFullColor;
+                ConnectionTextLabel.BackColor = NECommonUtil.s_controlTransparentFullColor;
+                DropButton.BackColor = NECommonUtil.s_controlTransparentFullColor;
             }
             else if (m_isMouseEnter)
             {
-                ConnectionTextLabel.BackColor = NECommonUtil.s_controlTranspareFullColor;
-                DropButton.BackColor = NECommonUtil.s_controlTranspareFullColor;
+                ConnectionTextLabel.BackColor = NECommonUtil.s_controlTransparentFullColor;
+                DropButton.BackColor = NECommonUtil.s_controlTransparentFullColor;
             }
             else
             {
@@ -2868,7 +2868,7 @@ namespace NetExtender
             if (m_isEditMouseEnter)
             {
                 pen = new Pen(NECommonUtil.s_controlNormalFullColor, 1);
-                editButton.BackColor = NECommonUtil.s_controlTranspareFullColor;
+                editButton.BackColor = NECommonUtil.s_controlTransparentFullColor;
             }
             else
             {
