@@ -161,6 +161,8 @@ namespace NetExtender
 
         public MainForm(bool connectWithSession,bool backgournd=false,bool runScript=false,bool netlogon=false)
         {
+            // MainForm_Move reads it, and the window may move while it is being built.
+            s_transparentForm = new NETransparentForm();
             InitializeComponent();
             NETraceLogs.Write(NETraceLogs.LogLevel.Debug, NETraceLogs.FormType.NEMain, "Main form is initializing");
             Icon = NetExtender.Properties.Resources.logo_light;
@@ -204,7 +206,6 @@ namespace NetExtender
             SetRunScrpit(runScript);
             neLogin.SetConnectWithSession(m_connectWithSession);
             InitMessageCallBack();
-            s_transparentForm = new NETransparentForm();
             m_pageDictionary = new Dictionary<ControlEventArgs.ControlType, UserControl>();
             m_pageShowStatus = new Dictionary<UserControl, bool>();
             m_controlPanelLocationSmall = new Dictionary<Control, Point>();
