@@ -165,7 +165,7 @@ namespace NEUpgradeUI
             }
             catch
             {
-                BeginInvoke(new Action<string>(ErrorStatus), currentErrors["cannotclose"]);
+                ErrorStatus("cannotclose");
                 return false;
             }
             return true;
@@ -322,7 +322,7 @@ namespace NEUpgradeUI
 
             // String.Replace swaps every occurrence of the name in the full path, not only the
             // file name.
-            string clientPath = Process.GetCurrentProcess().MainModule.FileName.Replace(NECommonUtil.UPGRADEUINAME_STR, NECommonUtil.CLIENTEXENAME_STR);
+            string clientPath = Application.ExecutablePath.Replace(NECommonUtil.UPGRADEUINAME_STR, NECommonUtil.CLIENTEXENAME_STR);
             var process = System.Diagnostics.Process.Start(clientPath);
             // Waits up to 10 seconds for the client to go idle, then 2 more seconds before the
             // saved data is sent to it.
