@@ -82,8 +82,6 @@ namespace NetExtender.Settings
 
         /// <summary>
         /// An unchanged value sends nothing, so pages that report a value on refill cause no save.
-        /// After saving, the settings are queried again: the reply refills every page and
-        /// MainForm's copy (NEProperties.GetCurrentProperties) with what the service now holds.
         /// </summary>
         private void Save(Action<PropertyArgs> change)
         {
@@ -101,7 +99,6 @@ namespace NetExtender.Settings
 
             MessageHandler vpnMsgHandler = MessageHandler.Instance;
             vpnMsgHandler.GenerateSavePropertiesMsg(JsonConvert.SerializeObject(args)).SendVpnMessage(3000);
-            vpnMsgHandler.GenerateQueryPropertiesMsg().SendVpnMessage(3000);
         }
     }
 }
