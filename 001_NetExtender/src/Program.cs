@@ -28,7 +28,10 @@ namespace NetExtender
         [STAThread]
         static void Main(string[] args)
         {
-
+            // An error that escapes is logged, shown as ApplicationError and ends the process.
+            Application.ThreadException += GlobalThreadExceptionHandler;
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            AppDomain.CurrentDomain.UnhandledException += GlobalUnhandledExceptionHandler;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
@@ -95,8 +98,8 @@ namespace NetExtender
                         errorForm.HideCancelButton = true;
                         Application.Run(errorForm);
                         Environment.Exit(0);
+                        return;
                     }
-                    return;
                 }
             }
             else
