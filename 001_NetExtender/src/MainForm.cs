@@ -2217,7 +2217,7 @@ namespace NetExtender
             // titleLabel
             // 
             this.titleLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold);
-            this.titleLabel.ForeColor = System.Drawing.Color.Transparent;
+            this.titleLabel.ForeColor = System.Drawing.Color.White;
             this.titleLabel.Location = new System.Drawing.Point(73, 20);
             this.titleLabel.Margin = new System.Windows.Forms.Padding(3, 20, 3, 0);
             this.titleLabel.Name = "titleLabel";

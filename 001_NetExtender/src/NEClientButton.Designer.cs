@@ -62,7 +62,7 @@ namespace NetExtender
             this.m_ccBtn.AutoSize = true;
             this.m_ccBtn.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_ccBtn.Font = new System.Drawing.Font("Nunito", 13.5F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.m_ccBtn.ForeColor = System.Drawing.Color.Transparent;
+            this.m_ccBtn.ForeColor = System.Drawing.Color.White;
             this.m_ccBtn.Location = new System.Drawing.Point(3, 0);
             this.m_ccBtn.Margin = new System.Windows.Forms.Padding(3, 0, 0, 0);
             this.m_ccBtn.Name = "m_ccBtn";
