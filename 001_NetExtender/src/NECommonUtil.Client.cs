@@ -171,11 +171,12 @@ namespace NetExtender
         }
 
         /// <summary>
-        /// True when the file exists and is a reparse point (junction or symbolic link).
+        /// True when the file is a reparse point (junction or symbolic link) or does not exist:
+        /// a missing file reports every attribute, as on Windows, so the log export skips it.
         /// </summary>
         public static bool IsJunctionFile(string path)
         {
-            return File.Exists(path) && (File.GetAttributes(path) & FileAttributes.ReparsePoint) != 0;
+            return (new FileInfo(path).Attributes & FileAttributes.ReparsePoint) != 0;
         }
 
         /// <summary>

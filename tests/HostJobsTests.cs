@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NetExtender.Tests
+{
+    /// <summary>
+    /// Issue 7's jobs that reach a Windows host program (the stand-ins in stubs/bin, put first on
+    /// PATH here as the start command does), run through the pages that start them.
+    /// </summary>
+    public class HostJobsTests
+    {
+        static HostJobsTests()
+        {
+            string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/bin"));
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            NETraceLogs.Init();
+        }
+
+        /// <summary>Gives the page a window handle and the UI context the client runs its pages in.</summary>
+        internal static T Open<T>(T page) where T : Control
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            _ = page.Handle;
+            return page;
+        }
+
+        internal static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
+
+        /// <summary>Runs the message loop until done holds, at most ms milliseconds.</summary>
+        internal static void Pump(Func<bool> done, int ms)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); !done() && DateTime.Now < end; Thread.Sleep(1))
+            {
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>A click on the button: raises its ccMouseUpEvent as its mouse-up handler does.</summary>
+        private static void Click(NEClientButton button)
+        {
+            ((Delegate)typeof(NEClientButton).GetField("ccMouseUpEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button)).DynamicInvoke(button, EventArgs.Empty);
+        }
+
+        /// <summary>The file's text from byte at on, read beside its writer.</summary>
+        private static string Text(string path, long at = 0)
+        {
+            using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                file.Position = at;
+                return new StreamReader(file, Encoding.ASCII).ReadToEnd();
+            }
+        }
+
+        [Fact]
+        public void DiagnosticsPingShowsTheEchoRepliesInThePage()
+        {
+            NEDiagnosticsForm page = Open(new NEDiagnosticsForm());
+            NEClientTextbox host = Find<NEClientTextbox>(page, "hostTextbox");
+            host.UserText = "127.0.0.1";
+            Click(Find<NEClientButton>(page, "enterButton"));
+            Assert.False(host.Enabled);
+            Pump(() => host.Enabled, 30000);
+            Assert.Contains("bytes from 127.0.0.1", Find<Control>(page, "resultLabel").Text);
+        }
+
+        [Fact]
+        public void DiagnosticsIpconfigPageShowsTheAddressesThenTheRouteTable()
+        {
+            NEDiagnosticsForm page = Open(new NEDiagnosticsForm());
+            page.CommonDisplayPage(LabelEventArgs.ControlType.ipconfig);
+            Pump(() => Find<NEClientButton>(page, "enterButton").Enabled, 30000);
+            string text = Find<Control>(page, "resultLabel").Text;
+            // The page may drop the first line: output can arrive before it marks itself running.
+            Assert.True(text.Contains("127.0.0.1"), text);
+            Assert.True(text.IndexOf("Route Table") > text.IndexOf("127.0.0.1"), text);
+        }
+
+        [Fact]
+        public void LogsExportZipsTheGuiLogIntoDownloads()
+        {
+            string downloads = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads");
+            string[] before = Directory.GetFiles(downloads, "NetExtender-*.zip");
+            NELogs page = Open(new NELogs());
+            Click(Find<NEClientButton>(page, "exportLogsButton"));
+            // The zip is the export's result; the shell step after it (opening Downloads) has no
+            // desktop here. The zip is complete once its writer lets it be opened.
+            Func<string> zip = () => Directory.GetFiles(downloads, "NetExtender-*.zip").Except(before).SingleOrDefault();
+            Pump(() => { try { return Text(zip()) != null; } catch (Exception) { return false; } }, 60000);
+            // Entry names are stored as plain text in a zip (the test project has no zip reference).
+            string names = Text(zip());
+            Assert.Contains(Path.GetFileName(NECommonUtil.GUI_DEBUG_PATH_STR), names);
+            Assert.Contains("routeinfo-", names);
+            File.Delete(zip());
+        }
+
+        [Fact]
+        public void ScriptsEditCreatesTheBatchFileAndOpensItInNotepad()
+        {
+            File.Delete(NECommonUtil.CONNECTED_SCRIPT_PATH_STR);
+            long at = new FileInfo(NECommonUtil.GUI_DEBUG_PATH_STR).Length;
+            Click(Find<NEClientButton>(Open(new NEScriptsForm()), "connectButton"));
+            Assert.True(File.Exists(NECommonUtil.CONNECTED_SCRIPT_PATH_STR));
+            Assert.DoesNotContain("Failed to open", Text(NECommonUtil.GUI_DEBUG_PATH_STR, at));
+        }
+    }
+}
