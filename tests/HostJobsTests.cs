@@ -76,7 +76,6 @@ namespace NetExtender.Tests
             page.CommonDisplayPage(LabelEventArgs.ControlType.ipconfig);
             Pump(() => Find<NEClientButton>(page, "enterButton").Enabled, 30000);
             string text = Find<Control>(page, "resultLabel").Text;
-            // The page may drop the first line: output can arrive before it marks itself running.
             Assert.True(text.Contains("127.0.0.1"), text);
             Assert.True(text.IndexOf("Route Table") > text.IndexOf("127.0.0.1"), text);
         }

@@ -970,16 +970,15 @@ namespace NetExtender
                     {
                         AppendText(e.Data);
                     };
+                    // Set before the process starts, so its first lines are not dropped. From here
+                    // a second press takes the stop path.
+                    m_running = true;
                     // Start must come before BeginOutputReadLine and BeginErrorReadLine, and the
                     // handlers must be attached before the reads begin.
                     process.Start();
                     // 开始异步接收进程的输出和错误数据
                     process.BeginOutputReadLine();
                     process.BeginErrorReadLine();
-
-                    // Set only after the process has started. From here a second press takes the
-                    // stop path.
-                    m_running = true;
                     try
                     {
                         await Task.Run(() =>
@@ -1036,8 +1035,9 @@ namespace NetExtender
                 // the run was stopped.
                 if (type == LabelEventArgs.ControlType.ipconfig && m_running)
                 {
-                    // The finished ipconfig process is disposed before process is reassigned. Only
-                    // the second one goes through the cleanup below.
+                    // The finished ipconfig process is disposed before process is reassigned, once
+                    // its last lines are read. Only the second one goes through the cleanup below.
+                    await Task.Run(() => process.WaitForExit());
                     process.Dispose();
                     process = new Process();
                     process.EnableRaisingEvents = true;
