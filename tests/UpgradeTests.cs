@@ -102,7 +102,6 @@ namespace NetExtender.Tests
             finally
             {
                 MessageHandler.Instance.RemoveMessageCallBack(MessageCallBackData.MessageResponseType.customized_data_type, callback);
-                MessageHandler.Stop();
             }
         }
 

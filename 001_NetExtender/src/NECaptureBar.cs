@@ -716,7 +716,13 @@ namespace NetExtender
             e.ToolTipSize = this.m_size;
 
             //获取窗体的句柄
-            IntPtr HanldeCode = (IntPtr)typeof(ToolTip).GetProperty("Handle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+            // Mono's ToolTip has no such property, and there is no drop shadow to clear.
+            object handle = typeof(ToolTip).GetProperty("Handle", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(this);
+            if (handle == null)
+            {
+                return;
+            }
+            IntPtr HanldeCode = (IntPtr)handle;
 
             //获取窗口的样式
             int Style = GetClassLong(HanldeCode, NEToolTip.GCL_STYLE);

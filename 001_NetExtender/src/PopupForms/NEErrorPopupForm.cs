@@ -43,7 +43,11 @@ namespace NetExtender.PopupForms
 
         public void FadeoutEvent(object sender, EventArgs e)
         {
-            Close();
+            // Under mono, disposing the form disposes the message, which fades out again.
+            if (!Disposing && !IsDisposed)
+            {
+                Close();
+            }
         }
     }
 }
