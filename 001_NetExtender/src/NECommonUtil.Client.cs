@@ -366,8 +366,9 @@ namespace NetExtender
                     return false;
                 }
                 string[] lines = File.ReadAllLines(file);
-                userName = lines[0].DecryptString().ToInsecureString();
+                string keptUserName = lines[0].DecryptString().ToInsecureString();
                 password = lines[1].DecryptString().ToInsecureString();
+                userName = keptUserName;
                 return true;
             }
             catch (Exception e)

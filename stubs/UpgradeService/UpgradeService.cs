@@ -30,7 +30,7 @@ namespace UpgradeService
                 requestPipe.WaitForConnection();
                 string request = new StreamReader(requestPipe, Encoding.UTF8).ReadToEnd();
                 requestPipe.Disconnect();
-                string action = JObject.Parse(request)["action"]?.ToString();
+                string action = request.Length == 0 ? null : JObject.Parse(request)["action"]?.ToString();
                 Console.WriteLine($"request: {action}");
                 switch (action)
                 {
