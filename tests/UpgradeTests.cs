@@ -54,7 +54,12 @@ namespace NetExtender.Tests
         private static void Call(MainForm form, string name, params object[] args)
         {
             typeof(MainForm).GetMethod(name, ALL).Invoke(form, args);
-            Application.DoEvents();
+            // The window posts its label changes to its own thread: let them run.
+            for (int i = 0; i < 25; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         [Fact]
