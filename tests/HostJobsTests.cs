@@ -76,8 +76,8 @@ namespace NetExtender.Tests
             page.CommonDisplayPage(LabelEventArgs.ControlType.ipconfig);
             Pump(() => Find<NEClientButton>(page, "enterButton").Enabled, 30000);
             string text = Find<Control>(page, "resultLabel").Text;
-            Assert.True(text.Contains("127.0.0.1"), text);
-            Assert.True(text.IndexOf("Route Table") > text.IndexOf("127.0.0.1"), text);
+            Assert.True(text.Contains(Environment.MachineName), text);
+            Assert.True(text.IndexOf("Route Table") > text.IndexOf(Environment.MachineName), text);
         }
 
         [Fact]

@@ -1035,9 +1035,8 @@ namespace NetExtender
                 // the run was stopped.
                 if (type == LabelEventArgs.ControlType.ipconfig && m_running)
                 {
-                    // The finished ipconfig process is disposed before process is reassigned, once
-                    // its last lines are read. Only the second one goes through the cleanup below.
-                    await Task.Run(() => process.WaitForExit());
+                    // The finished ipconfig process is disposed before process is reassigned. Only
+                    // the second one goes through the cleanup below.
                     process.Dispose();
                     process = new Process();
                     process.EnableRaisingEvents = true;
