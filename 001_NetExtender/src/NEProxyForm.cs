@@ -159,11 +159,9 @@ namespace NetExtender
             }
         }
 
-        private Label AddLabel(string text, int x, int y, Font font, Color color)
+        private void AddLabel(string text, int x, int y, Font font, Color color)
         {
-            Label label = new Label { AutoSize = true, Font = font, ForeColor = color, Location = new Point(x, y), Text = text };
-            Controls.Add(label);
-            return label;
+            Controls.Add(new Label { AutoSize = true, Font = font, ForeColor = color, Location = new Point(x, y), Text = text });
         }
 
         private void AddRadio(string name, string text, int y, string type)

@@ -12,7 +12,6 @@ namespace NetExtender
     /// </summary>
     public class NESettingsForm : UserControl
     {
-        private Label nameLabel;
         private NEClientCheckbox autoConnectCheckbox;
         private NEClientCheckbox autoStartCheckbox;
         private NEClientCheckbox displayCheckbox;
@@ -70,7 +69,7 @@ namespace NetExtender
         private void InitializeComponent()
         {
             SuspendLayout();
-            nameLabel = new Label { AutoSize = true, Font = NECommonUtil.m_nunitoBold28, ForeColor = NECommonUtil.s_controlPanelForeColor, Location = new Point(4, 4), Text = Localization.SettingsTitle };
+            Label nameLabel = new Label { AutoSize = true, Font = NECommonUtil.m_nunitoBold28, ForeColor = NECommonUtil.s_controlPanelForeColor, Location = new Point(4, 4), Text = Localization.SettingsTitle };
             Controls.Add(nameLabel);
 
             AddHeader(Localization.StartupComputer, 63);
