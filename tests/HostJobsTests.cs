@@ -88,9 +88,9 @@ namespace NetExtender.Tests
             NELogs page = Open(new NELogs());
             Click(Find<NEClientButton>(page, "exportLogsButton"));
             // The zip is the export's result; the shell step after it (opening Downloads) has no
-            // desktop here. The zip is complete once its writer lets it be opened.
+            // desktop here. The zip is complete once its end record ("PK" 5 6), written last, is in.
             Func<string> zip = () => Directory.GetFiles(downloads, "NetExtender-*.zip").Except(before).SingleOrDefault();
-            Pump(() => { try { return Text(zip()) != null; } catch (Exception) { return false; } }, 60000);
+            Pump(() => { try { return Text(zip()).Contains("PK\u0005\u0006"); } catch (Exception) { return false; } }, 60000);
             // Entry names are stored as plain text in a zip (the test project has no zip reference).
             string names = Text(zip());
             Assert.Contains(Path.GetFileName(NECommonUtil.GUI_DEBUG_PATH_STR), names);
