@@ -38,11 +38,13 @@ namespace NetExtender.Tests
 
             Assert.True(UriHandler.GetHandler().ShowMainWindow());
             Stopwatch watch = Stopwatch.StartNew();
-            while (form.WindowState == FormWindowState.Minimized && watch.ElapsedMilliseconds < 5000)
+            // The window is restored at once and made opaque by its open timer a second later.
+            while ((form.WindowState == FormWindowState.Minimized || form.Opacity < 1) && watch.ElapsedMilliseconds < 5000)
             {
                 Application.DoEvents();
             }
             Assert.Equal(FormWindowState.Normal, form.WindowState);
+            Assert.Equal(1.0, form.Opacity);
         }
 
         [Fact]

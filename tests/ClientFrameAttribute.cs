@@ -7,16 +7,18 @@ using System.Reflection;
 using System.Threading;
 using Xunit.Sdk;
 
-[assembly: NetExtender.Tests.ForgetNewHandlers]
+[assembly: NetExtender.Tests.ClientFrame]
 
 namespace NetExtender.Tests
 {
     /// <summary>
+    /// The frame the program gives its windows, around every test. Before the first test, the
+    /// client's fonts and culture are set up as Program.Main does before any window exists.
     /// Pages and windows register their reply handlers for the life of the process, as the program
     /// keeps them. A test's forms outlive it on a thread that is no longer pumped, so the handlers
     /// a test added are taken out after it: later tests' replies then never wait on those forms.
     /// </summary>
-    public sealed class ForgetNewHandlersAttribute : BeforeAfterTestAttribute
+    public sealed class ClientFrameAttribute : BeforeAfterTestAttribute
     {
         private static readonly Type[] Handlers = { typeof(MessageHandler), typeof(upgrade::NEUpgradeUI.MessageHandler) };
         private static Dictionary<object, int>[] s_counts;
@@ -25,6 +27,10 @@ namespace NetExtender.Tests
 
         public override void Before(MethodInfo methodUnderTest)
         {
+            if (s_counts == null)
+            {
+                NECommonUtil.Init("en-us");
+            }
             s_counts = Handlers.Select(h => Field<IDictionary>(h, "m_vpnMsgCBs").Keys.Cast<object>().ToDictionary(k => k, k => ((IList)Field<IDictionary>(h, "m_vpnMsgCBs")[k]).Count)).ToArray();
         }
 
