@@ -561,7 +561,7 @@ namespace VpnService
             }
             if (m_state == "CONNECTED")
             {
-                Send("credential", new { result = "cacheNone", vpnProto = m_session.Proto, isAlwaysOn = m_session.Aov ? "true" : "false" });
+                Credential(m_session, "cacheNone");
                 return;
             }
             m_login = new Login { Req = d, Source = m_src };
@@ -690,7 +690,7 @@ namespace VpnService
             m_connectedAt = DateTime.UtcNow;
             m_sent = m_recv = m_throughput = m_max = 0;
             m_unlockPending = false;
-            Send("credential", new { result = result ?? (string)m_login.Domain["cache"] ?? "cacheUsernamePassword", vpnProto = m_session.Proto, isAlwaysOn = m_session.Aov ? "true" : "false" }, delay: 1000);
+            Credential(m_session, result ?? (string)m_login.Domain["cache"] ?? "cacheUsernamePassword", 1000);
             if (last != null) Send("displayInformation", new { defaultMessage = "Welcome back, " + m_session.User + ". Last sign-in: " + last + "." }, delay: 1000);
             Log("tunnel up for " + m_session.User + " (" + m_session.Proto + "), session " + m_session.Id);
             m_login = null;
@@ -703,6 +703,12 @@ namespace VpnService
             }
         }
 
+        /// <summary>The reply that the tunnel of this session is up.</summary>
+        void Credential(Session s, string result, int delay = 0)
+        {
+            Send("credential", new { result, vpnProto = s.Proto, isAlwaysOn = s.Aov ? "true" : "false" }, delay: delay);
+        }
+
         void ConnectWithSession(JObject d)
         {
             if (!m_sessions.TryGetValue((string)d["sessionID"] ?? "", out Session s))
@@ -712,7 +718,7 @@ namespace VpnService
             }
             if (m_session == s)
             {
-                Send("credential", new { result = "cacheNone", vpnProto = s.Proto, isAlwaysOn = s.Aov ? "true" : "false" });
+                Credential(s, "cacheNone");
                 return;
             }
             if ((int?)d["saveProfile"] == 1 && !Visible((string)d["owner"]).Any(p => (string)p["name"] == (string)d["name"]))
@@ -790,7 +796,7 @@ namespace VpnService
             {
                 email = OtpOffered("email"), app = OtpOffered("app"), appBound = (bool?)a["appBound"] == true ? 1 : 0, backupcode = OtpOffered("backupcode"),
                 sms = OtpOffered("sms"), invalidPassword = error == null ? 0 : 1, defaultType = method, defaultMessage = error ?? message,
-                appBoundMessage = "otpauth://totp/StandInGateway:" + a["username"] + "?secret=" + a["otpSecret"] + "&digits=6&period=30&issuer=StandInGateway"
+                appBoundMessage = OtpUri(a)
             }, delay: error == null ? 0 : 1000);
         }
 
@@ -800,7 +806,13 @@ namespace VpnService
             JObject a = m_login.Account;
             a["otpSecret"] = NewSecret();
             a["appBound"] = false;
-            Send("otpBind", new { appBoundMessage = "otpauth://totp/StandInGateway:" + a["username"] + "?secret=" + a["otpSecret"] + "&digits=6&period=30&issuer=StandInGateway" });
+            Send("otpBind", new { appBoundMessage = OtpUri(a) });
+        }
+
+        /// <summary>The binding an authenticator app scans: the account's secret, 6 digits every 30 seconds.</summary>
+        static string OtpUri(JObject a)
+        {
+            return "otpauth://totp/StandInGateway:" + a["username"] + "?secret=" + a["otpSecret"] + "&digits=6&period=30&issuer=StandInGateway";
         }
 
         void OtpCode(string code)
@@ -894,22 +906,30 @@ namespace VpnService
         string Deliver(JObject a, string method = null)
         {
             string code = m_random.Next(0, 1000000).ToString("D6");
-            string to = (string)a[method == "email" || a["phone"] == null ? "email" : "phone"] ?? "the console";
+            string to = Address(a, method) ?? "the console";
             Log("message to " + to + ": your one-time passcode is " + code);
             return code;
         }
 
+        /// <summary>Where a code goes: the e-mail address when asked for or when the account has no phone, else the phone.</summary>
+        static string Address(JObject a, string method)
+        {
+            return (string)a[method == "email" || a["phone"] == null ? "email" : "phone"];
+        }
+
         static string Mask(JObject a, string method = null)
         {
-            string to = (string)a[method == "email" || a["phone"] == null ? "email" : "phone"] ?? "";
+            string to = Address(a, method) ?? "";
             int at = to.IndexOf('@');
             return at > 0 ? to.Substring(0, 1) + "***" + to.Substring(at) : "***" + to.Substring(Math.Max(0, to.Length - 4));
         }
 
+        const string Base32 = "ABCDEFGHIJKLMNOPQRSTUVWXYZ234567";
+
         static string NewSecret()
         {
             var random = new Random();
-            return new string(Enumerable.Range(0, 16).Select(i => "ABCDEFGHIJKLMNOPQRSTUVWXYZ234567"[random.Next(32)]).ToArray());
+            return new string(Enumerable.Range(0, 16).Select(i => Base32[random.Next(32)]).ToArray());
         }
 
         /// <summary>RFC 6238 code (HMAC-SHA1, 6 digits) of a base32 secret for one 30-second step.</summary>
@@ -919,7 +939,7 @@ namespace VpnService
             int buffer = 0, bits = 0;
             foreach (char c in secret.ToUpperInvariant().TrimEnd('='))
             {
-                buffer = (buffer << 5) | "ABCDEFGHIJKLMNOPQRSTUVWXYZ234567".IndexOf(c);
+                buffer = (buffer << 5) | Base32.IndexOf(c);
                 bits += 5;
                 if (bits >= 8)
                 {
