@@ -31,7 +31,11 @@ namespace NetExtender.Tests
             {
                 NECommonUtil.Init("en-us");
             }
-            s_counts = Handlers.Select(h => Field<IDictionary>(h, "m_vpnMsgCBs").Keys.Cast<object>().ToDictionary(k => k, k => ((IList)Field<IDictionary>(h, "m_vpnMsgCBs")[k]).Count)).ToArray();
+            s_counts = Handlers.Select(h =>
+            {
+                IDictionary lists = Field<IDictionary>(h, "m_vpnMsgCBs");
+                return lists.Keys.Cast<object>().ToDictionary(k => k, k => ((IList)lists[k]).Count);
+            }).ToArray();
         }
 
         public override void After(MethodInfo methodUnderTest)

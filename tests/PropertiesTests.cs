@@ -32,9 +32,6 @@ namespace NetExtender.Tests
         {
             NEProperties properties = new NEProperties();
             NELogs logs = new NELogs();
-            // With handles, the service's replies to these pages don't stall the client's dispatch.
-            _ = properties.Handle;
-            _ = logs.Handle;
             properties.InitProperties(Reply);
             logs.InitProperties();
             Panel panel = new Panel();
