@@ -313,7 +313,7 @@ namespace NetExtender
                             // copy is opened in Explorer.
                             File.Copy(NECommonUtil.PACKET_CAPTURE_PATH_STR, capturePath, true);
                             MainForm.ShowMessageForm(Properties.Localization.SavePacketCapture.Replace("|REPLACE|", capturePath), NEFloatingMsg.FloatingType.Save);
-                            System.Diagnostics.Process.Start(Path.GetDirectoryName(capturePath));
+                            System.Diagnostics.Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(capturePath) + "\"");
                         }
                     }
                 }
@@ -349,7 +349,7 @@ namespace NetExtender
                     {
                         // Opens the capture file with whatever application is associated with its
                         // extension.
-                        System.Diagnostics.Process.Start(m_currentPath);
+                        System.Diagnostics.Process.Start("explorer.exe", "\"" + m_currentPath + "\"");
                     }
                 }
                 catch (Exception ex)

@@ -898,7 +898,7 @@ namespace NetExtender
                         MainForm.ShowMessageForm(message, NEFloatingMsg.FloatingType.Error);
                     }
 
-                    System.Diagnostics.Process.Start(info.url);
+                    System.Diagnostics.Process.Start("explorer.exe", "\"" + info.url + "\"");
                     return false;
                 }
 
@@ -978,7 +978,7 @@ namespace NetExtender
                             MainForm.ShowMessageForm(info.defaultMessage, NEFloatingMsg.FloatingType.Error);
                         }
                         MainForm.HidePendingBar();
-                        System.Diagnostics.Process.Start(info.url);
+                        System.Diagnostics.Process.Start("explorer.exe", "\"" + info.url + "\"");
                         if (message.Contains("Logout"))
                         {
                             UpdateErrorStatus(info.defaultMessage);
@@ -1955,15 +1955,12 @@ namespace NetExtender
         {
             if (NetExtenderUtil.GetNetLogonStatus()) return;
             System.Diagnostics.Process proc = new System.Diagnostics.Process();
-            proc.StartInfo.FileName = name;
+            proc.StartInfo.FileName = "cmd.exe";
+            proc.StartInfo.Arguments = "/C \"\"" + name + "\" " + args + "\"";
 
             if (bHide == true)
             {
                 proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-            }
-            if (string.IsNullOrEmpty(args) == false)
-            {
-                proc.StartInfo.Arguments = args;
             }
             if (string.IsNullOrEmpty(directory) == false)
             {

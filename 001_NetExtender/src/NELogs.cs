@@ -342,7 +342,7 @@ namespace NetExtender
                 if (!string.IsNullOrEmpty(lastCommand))
                 {
                     // Opens the Downloads folder in the shell so the user can pick up the zip.
-                    System.Diagnostics.Process.Start(Path.GetDirectoryName(lastCommand));
+                    System.Diagnostics.Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(lastCommand) + "\"");
                     issucceed = true;
                 }
                 else
