@@ -1,7 +1,8 @@
 // Stand-in for the VPN service that the client talks to over named pipes, and for the VPN gateway
 // behind it. The gateway is gateway.json beside this program (its certificate, domains with their
 // accounts and login steps, client certificates, tunnel settings, always-on profile, upgrade offer);
-// it is read again whenever it changes. Profiles, properties, tunnel, sessions and capture live in
+// it is read again whenever it changes. Profiles and properties are kept in connection.json and
+// properties.json beside this program and read at start; tunnel, sessions and capture live in
 // memory. Requests arrive on NEPipeSMAVpnPipe; every reply is computed from them and this state and
 // goes to NEPipeStClient<source> (the upgrade UI's to NEUpgradePipeStNC). No signature is checked.
 using System;
@@ -27,6 +28,7 @@ namespace VpnService
         static readonly string DataDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "NetExtender");
         static readonly string LogPath = Path.Combine(DataDir, "Service", "NetExtender.log");
         static readonly string CapturePath = Path.Combine(DataDir, "Capture", "NetExtenderPacketCapture.pcap");
+        static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>A login in progress: the connect request, where it stands and what it waits for.</summary>
         class Login
@@ -34,7 +36,6 @@ namespace VpnService
             public JObject Req, Domain, Account;
             public string Source, Wait, Code, Method, Token;
             public Queue<string> Steps = new Queue<string>();
-            public int Tries;
             public bool PinSet;
         }
 
@@ -46,11 +47,11 @@ namespace VpnService
         }
 
         readonly object m_lock = new object();
-        readonly BlockingCollection<Tuple<string, string, int>> m_pushes = new BlockingCollection<Tuple<string, string, int>>();
+        readonly BlockingCollection<Tuple<string, string, int, DateTime>> m_pushes = new BlockingCollection<Tuple<string, string, int, DateTime>>();
         readonly Random m_random = new Random();
         readonly string m_settingsPath;
         string m_settingsText;
-        JObject m_gw, m_properties;
+        JObject m_gw, m_properties, m_proxyLogin;
         string m_fingerprint, m_src = "", m_state = "IDLE";
         Login m_login;
         Session m_session, m_last;
@@ -58,8 +59,8 @@ namespace VpnService
         readonly List<JObject> m_profiles = new List<JObject>();
         DateTime m_connectedAt;
         ulong m_sent, m_recv, m_throughput, m_max;
-        bool m_unlockPending, m_upgradeOffered, m_capturing;
-        int m_unlockTries, m_captured, m_capturedPushed;
+        bool m_unlockPending, m_upgradeOffered, m_capturing, m_connectAgain;
+        int m_captured, m_capturedPushed;
         string m_captureSource;
 
         static void Main(string[] args)
@@ -75,7 +76,8 @@ namespace VpnService
         void Run()
         {
             LoadSettings();
-            m_properties = (JObject)m_gw["properties"]?.DeepClone() ?? new JObject();
+            m_properties = (JObject)(Kept("properties.json") ?? m_gw["properties"]?.DeepClone() ?? new JObject());
+            m_profiles.AddRange(Kept("connection.json")?.OfType<JObject>() ?? new JObject[0]);
             Directory.CreateDirectory(Path.GetDirectoryName(LogPath));
             Directory.CreateDirectory(Path.GetDirectoryName(CapturePath));
             File.Delete(CapturePath);
@@ -106,16 +108,19 @@ namespace VpnService
             }
         }
 
-        /// <summary>One connection per message, at least 150 ms apart, retried while the client re-arms its pipe.</summary>
+        /// <summary>One connection per message, at least 150 ms apart, retried while the client re-arms its pipe, for
+        /// 3 seconds as the client's own sends wait; replies queued before their client was found gone are dropped.</summary>
         void Sender()
         {
             Stopwatch last = Stopwatch.StartNew();
+            var gone = new Dictionary<string, DateTime>();
             foreach (var push in m_pushes.GetConsumingEnumerable())
             {
+                if (gone.TryGetValue(push.Item1, out DateTime since) && push.Item4 <= since) continue;
                 int wait = Math.Max(push.Item3, 150 - (int)last.ElapsedMilliseconds);
                 if (wait > 0) Thread.Sleep(wait);
                 byte[] bytes = Encoding.UTF8.GetBytes(push.Item2);
-                for (int i = 0; ; i++)
+                for (Stopwatch tried = Stopwatch.StartNew(); ; )
                 {
                     try
                     {
@@ -128,7 +133,12 @@ namespace VpnService
                     }
                     catch (Exception e)
                     {
-                        if (i == 15) { Log("cannot reach " + push.Item1 + ": " + e.Message); break; }
+                        if (tried.ElapsedMilliseconds >= 3000)
+                        {
+                            Log("cannot reach " + push.Item1 + ", its replies are dropped: " + e.Message);
+                            gone[push.Item1] = DateTime.UtcNow;
+                            break;
+                        }
                         Thread.Sleep(100);
                     }
                 }
@@ -149,7 +159,7 @@ namespace VpnService
             string json = msg.ToString(Formatting.None);
             if (type != "queryCapturedPackets") Capture(json);
             string source = to ?? m_src;
-            m_pushes.Add(Tuple.Create(source == "upgradeUI" ? "NEUpgradePipeStNC" : "NEPipeStClient" + source, json, delay));
+            m_pushes.Add(Tuple.Create(source == "upgradeUI" ? "NEUpgradePipeStNC" : "NEPipeStClient" + source, json, delay, DateTime.UtcNow));
         }
 
         void Log(string line)
@@ -159,9 +169,27 @@ namespace VpnService
             try { File.AppendAllText(LogPath, line + Environment.NewLine); } catch (IOException) { }
         }
 
+        /// <summary>What the service kept in this file beside it, or null.</summary>
+        static JToken Kept(string name)
+        {
+            string path = Path.Combine(Folder, name);
+            return File.Exists(path) ? JToken.Parse(File.ReadAllText(path)) : null;
+        }
+
+        static void Keep(string name, JToken value)
+        {
+            File.WriteAllText(Path.Combine(Folder, name), value.ToString());
+        }
+
+        void KeepProfiles()
+        {
+            Keep("connection.json", new JArray(m_profiles.Select(p => p.DeepClone())));
+        }
+
+        /// <summary>Secrets masked, also in JSON carried as a string (saveProperties' property), where quotes are escaped.</summary>
         static string Masked(string json)
         {
-            return Regex.Replace(json, "\"(password|PIN|otpCode|tfaCode|code|oldPassword|newPassword)\"\\s*:\\s*\"[^\"]*\"", "\"$1\":\"****\"");
+            return Regex.Replace(json, @"(\\?)""(password|PIN|otpCode|tfaCode|code|oldPassword|newPassword)\1""\s*:\s*\1""[^""]*?\1""", "$1\"$2$1\":$1\"****$1\"");
         }
 
         /// <summary>While capturing, every message in or out (secrets masked) is one pcap record (link type USER0).</summary>
@@ -273,7 +301,7 @@ namespace VpnService
                 case "saveProperties": SaveProperties((string)d["property"]); break;
                 case "queryVersion": Send("version", new { version = (string)m_gw["version"] }); break;
                 case "queryConnectionInfo": ConnectionInfo(); break;
-                case "queryScript": Send("script", new { authServer = "", logonScript = "", localScriptsFiles = new object[0], remoteScriptsFiles = new object[0] }); break;
+                case "queryScript": Scripts(); break;
                 case "queryLogs": Send("queryLogs", new { result = "succeed", path = LogPath, defaultMessage = "" }); break;
                 case "clearLogs": File.WriteAllText(LogPath, ""); Send("clearLogs", new { result = "succeed", defaultMessage = "" }); break;
                 case "listProfiles": Send("listProfiles", new { profiles = ListOut((string)d["owner"]) }); break;
@@ -301,7 +329,8 @@ namespace VpnService
                 case "clearCapturedPacket": File.Delete(CapturePath); m_captured = m_capturedPushed = 0; Send("clearCapturedPacket", new { result = "succeed", defaultMessage = "" }); break;
                 case "checkCapturedPacket": Send("checkCapturedPacket", new { capturedPackets = m_captured, isEnabled = m_capturing ? 1 : 0 }); break;
                 case "queryCustomizedData": CustomizedData(); break;
-                case "proxyAuthenticate": case "clearProxyAuthenticate": break;
+                case "proxyAuthenticate": m_proxyLogin = d; break;
+                case "clearProxyAuthenticate": m_proxyLogin = null; break;
                 default: Log("no handler for " + action); break;
             }
         }
@@ -311,6 +340,7 @@ namespace VpnService
             string text = File.ReadAllText(m_settingsPath);
             if (text == m_settingsText) return;
             if (m_gw != null) Log("gateway settings reloaded");
+            JObject old = m_gw;
             m_gw = JObject.Parse(text);
             m_settingsText = text;
             string pem = Regex.Match((string)m_gw["certificate"], "-----BEGIN CERTIFICATE-----(.*?)-----END", RegexOptions.Singleline).Groups[1].Value;
@@ -318,6 +348,23 @@ namespace VpnService
             {
                 m_fingerprint = BitConverter.ToString(sha.ComputeHash(Convert.FromBase64String(pem))).Replace("-", "");
             }
+            if (m_state == "CONNECTED" && (!JToken.DeepEquals(old["connection"], m_gw["connection"]) || Password(old) != Password(m_gw))) Drop();
+        }
+
+        /// <summary>The signed-in account's password in these gateway settings.</summary>
+        string Password(JObject gw)
+        {
+            JObject domain = gw["domains"].OfType<JObject>().FirstOrDefault(x => (string)x["name"] == (string)m_session.Domain["name"]);
+            return domain == null ? null : (string)Account(domain, m_session.User)?["password"];
+        }
+
+        /// <summary>The gateway ends a tunnel whose settings or account password changed; an always-on client is told to
+        /// connect again once it has seen the tunnel idle.</summary>
+        void Drop()
+        {
+            Log("the gateway ended the tunnel: its settings or the account's password changed");
+            m_connectAgain = m_session.Aov;
+            Down();
         }
 
         void QueryStatus()
@@ -338,6 +385,11 @@ namespace VpnService
                 connectTime = up ? ((ulong)(DateTime.UtcNow - m_connectedAt).TotalSeconds).ToString() : "0",
                 lastHandShake = up && s.Proto == "wireguard" ? DateTime.Now.ToString("HH:mm:ss") : ""
             });
+            if (m_connectAgain && m_state == "IDLE")
+            {
+                m_connectAgain = false;
+                Send("connectAgain");
+            }
         }
 
         void ConnectionInfo()
@@ -346,7 +398,7 @@ namespace VpnService
             info["host"] = (string)m_session?.Req["hostname"] ?? "";
             info["userName"] = m_session?.User ?? "";
             info["authType"] = (string)m_session?.Domain["type"] ?? "";
-            info["passwordExpire"] = -1;
+            info["passwordExpire"] = m_session == null ? -1 : (int?)Account(m_session.Domain, m_session.User)?["passwordDaysLeft"] ?? -1;
             Send("connectionInfo", info);
         }
 
@@ -356,11 +408,31 @@ namespace VpnService
             try
             {
                 m_properties.Merge(JObject.Parse(property));
+                Keep("properties.json", m_properties);
             }
             catch (JsonException e)
             {
                 Log("saveProperties not understood: " + e.Message);
             }
+        }
+
+        /// <summary>The gateway's scripts: a local one by its path (relative to gateway.json), a remote one
+        /// downloaded from the gateway's folder into the client's RemoteScripts folder.</summary>
+        void Scripts()
+        {
+            JObject s = (JObject)m_gw["scripts"]?.DeepClone() ?? new JObject();
+            string dir = Path.GetDirectoryName(m_settingsPath), remote = Path.Combine(DataDir, "RemoteScripts");
+            foreach (JObject l in s["localScriptsFiles"]?.OfType<JObject>() ?? new JObject[0])
+            {
+                l["localScriptPath"] = Path.GetFullPath(Path.Combine(dir, (string)l["localScriptPath"]));
+            }
+            foreach (JObject r in s["remoteScriptsFiles"]?.OfType<JObject>() ?? new JObject[0])
+            {
+                string file = Path.Combine(dir, (string)r["remoteScriptsFile"]);
+                Directory.CreateDirectory(remote);
+                if (File.Exists(file)) File.Copy(file, Path.Combine(remote, Path.GetFileName(file)), true);
+            }
+            Send("script", s);
         }
 
         void CustomizedData()
@@ -389,7 +461,7 @@ namespace VpnService
             JToken a = m_gw["alwaysOn"];
             return new JObject
             {
-                ["id"] = "AlwaysOn-" + a["name"], ["name"] = a["name"], ["hostname"] = a["hostname"], ["domain"] = a["domain"],
+                ["id"] = "AlwaysOnConnectionId", ["name"] = a["name"], ["hostname"] = a["hostname"], ["domain"] = a["domain"],
                 ["authType"] = Domain((string)a["domain"])?["type"], ["vpnProto"] = "auto", ["serverCert"] = m_fingerprint,
                 ["clientCert"] = ChooseDuringLogin, ["owner"] = "AlwaysOnUser", ["isDefault"] = 1,
                 ["isAlwaysOn"] = (bool?)a["autoConnect"] == true ? 1 : 3, ["isGlobal"] = 1
@@ -414,11 +486,17 @@ namespace VpnService
 
         void SetDefault(string owner, string id)
         {
+            MarkDefault(owner, id);
+            Send("setDefaultProfile", new { profiles = ListOut(owner) });
+        }
+
+        void MarkDefault(string owner, string id)
+        {
             foreach (JObject p in Visible(owner).ToList())
             {
                 p["isDefault"] = (string)p["id"] == id ? 1 : 0;
             }
-            Send("setDefaultProfile", new { profiles = ListOut(owner) });
+            KeepProfiles();
         }
 
         bool ProfileError(string type, bool failed, string error, string message)
@@ -472,6 +550,7 @@ namespace VpnService
             {
                 if (p[key] != null || kept[key] == null) kept[key] = p[key] ?? "";
             }
+            KeepProfiles();
             if (reply) Send(type);
         }
 
@@ -482,6 +561,7 @@ namespace VpnService
             m_profiles.Remove(gone);
             JObject first = Visible(owner).FirstOrDefault();
             if ((int)gone["isDefault"] == 1 && first != null) first["isDefault"] = 1;
+            KeepProfiles();
             Send("deleteProfile");
         }
 
@@ -544,19 +624,12 @@ namespace VpnService
             Send("commonError", new { defaultMessage = message }, "ERROR");
         }
 
-        /// <summary>Counts a wrong answer; after the third the login ends, else the prompt is sent again.</summary>
-        void Retry(Action prompt)
-        {
-            if (++m_login.Tries >= 3) Fail("Too many wrong answers. Please try again later.");
-            else prompt();
-        }
-
         void Connect(JObject d)
         {
             if (Waiting("tfaInfo"))
             {
                 if ((string)d["password"] == m_login.Code) Next();
-                else Retry(() => Send("needTFAInfo", new { defaultMessage = "Incorrect passcode. Enter the passcode sent to you." }));
+                else Send("needTFAInfo", new { defaultMessage = "Incorrect passcode. Enter the passcode sent to you." });
                 return;
             }
             if (m_state == "CONNECTED")
@@ -566,8 +639,14 @@ namespace VpnService
             }
             m_login = new Login { Req = d, Source = m_src };
             m_state = "AUTHENTICATING";
+            Send(null);
+            if ((int?)d["isDefault"] == 1 && m_profiles.Any(p => (string)p["id"] == (string)d["id"])) MarkDefault((string)d["owner"], (string)d["id"]);
             string host = (string)d["hostname"];
-            if (!Serves(host))
+            if (ProxyRefused())
+            {
+                m_login.Wait = "proxy";
+            }
+            else if (!Serves(host))
             {
                 Fail("Cannot reach the server " + host + ".");
             }
@@ -580,6 +659,21 @@ namespace VpnService
             {
                 Credentials();
             }
+        }
+
+        /// <summary>A manual proxy of the saved properties that gateway.json lists with a login lets the connect through only
+        /// with that login: the one given by proxyAuthenticate, else the one in the properties. A wrong one is forgotten.</summary>
+        bool ProxyRefused()
+        {
+            JToken c = m_properties["proxyConfig"];
+            JObject proxy = (bool?)c?["proxyEnable"] == true && (string)c["type"] == "manual"
+                ? m_gw["proxies"]?.OfType<JObject>().FirstOrDefault(x => (string)x["hostname"] == (string)c["hostname"] && (string)x["port"] == (string)c["port"]) : null;
+            JToken given = m_proxyLogin ?? c;
+            if (proxy == null || ((string)given["username"] == (string)proxy["username"] && (string)given["password"] == (string)proxy["password"])) return false;
+            Log("proxy " + proxy["hostname"] + ":" + proxy["port"] + " refused the login of " + (string)given["username"]);
+            m_proxyLogin = null;
+            Send("verifyProxy", new { defaultMessage = string.IsNullOrEmpty((string)given["username"]) ? "The proxy server asks for a user name and password." : "The proxy server refused the user name or password." });
+            return true;
         }
 
         void CertificateVerified(string serverCert, bool accepted)
@@ -604,6 +698,8 @@ namespace VpnService
             m_login.Account = WebLogin(domain) ? domain["accounts"].OfType<JObject>().FirstOrDefault() : Account(domain, user);
             if (m_login.Account == null || (!WebLogin(domain) && (string)m_login.Account["password"] != password))
             {
+                // an always-on connect that did not follow a prompt came with the password the client saved for it
+                if ((int?)d["isAlwaysOn"] > 0 && (int?)d["isAgain"] != 1) Send("clearAovUserAndPassword");
                 Fail("Incorrect username or password.");
                 return;
             }
@@ -629,7 +725,6 @@ namespace VpnService
                 }
                 JObject a = m_login.Account;
                 m_login.Wait = m_login.Steps.Dequeue();
-                m_login.Tries = 0;
                 switch (m_login.Wait)
                 {
                     case "otp":
@@ -685,7 +780,7 @@ namespace VpnService
             m_sessions[m_session.Id] = m_session;
             string last = (string)a["lastLogin"];
             a["lastLogin"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-            Send(null, status: "CONNECTING");
+            Send(null, status: "CONNECTING", delay: 1000);
             m_state = "CONNECTED";
             m_connectedAt = DateTime.UtcNow;
             m_sent = m_recv = m_throughput = m_max = 0;
@@ -745,6 +840,7 @@ namespace VpnService
             }
             a["password"] = newPassword;
             a["expired"] = false;
+            a.Remove("passwordDaysLeft");
             Log("password changed for " + a["username"]);
             if (m_state != "CONNECTED")
             {
@@ -762,7 +858,7 @@ namespace VpnService
             JObject cert = Certificates.FirstOrDefault(c => (string)c["hash"] == hash);
             if (cert == null) Fail("The gateway does not know this certificate.");
             else if (pin == null) Send("clientCertificatesPIN", new { hash, defaultMessage = "" });
-            else if (pin != (string)cert["pin"]) Retry(() => Send("clientCertificatesPIN", new { hash, defaultMessage = "Incorrect PIN. Please try again." }));
+            else if (pin != (string)cert["pin"]) Send("clientCertificatesPIN", new { hash, defaultMessage = "Incorrect PIN. Please try again." });
             else if (!string.Equals((string)cert["username"], (string)m_login.Account["username"], StringComparison.OrdinalIgnoreCase)) Fail("This certificate does not belong to " + m_login.Account["username"] + ".");
             else Next();
         }
@@ -838,7 +934,7 @@ namespace VpnService
                     break;
             }
             if (ok) Next();
-            else Retry(() => Otp(m_login.Method, "Incorrect passcode. Please try again."));
+            else Otp(m_login.Method, "Incorrect passcode. Please try again.");
         }
 
         /// <summary>RADIUS-style PIN: a new PIN (typed, or made by the system and shown as a scratch code) is confirmed once; a known PIN is asked for.</summary>
@@ -884,7 +980,7 @@ namespace VpnService
                 Tfa(null);
             }
             else if (code == (string)a["pin"]) Next();
-            else Retry(() => Tfa("Wrong PIN. Please try again."));
+            else Tfa("Wrong PIN. Please try again.");
         }
 
         void PdaRegister(bool accept)
@@ -978,7 +1074,6 @@ namespace VpnService
             if (m_session.Aov && !string.IsNullOrEmpty((string)m_gw["alwaysOn"]?["unlockCode"]))
             {
                 m_unlockPending = true;
-                m_unlockTries = 0;
                 Send("unlockAov", new { result = "success", message = "This connection is always on. Enter the unlock code from your administrator to disconnect." });
                 return;
             }
@@ -1010,8 +1105,7 @@ namespace VpnService
             }
             else
             {
-                m_unlockPending = ++m_unlockTries < 3;
-                Send("verifyUnlockAovCode", m_unlockPending ? new { result = "invalid", message = "Incorrect unlock code." } : new { result = "error", message = "Too many incorrect unlock codes." });
+                Send("verifyUnlockAovCode", new { result = "invalid", message = "Incorrect unlock code." });
             }
         }
         #endregion
