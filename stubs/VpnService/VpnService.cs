@@ -639,6 +639,7 @@ namespace VpnService
             }
             m_login = new Login { Req = d, Source = m_src };
             m_state = "AUTHENTICATING";
+            m_connectAgain = false;
             Send(null);
             if ((int?)d["isDefault"] == 1 && m_profiles.Any(p => (string)p["id"] == (string)d["id"])) MarkDefault((string)d["owner"], (string)d["id"]);
             string host = (string)d["hostname"];
