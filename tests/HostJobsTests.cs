@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -10,8 +9,8 @@ using Xunit;
 namespace NetExtender.Tests
 {
     /// <summary>
-    /// Issue 7's jobs that reach a Windows host program (the stand-ins in stubs/bin, put first on
-    /// PATH here as the start command does), run through the pages that start them.
+    /// The jobs that reach a Windows host program (the stand-ins in stubs/bin, put first on PATH
+    /// here as the start command does), run through the pages that start them.
     /// </summary>
     public class HostJobsTests
     {
@@ -41,14 +40,8 @@ namespace NetExtender.Tests
             }
         }
 
-        /// <summary>A click on the button: raises its ccMouseUpEvent as its mouse-up handler does.</summary>
-        private static void Click(NEClientButton button)
-        {
-            ((Delegate)typeof(NEClientButton).GetField("ccMouseUpEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button)).DynamicInvoke(button, EventArgs.Empty);
-        }
-
         /// <summary>The file's text from byte at on, read beside its writer.</summary>
-        private static string Text(string path, long at = 0)
+        internal static string Text(string path, long at = 0)
         {
             using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
@@ -63,7 +56,7 @@ namespace NetExtender.Tests
             NEDiagnosticsForm page = Open(new NEDiagnosticsForm());
             NEClientTextbox host = Find<NEClientTextbox>(page, "hostTextbox");
             host.UserText = "127.0.0.1";
-            Click(Find<NEClientButton>(page, "enterButton"));
+            ClientWindow.Click(Find<NEClientButton>(page, "enterButton"));
             Assert.False(host.Enabled);
             Pump(() => host.Enabled, 30000);
             Assert.Contains("bytes from 127.0.0.1", Find<Control>(page, "resultLabel").Text);
@@ -86,7 +79,7 @@ namespace NetExtender.Tests
             string downloads = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads");
             string[] before = Directory.GetFiles(downloads, "NetExtender-*.zip");
             NELogs page = Open(new NELogs());
-            Click(Find<NEClientButton>(page, "exportLogsButton"));
+            ClientWindow.Click(Find<NEClientButton>(page, "exportLogsButton"));
             // The zip is the export's result; the shell step after it (opening Downloads) has no
             // desktop here. The zip is complete once its end record ("PK" 5 6), written last, is in.
             Func<string> zip = () => Directory.GetFiles(downloads, "NetExtender-*.zip").Except(before).SingleOrDefault();
@@ -103,7 +96,7 @@ namespace NetExtender.Tests
         {
             File.Delete(NECommonUtil.CONNECTED_SCRIPT_PATH_STR);
             long at = new FileInfo(NECommonUtil.GUI_DEBUG_PATH_STR).Length;
-            Click(Find<NEClientButton>(Open(new NEScriptsForm()), "connectButton"));
+            ClientWindow.Click(Find<NEClientButton>(Open(new NEScriptsForm()), "connectButton"));
             Assert.True(File.Exists(NECommonUtil.CONNECTED_SCRIPT_PATH_STR));
             Assert.DoesNotContain("Failed to open", Text(NECommonUtil.GUI_DEBUG_PATH_STR, at));
         }

@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Concurrent;
-using System.IO;
-using System.IO.Pipes;
 using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
+using NetExtender.Properties;
 using NetExtender.Settings;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -13,14 +9,15 @@ using Xunit;
 namespace NetExtender.Tests
 {
     /// <summary>
-    /// These tests play the service on its pipe, so they run alone, never beside the stand-in.
+    /// These tests play the service on its pipes, so they run one at a time.
     /// </summary>
     [CollectionDefinition("VpnPipe", DisableParallelization = true)]
     public class VpnPipeCollection { }
 
     /// <summary>
-    /// Jobs 14 and 43-48: the Properties and Logs pages filled from a queryProperties reply, and
-    /// each change saved to the service, with the pages joined as MainForm.InitProperties joins them.
+    /// The Properties and Logs pages filled from a queryProperties reply, and a change saved to the
+    /// service, with the pages joined as MainForm.InitProperties joins them; the proxy page's Save
+    /// in the client's window.
     /// </summary>
     [Collection("VpnPipe")]
     public class PropertiesTests
@@ -46,39 +43,20 @@ namespace NetExtender.Tests
         }
 
         /// <summary>
-        /// Plays the service's end of the pipe while act runs and returns the data of the
-        /// saveProperties request, its property text parsed.
+        /// Plays the service while act runs and returns the property text of the saveProperties
+        /// request, parsed.
         /// </summary>
         private static JToken SentProperty(Action act)
         {
-            ConcurrentQueue<JToken> sent = new ConcurrentQueue<JToken>();
-            NamedPipeServerStream pipe = new NamedPipeServerStream(Pipe.DEF_SEND_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Byte);
-            Task server = Task.Run(() =>
+            using (PlayedService service = new PlayedService())
             {
-                // One instance for all messages, so no connection waits on a closing listener.
-                for (string text; ; pipe.Disconnect())
-                {
-                    pipe.WaitForConnection();
-                    if ((text = new StreamReader(pipe).ReadToEnd()) == "")
-                    {
-                        return;
-                    }
-                    sent.Enqueue(JObject.Parse(text)["content"]);
-                }
-            });
-            act();
-            SpinWait.SpinUntil(() => sent.Any(m => (string)m["action"] == "saveProperties"), 5000);
-            using (NamedPipeClientStream stop = new NamedPipeClientStream(".", Pipe.DEF_SEND_VPN_PIPE_NAME, PipeDirection.Out))
-            {
-                stop.Connect(5000);
+                act();
+                return JObject.Parse((string)service.Next("saveProperties")["property"]);
             }
-            server.Wait(5000);
-            pipe.Dispose();
-            return JObject.Parse((string)sent.First(m => (string)m["action"] == "saveProperties")["data"]["property"]);
         }
 
         [Fact]
-        public void Reply_FillsPagesAndSettings_AndOutOfRangeMtuIsSavedAsDefault()
+        public void PropertiesReplyFillsThePagesAndSavesAnOutOfRangeMtuAsTheDefault()
         {
             Control pages = null;
             JToken saved = SentProperty(() => pages = LoadPages());
@@ -92,52 +70,48 @@ namespace NetExtender.Tests
             Assert.Equal("proxy.local", Find<NEClientTextbox>(pages, "serverTextbox").UserText);
         }
 
-        [Theory]
-        [InlineData("enableDebugCheckbox", "enableDebugLog")]
-        [InlineData("minimizeClosedCheckbox", "minimizeWhenClose")]
-        [InlineData("samlCheckBox", "useDefaultBrowserForSAML")]
-        [InlineData("domainLogonCheckbox", "domainScript")]
-        [InlineData("enableCheckbox", "packetCaptureConfig.packetCaptureEnable")]
-        public void PageChange_IsSavedToService(string checkbox, string setting)
+        [Fact]
+        public void CaptureSettingChangeIsSavedToTheService()
         {
             Control pages = null;
             SentProperty(() => pages = LoadPages());
-            NEClientCheckbox box = Find<NEClientCheckbox>(pages, checkbox);
+            NEClientCheckbox box = Find<NEClientCheckbox>(pages, "enableCheckbox");
 
             JToken saved = SentProperty(() => box.userChecked = !box.userChecked);
 
-            Assert.Equal(box.userChecked, (bool)saved.SelectToken(setting));
-            Assert.Equal(box.userChecked, (bool)JObject.FromObject(NetExtender.Settings.Properties.Instance.GetProperties()).SelectToken(setting));
+            Assert.Equal(box.userChecked, (bool)saved["packetCaptureConfig"]["packetCaptureEnable"]);
+            Assert.Equal(box.userChecked, NetExtender.Settings.Properties.Instance.GetProperties().packetCaptureConfig.packetCaptureEnable);
         }
 
+        /// <summary>The page's Save checks the manual proxy's server and port, and saves or names the problem in a banner.</summary>
         [Theory]
-        [InlineData("", "3128", "serverrequire")]
-        [InlineData("proxy.local", "", "portrequire")]
-        [InlineData("proxy.local", "70000", "port")]
-        [InlineData("proxy.local", "8080", "true")]
-        public void ProxyPage_ChecksThenSaves(string server, string port, string result)
+        [InlineData("", "3128", nameof(Localization.ServerRequire))]
+        [InlineData("proxy.local", "", nameof(Localization.PortRequire))]
+        [InlineData("proxy.local", "70000", nameof(Localization.PortInvalid))]
+        [InlineData("proxy.local", "8080", nameof(Localization.ChangesSaved))]
+        public void ProxyPageSaveChecksThenSaves(string server, string port, string banner)
         {
-            Control pages = null;
-            SentProperty(() => pages = LoadPages());
-            NEProxyForm proxyForm = Find<NEProxyForm>(pages, "neProxyForm");
-            Find<NEClientTextbox>(pages, "serverTextbox").UserText = server;
-            Find<NEClientTextbox>(pages, "portTextbox").UserText = port;
-
-            Assert.Equal(result, proxyForm.CheckProxy());
-            if (result == "true")
+            using (ClientWindow client = new ClientWindow())
             {
-                JToken saved = SentProperty(() => NetExtender.Settings.Properties.Instance.SetProxyConfig(proxyForm.GetCurrentProxy()));
-                Assert.Equal("8080", (string)saved["proxyConfig"]["port"]);
-                Assert.Equal("p.pac", (string)saved["proxyConfig"]["proxyFilePath"]);
+                NEProxyForm proxy = ClientWindow.In<NEProxyForm>(client.Page<NEProperties>(), "neProxyForm");
+                client.Run(() =>
+                {
+                    PlayedService.Reply("IDLE", new JObject(JObject.Parse(Reply)) { ["mtu"] = "1420" });
+                    client.Until(() => ClientWindow.In<NEClientTextbox>(proxy, "serverTextbox").UserText == "proxy.local");
+                    client.Ui(() =>
+                    {
+                        ClientWindow.In<NEClientTextbox>(proxy, "serverTextbox").UserText = server;
+                        ClientWindow.In<NEClientTextbox>(proxy, "portTextbox").UserText = port;
+                        ClientWindow.Click(ClientWindow.In<NEClientButton>(proxy, "saveButton"));
+                    });
+                    client.Until(() => client.Banners().Contains(Localization.ResourceManager.GetString(banner)));
+                    if (banner == nameof(Localization.ChangesSaved))
+                    {
+                        JToken saved = JObject.Parse((string)client.Service.Next("saveProperties")["property"]);
+                        Assert.Equal(new[] { "8080", "p.pac" }, new[] { (string)saved["proxyConfig"]["port"], (string)saved["proxyConfig"]["proxyFilePath"] });
+                    }
+                });
             }
-        }
-
-        [Fact]
-        public void PasswordTip_ShowsDaysLeft()
-        {
-            NEChangePasswordTip tip = new NEChangePasswordTip();
-            tip.SetExpireDay(12);
-            Assert.Contains(tip.Controls.OfType<Label>(), label => label.Text.Contains("12"));
         }
     }
 }

@@ -1,515 +1,572 @@
-extern alias upgrade;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Security.Principal;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Threading;
+using System.Windows.Forms;
+using NetExtender.PopupForms;
+using NetExtender.Properties;
 using Xunit;
 using static NetExtender.MessageCallBackData;
 using static NetExtender.ParseVpnMessage;
+using static NetExtender.Tests.ClientWindow;
+using static NetExtender.Tests.PlayedService;
 
 namespace NetExtender.Tests
 {
     /// <summary>
-    /// Runs the stand-in VPN service (stubs/VpnService) on a copy of its gateway settings, and
-    /// collects every reply the client's own pipe listener hands to MessageHandler.
+    /// The jobs that go through the VPN service, driven in the client's window as a user does:
+    /// what each page or prompt sends, and what it shows of the service's replies. The tests play
+    /// the service on its pipes.
     /// </summary>
-    public sealed class VpnServiceStandIn : IDisposable
+    [Collection("VpnPipe")]
+    public class ServiceJobsTests
     {
-        internal readonly BlockingCollection<MessageData> Replies = new BlockingCollection<MessageData>();
-        public readonly StringBuilder Output = new StringBuilder();
-        public readonly string Settings = Path.Combine(Path.GetTempPath(), "ServiceJobsTests-gateway.json");
-        private readonly Process m_process;
+        private static NELogin Login(ClientWindow client) => client.Page<NELogin>();
 
-        public VpnServiceStandIn()
+        private static string Status(ClientWindow client) => In<Label>(Login(client), "CurrentStatusLabel").Text;
+
+        private static void Connect(ClientWindow client) => client.Ui(() => Click(In<NEClientButton>(Login(client), "ConnectButton")));
+
+        private static JObject Typed(string type) => new JObject { ["type"] = type };
+
+        private static JObject Domains(params string[] names) =>
+            new JObject { ["domains"] = new JArray(names.Select(n => new JObject { ["domainId"] = 1, ["domainName"] = n, ["domainType"] = "local", ["portalName"] = "p" })) };
+
+        private static string CredentialOf(string id)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(dir, "VpnService.exe");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            JObject gateway = JObject.Parse(File.ReadAllText(Path.Combine(dir, "gateway.json")));
-            gateway["webPort"] = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            File.WriteAllText(Settings, gateway.ToString());
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            m_process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + Settings + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            m_process.OutputDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
-            m_process.BeginOutputReadLine();
-            foreach (MessageResponseType type in Enum.GetValues(typeof(MessageResponseType)))
+            string user = null, password = null;
+            NECommonUtil.GetCredential(id, ref user, ref password);
+            return user + ":" + password;
+        }
+
+        /// <summary>Presses Connect, which sends the saved credentials, up to where the service answers.</summary>
+        private static void StartConnect(ClientWindow client)
+        {
+            Connect(client);
+            client.Service.Next("connect");
+        }
+
+        /// <summary>The service's replies that end a login, and the page showing the connection.</summary>
+        private static void Connected(ClientWindow client, string alwaysOn = "false")
+        {
+            Reply("CONNECTING");
+            Reply("CONNECTED", new JObject { ["type"] = "credential", ["result"] = "cacheUsernamePassword", ["vpnProto"] = "sslvpn", ["isAlwaysOn"] = alwaysOn });
+            client.Until(() => Status(client) == Localization.Connected);
+        }
+
+        private static void ConnectWithTheSavedCredentials(ClientWindow client, string alwaysOn = "false")
+        {
+            StartConnect(client);
+            Connected(client, alwaysOn);
+        }
+
+        [Fact]
+        public void PickingAnotherProfileMakesItTheDefault()
+        {
+            JObject second = NewProfile("Home", "LocalDomain", "local", 0);
+            using (ClientWindow client = new ClientWindow(NewProfile("Office", "LocalDomain", "local"), second))
             {
-                MessageHandler.Instance.AddMessageCallBack(type, data => { Replies.Add(data); return 1; });
+                client.Run(() =>
+                {
+                    client.Ui(() => Press(In<PictureBox>(Login(client), "DropButton")));
+                    client.Ui(() => In<ListBox>(Login(client), "ProfileList").SelectedIndex = 1);
+                    Assert.Equal((string)second["id"], (string)client.Service.Next("setDefaultProfile")["id"]);
+                    second["isDefault"] = 1;
+                    client.Profile["isDefault"] = 0;
+                    Reply("IDLE", new JObject { ["type"] = "setDefaultProfile", ["profiles"] = new JArray(client.Profile, second) });
+                    client.Until(() => Login(client).GetDefaultProfile()?.name == "Home");
+                    Assert.Equal("Home", client.Ui(() => Login(client).GetConnectLabelName()));
+                });
             }
-            for (int i = 0; i < 50 && !MessageHandler.Instance.GenerateQueryStatusMsg().SendVpnMessage(1000); i++) Thread.Sleep(100);
         }
 
-        public void Dispose()
+        [Fact]
+        public void AddConnectionSendsTheNewProfileAndKeepsItsCredentials()
         {
-            m_process.Kill();
-            File.Delete(Settings);
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    client.Post(() => Press(In<PictureBox>(Login(client), "AddButton")));
+                    client.Answer<NEAddConnectionForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "nameTextbox").UserText = "Lab";
+                        In<NEClientTextbox>(form, "serverTextbox").UserText = "127.0.0.1:4433";
+                        Click(In<NEClientButton>(form, "addButton"));
+                    });
+                    JObject asked = client.Service.Next("newProfile");
+                    Assert.Equal("Lab", (string)asked["profile"]["name"]);
+                    JObject created = NewProfile("Lab", "", "");
+                    Reply("IDLE", new JObject(Domains("LocalDomain", "OTPDomain")) { ["type"] = "newProfile", ["profile"] = created });
+                    client.Until(() => In<NEClientTextbox>(Application.OpenForms.OfType<NEAddConnectionForm>().Single(), "userNameTextbox").Enabled);
+                    client.Answer<NEAddConnectionForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "userNameTextbox").UserText = "alice";
+                        In<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
+                        In<NEClientCombobox>(form, "domainCombobox").UserText = "OTPDomain";
+                        Ok(form);
+                    });
+                    JObject added = (JObject)client.Service.Next("addProfile")["profile"];
+                    Assert.Equal(new[] { (string)created["id"], "Lab", "127.0.0.1:4433", "OTPDomain" }, new[] { (string)added["id"], (string)added["name"], (string)added["hostname"], (string)added["domain"] });
+                    Reply("IDLE", Typed("addProfile"));
+                    created["isDefault"] = 1;
+                    client.Profile["isDefault"] = 0;
+                    client.ListProfiles(client.Profile, created);
+                    Assert.Equal("alice:secret", CredentialOf((string)created["id"]));
+                    client.Until(() => Login(client).GetConnectLabelName() == "Lab");
+                });
+            }
         }
-    }
 
-    /// <summary>
-    /// Jobs 2, 6, 15-49 that go through the VPN service: requests built by MessageHandler, sent by
-    /// the client's Pipe, replies received by its listener and classified by ParseVpnMessage, with
-    /// the stand-in service answering. Then the client's rules these jobs rest on.
-    /// </summary>
-    public class ServiceJobsTests : IClassFixture<VpnServiceStandIn>
-    {
-        private const string HOST = "127.0.0.1:4433";
-        private static readonly string Owner = WindowsIdentity.GetCurrent().Name;
-        private static readonly MessageHandler H = MessageHandler.Instance;
+        [Fact]
+        public void ConnectAsksForTheCredentialsSendsThemAndShowsConnected()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NECommonUtil.RemoveCredential((string)client.Profile["id"]);
+                client.Run(() =>
+                {
+                    Connect(client);
+                    Assert.Equal("", (string)client.Service.Next("connect")["password"] ?? "");
+                    client.Until(() => Status(client) == Localization.Authenticating);
+                    Reply("AUTHENTICATING", new JObject(Domains("LocalDomain")) { ["type"] = "needMoreData" });
+                    client.Answer<NEPasswordForm>(form =>
+                    {
+                        form.Username = "alice";
+                        form.Password = "secret";
+                        Ok(form);
+                    });
+                    JObject connect = client.Service.Next("connect");
+                    Assert.Equal(new[] { "alice", "secret", "LocalDomain", "1" }, new[] { (string)connect["username"], (string)connect["password"], (string)connect["domain"], (string)connect["isAgain"] });
+                    Connected(client);
+                    Assert.Equal(Localization.Disconnect, client.Ui(() => In<NEClientButton>(Login(client), "ConnectButton").buttonText));
+                    Assert.Equal("alice:secret", CredentialOf((string)client.Profile["id"]));
+                });
+            }
+        }
+
+        [Fact]
+        public void CancelWhileConnectingSendsCancelAndShowsDisconnected()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    Connect(client);
+                    client.Service.Next("connect");
+                    Reply("CONNECTING");
+                    client.Until(() => Status(client) == Localization.Connecting);
+                    Connect(client);
+                    client.Service.Next("cancel");
+                    Reply("CANCELED");
+                    client.ListProfiles(client.Profile);
+                    client.Until(() => Status(client) == Localization.Disconnected);
+                });
+            }
+        }
+
+        [Fact]
+        public void TrustingTheServerCertificateSendsItsAcceptance()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    StartConnect(client);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "verifyServerCertificate", ["serverCert"] = "CD34", ["certInfo"] = "", ["certError"] = "" });
+                    client.Answer<NEServerCertificateForm>(Ok);
+                    JObject verified = client.Service.Next("serverCertificateVerified");
+                    Assert.Equal(new[] { "CD34", "accept" }, new[] { (string)verified["serverCert"], (string)verified["result"] });
+                });
+            }
+        }
+
+        [Fact]
+        public void EditDetectsTheDomainsAndSavesTheChangedProfile()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    client.Post(() => Press(In<PictureBox>(Login(client), "editButton")));
+                    Assert.Equal("127.0.0.1:4433", (string)client.Service.Next("detectProfile")["profile"]["hostname"]);
+                    Reply("IDLE", new JObject(Domains("LocalDomain", "OTPDomain")) { ["type"] = "detectProfile" });
+                    client.Until(() => In<NEClientCombobox>(Application.OpenForms.OfType<NEEditConnectionForm>().Single(), "domainCombobox").Enabled);
+                    client.Answer<NEEditConnectionForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "nameTextbox").UserText = "Office 2";
+                        In<NEClientTextbox>(form, "userNameTextbox").UserText = "carol";
+                        In<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
+                        In<NEClientCombobox>(form, "domainCombobox").UserText = "OTPDomain";
+                        Ok(form);
+                    });
+                    JObject saved = (JObject)client.Service.Next("saveProfile")["profile"];
+                    Assert.Equal(new[] { (string)client.Profile["id"], "Office 2", "OTPDomain" }, new[] { (string)saved["id"], (string)saved["name"], (string)saved["domain"] });
+                    Reply("IDLE", Typed("saveProfile"));
+                    client.Profile["name"] = "Office 2";
+                    client.ListProfiles(client.Profile);
+                    client.Until(() => Login(client).GetConnectLabelName() == "Office 2");
+                    Assert.Equal("carol:secret", CredentialOf((string)client.Profile["id"]));
+                });
+            }
+        }
+
+        [Fact]
+        public void DeleteAsksThenDeletesTheProfileAndItsCredentials()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NECommonUtil.WriteCredential((string)client.Profile["id"], "alice", "secret");
+                client.Run(() =>
+                {
+                    client.Post(() => Press(In<PictureBox>(Login(client), "editButton")));
+                    client.Service.Next("detectProfile");
+                    Reply("IDLE", new JObject(Domains("LocalDomain")) { ["type"] = "detectProfile" });
+                    client.Answer<NEEditConnectionForm>(form => form.BeginInvoke(new MethodInvoker(() => Click(In<NEClientButton>(form, "deleteButton")))));
+                    client.Answer<NEErrorForm>(Ok);
+                    Assert.Equal((string)client.Profile["id"], (string)client.Service.Next("deleteProfile")["id"]);
+                    Reply("IDLE", Typed("deleteProfile"));
+                    client.ListProfiles();
+                    client.Until(() => !Application.OpenForms.OfType<NEEditConnectionForm>().Any());
+                    Assert.Equal(":", CredentialOf((string)client.Profile["id"]));
+                });
+            }
+        }
+
+        [Fact]
+        public void ClientCertificateIsChosenThenItsPinSent()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    StartConnect(client);
+                    JObject alice = new JObject { ["certName"] = "alice", ["issuerName"] = "Lab CA", ["hash"] = "H1" };
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "clientCertificates", ["certList"] = new JArray(alice) });
+                    client.Answer<NEClientCertificateForm>(Ok);
+                    Assert.True(JToken.DeepEquals(alice, client.Service.Next("clientCertificate")));
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "clientCertificatesPIN", ["hash"] = "H1", ["defaultMessage"] = "" });
+                    client.Answer<NEPINInfoForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "pinTextbox").UserText = "0000";
+                        Ok(form);
+                    });
+                    JObject pin = client.Service.Next("clientCertificate");
+                    Assert.Equal(new[] { "H1", "0000" }, new[] { (string)pin["hash"], (string)pin["PIN"] });
+                });
+            }
+        }
+
+        [Fact]
+        public void OneTimePasscodeIsSentAndTheConnectionClosesThePrompt()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    StartConnect(client);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "needOTP", ["email"] = 1, ["app"] = 1, ["sms"] = 1, ["backupcode"] = 1, ["appBound"] = 1,
+                        ["invalidPassword"] = 0, ["defaultType"] = "email", ["defaultMessage"] = "A code was sent to c***@example.test" });
+                    client.Answer<NEOneTimePasscodeForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "passcodeTextbox").UserText = "123456";
+                        Ok(form);
+                    });
+                    Assert.Equal("123456", (string)client.Service.Next("otpCode")["otpCode"]);
+                    Connected(client);
+                    client.Until(() => !Application.OpenForms.OfType<NEOneTimePasscodeForm>().Any());
+                });
+            }
+        }
+
+        [Fact]
+        public void NewTwoFactorPinIsConfirmedThenSent()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    StartConnect(client);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "needTFA", ["PIN"] = "newPIN", ["defaultMessage"] = "Choose a new PIN" });
+                    client.Answer<NETwoFactorForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "pinTextbox").UserText = "2468";
+                        In<NEClientTextbox>(form, "confirmPinTextbox").UserText = "2468";
+                        Ok(form);
+                    });
+                    Assert.Equal("2468", (string)client.Service.Next("tfaCode")["tfaCode"]);
+                });
+            }
+        }
+
+        [Fact]
+        public void ExpiredPasswordIsChangedAndTheNewOneSaved()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NECommonUtil.WriteCredential((string)client.Profile["id"], "bob", "old-pass");
+                client.Run(() =>
+                {
+                    StartConnect(client);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "changePassword", ["defaultMessage"] = "Your password has expired" });
+                    client.Answer<NEChangePasswordForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "oldPasswordTextbox").UserText = "old-pass";
+                        In<NEClientTextbox>(form, "passwordTextbox").UserText = "new-pass";
+                        In<NEClientTextbox>(form, "confirmTextbox").UserText = "new-pass";
+                        Ok(form);
+                    });
+                    JObject change = client.Service.Next("changePassword");
+                    Assert.Equal(new[] { "old-pass", "new-pass" }, new[] { (string)change["oldPassword"], (string)change["newPassword"] });
+                    Reply("IDLE", Typed("changePasswordSuccess"));
+                    client.Until(() => CredentialOf((string)client.Profile["id"]) == "bob:new-pass");
+                });
+            }
+        }
+
+        [Fact]
+        public void DeviceRegistrationIsAccepted()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    StartConnect(client);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "needPDARegister", ["defaultMessage"] = "Register this device?" });
+                    client.Answer<NEErrorForm>(Ok);
+                    Assert.Equal("accept", (string)client.Service.Next("PDARegister")["PDARegister"]);
+                });
+            }
+        }
+
+        [Fact]
+        public void AlwaysOnDisconnectAsksForTheUnlockCodeAndSendsIt()
+        {
+            JObject profile = NewProfile("AlwaysOnConnection", "LocalDomain", "local");
+            profile["isAlwaysOn"] = 3;
+            using (ClientWindow client = new ClientWindow(profile))
+            {
+                client.Run(() =>
+                {
+                    ConnectWithTheSavedCredentials(client, "true");
+                    Connect(client);
+                    client.Service.Next("disconnect");
+                    Reply("CONNECTED", new JObject { ["type"] = "unlockAov", ["result"] = "success", ["message"] = "" });
+                    client.Answer<NEAovUnlockForm>(form =>
+                    {
+                        In<NEClientTextbox>(form, "passcodeTextbox").UserText = "135790";
+                        Ok(form);
+                    });
+                    Assert.Equal("135790", (string)client.Service.Next("aovUnlockVerify")["code"]);
+                    Reply("CONNECTED", new JObject { ["type"] = "verifyUnlockAovCode", ["result"] = "success", ["message"] = "" });
+                    client.Until(() => !Application.OpenForms.OfType<NEAovUnlockForm>().Any());
+                });
+            }
+        }
+
+        [Fact]
+        public void LinkConnectsWithItsSessionUnderAProfileNamedAfterTheHost()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                string link = NECommonUtil.URI_SCHEME_STR + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"sessionID\":\"S1\",\"hostname\":\"vpn.lab:4433\",\"username\":\"dave\"}"));
+                client.Run(() =>
+                {
+                    client.Ui(() => client.Form.UpdateUriScheme(link));
+                    JObject session = client.Service.Next("connectWithSession");
+                    Assert.Equal(new[] { "S1", "vpn.lab:4433", "vpn.lab:4433", "dave", "1" },
+                        new[] { (string)session["sessionID"], (string)session["name"], (string)session["hostname"], (string)session["username"], (string)session["saveProfile"] });
+                    client.Until(() => Login(client).GetConnectLabelName() == "vpn.lab:4433");
+                });
+            }
+        }
+
+        /// <summary>The default browser is reached as explorer.exe with the address; a stand-in for it here notes the address.</summary>
+        [Fact]
+        public void SamlSignInOpensTheGatewayPageInTheBrowser()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), opened = Path.Combine(bin, "opened"), path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(bin);
+            Script(Path.Combine(bin, "explorer.exe"), "echo \"$@\" > '" + opened + "'");
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+            try
+            {
+                using (ClientWindow client = new ClientWindow(NewProfile("Office", "SSO", "saml")))
+                {
+                    client.Run(() =>
+                    {
+                        StartConnect(client);
+                        Reply("AUTHENTICATING", new JObject { ["type"] = "needSAML", ["url"] = "https://127.0.0.1:4433/saml/start", ["userAgent"] = "" });
+                        client.Until(() => File.Exists(opened) && File.ReadAllText(opened).Contains("https://127.0.0.1:4433/saml/start"));
+                    });
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+
+        [Fact]
+        public void UpgradeOfferShowsDownloadingThenStartsTheUpgradeWindow()
+        {
+            string started = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), upgrade = started + ".sh";
+            Script(upgrade, "touch '" + started + "'");
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    ConnectWithTheSavedCredentials(client);
+                    Reply("CONNECTED", Typed("downloading"));
+                    client.Until(() => Status(client) == Localization.UpgradeDownloading);
+                    Reply("CONNECTED", new JObject { ["type"] = "needUpgrade", ["path"] = upgrade });
+                    client.Until(() => File.Exists(started));
+                });
+            }
+            File.Delete(upgrade);
+            File.Delete(started);
+        }
+
+        [Fact]
+        public void StatusPageShowsTheConnectionAndItsCountersAndDisconnects()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEStatus page = client.Page<NEStatus>();
+                client.Run(() =>
+                {
+                    ConnectWithTheSavedCredentials(client);
+                    Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["host"] = "127.0.0.1:4433", ["clientIPv4Addr"] = "10.8.0.7", ["clientIPv6Addr"] = "",
+                        ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = -1 });
+                    Reply("CONNECTED", new JObject { ["type"] = "queryStatus", ["sendBytes"] = "2048", ["recvBytes"] = "1572864", ["currentThroughput"] = "100",
+                        ["maxThroughput"] = "500", ["connectTime"] = "65", ["ratioIn"] = 0, ["ratioOut"] = 0, ["vpnProto"] = "sslvpn", ["profileName"] = "Office", ["profileUser"] = "alice" });
+                    client.Until(() => In<Label>(page, "sentNumLabel").Text == "2 " + Localization.KByte);
+                    Assert.Equal(new[] { "127.0.0.1:4433", "10.8.0.7", Localization.NotConfigured, "1.5 " + Localization.MByte },
+                        client.Ui(() => new[] { "serverNameLabel", "clientIPNameLabel", "clientIPV6NameLabel", "receivedNumLabel" }.Select(n => In<Label>(page, n).Text).ToArray()));
+                    client.Ui(() => Click(In<NEClientButton>(page, "DisconnectButton")));
+                    client.Service.Next("disconnect");
+                    Reply("DISCONNECTING");
+                    Reply("DISCONNECTED");
+                    client.ListProfiles(client.Profile);
+                    client.Until(() => Status(client) == Localization.Disconnected);
+                });
+            }
+        }
+
+        [Fact]
+        public void ConnectionInfoShowsTheUserBadgeAndThePasswordExpiryTip()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEChangePasswordTip tip = client.Page<NEChangePasswordTip>();
+                client.Run(() =>
+                {
+                    ConnectWithTheSavedCredentials(client);
+                    Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["host"] = "127.0.0.1:4433", ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = 12 });
+                    client.Until(() => tip.Visible);
+                    Assert.Contains(client.Ui(() => tip.Controls.OfType<Label>().Select(l => l.Text).ToArray()), text => text.Contains("12"));
+                    Assert.Equal("AL", client.Ui(() => In<Label>(client.Form, "userLoginLab").Text));
+                });
+            }
+        }
+
+        [Fact]
+        public void DnsPageShowsTheServersAndSuffixesOfTheConnection()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEDNS page = client.Page<NEDNS>();
+                client.Run(() =>
+                {
+                    Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["dns"] = "10.8.0.1,10.8.0.53", ["dnsSuffix"] = "lab.test", ["searchList"] = "corp.test",
+                        ["winsServer"] = "", ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = -1 });
+                    client.Until(() => In<Label>(page, "preferredDNSLabel").Text == "10.8.0.1");
+                    Assert.Equal(new[] { "10.8.0.53", Localization.NotConfigured, "lab.test", "corp.test" }, client.Ui(() => new[] { In<Label>(page, "alternateDNSLabel").Text, In<Label>(page, "primaryWINSLabel").Text }
+                        .Concat(In<DataGridView>(page, "dnsSuffixDataGrid").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value)).ToArray()));
+                });
+            }
+        }
+
+        [Fact]
+        public void AboutPageShowsTheServiceVersion()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    Reply("IDLE", new JObject { ["type"] = "version", ["version"] = "10.3.2" });
+                    client.Until(() => In<Label>(client.Page<NEAbout>(), "appVersion").Text == "10.3.2");
+                });
+            }
+        }
+
+        [Fact]
+        public void ViewLogsAsksTheServiceForItsLogAndOpensIt()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEClientButton view = In<NEClientButton>(client.Page<NELogs>(), "viewLogsButton");
+                long at = new FileInfo(NECommonUtil.GUI_DEBUG_PATH_STR).Length;
+                client.Run(() =>
+                {
+                    client.Ui(() => Click(view));
+                    client.Service.Next("queryLogs");
+                    Assert.Equal(Localization.Querying, client.Ui(() => view.buttonText));
+                    Reply("IDLE", new JObject { ["type"] = "queryLogs", ["result"] = "succeed", ["path"] = NECommonUtil.GUI_DEBUG_PATH_STR });
+                    client.Until(() => view.buttonText == Localization.ViewLogs);
+                });
+                Assert.DoesNotContain("Failed to open", HostJobsTests.Text(NECommonUtil.GUI_DEBUG_PATH_STR, at));
+            }
+        }
+
+        [Fact]
+        public void ClearLogsAsksThenClearsTheGuiLogAndTheServiceLog()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEClientButton clear = In<NEClientButton>(client.Page<NELogs>(), "clearLogsButton");
+                client.Run(() =>
+                {
+                    client.Post(() => Click(clear));
+                    client.Answer<NEErrorForm>(Ok);
+                    client.Service.Next("clearLogs");
+                    Assert.DoesNotContain("Clear logs button clicked", HostJobsTests.Text(NECommonUtil.GUI_DEBUG_PATH_STR));
+                    Reply("IDLE", new JObject { ["type"] = "clearLogs", ["result"] = "succeed" });
+                    client.Until(() => clear.buttonText == Localization.ClearLogs);
+                });
+            }
+        }
+
+        [Fact]
+        public void CaptureBarStartsCountsStopsAndDeletes()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                Label label = In<Label>(Login(client), "captureLabel");
+                client.Run(() =>
+                {
+                    client.Ui(() => Press(In<PictureBox>(Login(client), "startPictureBox")));
+                    client.Service.Next("startPacketCapture");
+                    Reply("CONNECTED", new JObject { ["type"] = "queryCapturedPackets", ["capturedPackets"] = 12 });
+                    client.Until(() => label.Text == "12 " + Localization.PacketsCaptured);
+                    client.Ui(() => Press(In<PictureBox>(Login(client), "stopPictureBox")));
+                    client.Service.Next("stopPacketCapture");
+                    client.Ui(() => Press(In<PictureBox>(Login(client), "deletePictureBox")));
+                    client.Service.Next("clearCapturedPacket");
+                    Reply("CONNECTED", new JObject { ["type"] = "clearCapturedPacket", ["result"] = "succeed" });
+                    client.Until(() => label.Text == Localization.PacketCaptureOff);
+                });
+            }
+        }
+
+        // The client's rules these jobs rest on: how replies are classified, how requests are built.
+        private static readonly MessageHandler Messages = MessageHandler.Instance;
         private static readonly ParseVpnMessage Parser = new ParseVpnMessage();
-        private readonly VpnServiceStandIn m_service;
-
-        /// <summary>Each test starts with the tunnel down, also after a test that failed halfway.</summary>
-        public ServiceJobsTests(VpnServiceStandIn service)
-        {
-            m_service = service;
-            Send(H.GenerateQueryStatusMsg());
-            if (Expect(MessageResponseType.query_status_type).m_status != "IDLE")
-            {
-                Send(H.GenerateDisconnectMsg());
-                Thread.Sleep(1000);
-            }
-            while (m_service.Replies.TryTake(out _)) { }
-        }
-
-        private string Fingerprint
-        {
-            get
-            {
-                string pem = (string)JObject.Parse(File.ReadAllText(m_service.Settings))["certificate"];
-                return new System.Security.Cryptography.X509Certificates.X509Certificate2(Encoding.ASCII.GetBytes(pem)).Thumbprint;
-            }
-        }
-
-        private static void Send(VpnMessage message) => Assert.True(message.SendVpnMessage(3000));
-
-        /// <summary>The next reply of that category; replies of other categories are skipped.</summary>
-        private MessageData Expect(MessageResponseType type)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (m_service.Replies.TryTake(out MessageData data, (int)Math.Max(0, (end - DateTime.UtcNow).TotalMilliseconds)))
-            {
-                if (data.m_responseType == type) return data;
-            }
-            throw new Xunit.Sdk.XunitException("No reply of type " + type);
-        }
-
-        private T Expect<T>(MessageResponseType type) => Parser.ParseDataJson<T>(Expect(type));
-
-        /// <summary>The last one-time code the stand-in gateway "sent" to that address (it writes them to its console).</summary>
-        private string CodeSentTo(string address)
-        {
-            lock (m_service.Output) return Regex.Matches(m_service.Output.ToString(), Regex.Escape(address) + ": your one-time passcode is (\\d+)").Cast<Match>().Last().Groups[1].Value;
-        }
-
-        private void EditSettings(Action<JObject> change)
-        {
-            JObject settings = JObject.Parse(File.ReadAllText(m_service.Settings));
-            change(settings);
-            File.WriteAllText(m_service.Settings, settings.ToString());
-        }
-
-        private vpnFullProfiles Profile(string domain, string user, string password)
-        {
-            return new vpnFullProfiles { id = Guid.NewGuid().ToString(), owner = Owner, name = "Job", hostname = HOST, domain = domain, authType = domain == "SSO" ? "saml" : "local",
-                vpnProto = "auto", clientCert = "Choose during login", serverCert = Fingerprint, userName = user, password = password, isDefault = 1 };
-        }
-
-        private vpnConnected Connected()
-        {
-            Expect(MessageResponseType.status_connecting_type);
-            return Expect<vpnConnected>(MessageResponseType.connected_vpn_response_type);
-        }
-
-        private void Disconnect()
-        {
-            Send(H.GenerateDisconnectMsg());
-            Expect(MessageResponseType.status_disconnecting_type);
-            Expect(MessageResponseType.status_disconnected_type);
-        }
-
-        private string AddProfile(string name)
-        {
-            Send(H.GenerateNewProfileMsg(Owner, name, HOST));
-            string serverCert = Expect<vpnServerCertificate>(MessageResponseType.verify_cert_vpn_response_type).serverCert;
-            Send(H.GenerateNewProfileMsg(Owner, name, HOST, serverCert));
-            vpnNewProfile created = Expect<vpnNewProfile>(MessageResponseType.profile_new_type);
-            Assert.Contains(created.domains, d => d.domainName == "SSO" && d.domainType == "saml");
-            created.profile.domain = "LocalDomain";
-            Send(H.GenerateAddProfileMsg(created.profile));
-            Expect(MessageResponseType.profile_add_type);
-            return created.profile.id;
-        }
-
-        private List<vpnProfiles> ListProfiles()
-        {
-            Send(H.GenerateListProfileMsg(Owner));
-            return Expect<vpnListProfiles>(MessageResponseType.profile_list_type).profiles;
-        }
-
-        [Fact]
-        public void Job02_StartupProbeGetsPropertiesAndIdleStatus()
-        {
-            Send(H.GenerateQueryPropertiesMsg());
-            Assert.True(JsonConvert.DeserializeObject<Settings.PropertyArgs>(Expect(MessageResponseType.query_properties_response_type).m_data).packetCaptureConfig.packetCaptureEnable);
-            Send(H.GenerateQueryStatusMsg());
-            Assert.Equal("IDLE", Expect(MessageResponseType.query_status_type).m_status);
-        }
-
-        [Fact]
-        public void Job15_SetDefaultMovesTheDefaultMark()
-        {
-            string first = AddProfile("Job15a"), second = AddProfile("Job15b");
-            Send(H.GenerateSetDefaultProfileMsg(Owner, first));
-            List<vpnProfiles> profiles = Expect<vpnSetDefaultProfiles>(MessageResponseType.profile_set_default_type).profiles;
-            Assert.Equal(1, profiles.Single(p => p.id == first).isDefault);
-            Assert.Equal(0, profiles.Single(p => p.id == second).isDefault);
-        }
-
-        [Fact]
-        public void Job16_AddAsksForTheCertificateAndRefusesDuplicatesAndUnknownServers()
-        {
-            string id = AddProfile("Job16");
-            Assert.Contains(ListProfiles(), p => p.id == id && p.isDefault == 1 && p.serverCert == Fingerprint);
-            Send(H.GenerateNewProfileMsg(Owner, "Job16", HOST, Fingerprint));
-            Send(H.GenerateQueryStatusMsg());
-            MessageData error = Expect(MessageResponseType.error_vpn_response_type);
-            Assert.Equal(MessageType.newProfile, error.m_type);
-            Assert.Equal("profileDuplicateName", Parser.ParseDataJson<vpnProfileErrorData>(error).error);
-            Send(H.GenerateNewProfileMsg(Owner, "Job16b", "vpn.invalid"));
-            Assert.Equal("serverUnreachable", Expect<vpnProfileErrorData>(MessageResponseType.error_vpn_response_type).error);
-        }
-
-        [Fact]
-        public void Job17_EditDetectsDomainsAndSaves()
-        {
-            string id = AddProfile("Job17");
-            Send(H.GenerateDetectProfileMsg(Owner, HOST, Fingerprint));
-            Assert.Contains(Expect<vpnDetectProfile>(MessageResponseType.profile_detect_type).domains, d => d.domainName == "OTPDomain");
-            Send(H.GenerateSaveProfileMsg(id, Owner, "Job17 renamed", HOST, "OTPDomain", "local", "tls(tcp)", 1, NetExtenderUtil.CHOOSE_DURING_LOGIN, Fingerprint));
-            Expect(MessageResponseType.profile_save_type);
-            vpnProfiles saved = ListProfiles().Single(p => p.id == id);
-            Assert.Equal(new[] { "Job17 renamed", "OTPDomain", "sslvpn", "" }, new[] { saved.name, saved.domain, saved.vpnProto, saved.owner });
-        }
-
-        [Fact]
-        public void Job18_DeleteRemovesTheProfile()
-        {
-            string id = AddProfile("Job18");
-            Send(H.GenerateDeleteProfileMsg(Owner, id));
-            Expect(MessageResponseType.profile_delete_type);
-            Assert.DoesNotContain(ListProfiles(), p => p.id == id);
-        }
-
-        [Fact]
-        public void Job19_ConnectAsksForCredentialsRefusesAWrongPasswordThenConnects()
-        {
-            vpnFullProfiles profile = Profile(NetExtenderUtil.CHOOSE_DURING_LOGIN_ENG, "", "");
-            Send(H.GenerateConnectMsg(profile, 0));
-            Assert.Contains(Expect<vpnNeedMoreDataMessage>(MessageResponseType.client_need_more_data).domains, d => d.domainName == "LocalDomain");
-            profile.domain = "LocalDomain";
-            profile.userName = "alice";
-            profile.password = "wrong";
-            Send(H.GenerateConnectMsg(profile, 1));
-            Assert.Equal("Incorrect username or password.", Expect<vpnErrorData>(MessageResponseType.error_vpn_response_type).defaultMessage);
-            profile.password = "secret";
-            Send(H.GenerateConnectMsg(profile, 1));
-            vpnConnected connected = Connected();
-            Assert.Equal(new[] { "cacheUsernamePassword", "sslvpn", "false" }, new[] { connected.result, connected.vpnProto, connected.isAlwaysOn });
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job20_CancelEndsTheLogin()
-        {
-            Send(H.GenerateConnectMsg(Profile("LocalDomain", "", ""), 0));
-            Expect(MessageResponseType.client_need_more_data);
-            Send(H.GenerateCancelMsg());
-            Expect(MessageResponseType.status_canceled_type);
-            Send(H.GenerateQueryStatusMsg());
-            Assert.Equal("IDLE", Expect(MessageResponseType.query_status_type).m_status);
-        }
-
-        [Fact]
-        public void Job22_33_AlwaysOnProfileNeedsTheUnlockCodeToDisconnect()
-        {
-            EditSettings(s => s["alwaysOn"]["enabled"] = true);
-            try
-            {
-                vpnProfiles aov = ListProfiles().Single();
-                Assert.Equal(1, aov.isAlwaysOn);
-                vpnFullProfiles profile = new vpnFullProfiles(aov) { userName = "alice", password = "secret" };
-                Send(H.GenerateConnectMsg(profile, 0));
-                Assert.Equal("true", Connected().isAlwaysOn);
-                Send(H.GenerateDisconnectMsg());
-                Assert.Equal("success", Expect<vpnAovUnlockResult>(MessageResponseType.aov_unlock_response_type).result);
-                Send(H.GenerateAovUnlockCodeMsg("000000"));
-                Assert.Equal("invalid", Expect<vpnAovUnlockVerifyResult>(MessageResponseType.aov_unlock_verify_response_type).result);
-                Send(H.GenerateAovUnlockCodeMsg("135790"));
-                Assert.Equal("success", Expect<vpnAovUnlockVerifyResult>(MessageResponseType.aov_unlock_verify_response_type).result);
-                Expect(MessageResponseType.status_disconnected_type);
-            }
-            finally
-            {
-                EditSettings(s => s["alwaysOn"]["enabled"] = false);
-            }
-        }
-
-        [Fact]
-        public void Job24_ServerCertificateMustBeAccepted()
-        {
-            vpnFullProfiles profile = Profile("LocalDomain", "alice", "secret");
-            profile.serverCert = "";
-            Send(H.GenerateConnectMsg(profile, 0));
-            vpnServerCertificate cert = Expect<vpnServerCertificate>(MessageResponseType.verify_cert_vpn_response_type);
-            Assert.StartsWith("-----BEGIN CERTIFICATE-----", cert.certInfo);
-            Send(H.GenerateServerCertAcceptMsg(cert.serverCert, false));
-            Assert.Equal("The server certificate was not accepted.", Expect<vpnErrorData>(MessageResponseType.error_vpn_response_type).defaultMessage);
-            Send(H.GenerateConnectMsg(profile, 0));
-            Expect(MessageResponseType.verify_cert_vpn_response_type);
-            Send(H.GenerateServerCertAcceptMsg(cert.serverCert, true));
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job25_26_ClientCertificateWithPin()
-        {
-            Send(H.GenerateConnectMsg(Profile("CertDomain", "alice", "secret"), 0));
-            vpnCertList cert = Expect<vpnClientCertificates>(MessageResponseType.client_cert_vpn_response_type).certList.Single();
-            Send(H.GenerateClientCertificateMsg(cert));
-            Assert.Equal(cert.hash, Expect<vpnClientCertificatesPIN>(MessageResponseType.client_cert_pin_vpn_response_type).hash);
-            Send(H.GenerateClientCertificatePINMsg(cert.hash, "9999"));
-            Assert.Equal("Incorrect PIN. Please try again.", Expect<vpnClientCertificatesPIN>(MessageResponseType.client_cert_pin_vpn_response_type).defaultMessage);
-            Send(H.GenerateClientCertificatePINMsg(cert.hash, "0000"));
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job27_OneTimePasscodeByEmailAfterAWrongCode()
-        {
-            Send(H.GenerateConnectMsg(Profile("OTPDomain", "carol", "secret"), 0));
-            vpnNeedOTP otp = Expect<vpnNeedOTP>(MessageResponseType.need_otp_vpn_response_type);
-            Assert.Equal(new[] { "email", "1", "1", "1", "1" }, new[] { otp.defaultType, otp.email + "", otp.app + "", otp.sms + "", otp.backupcode + "" });
-            Send(H.GenerateOtpCodeMsg("wrong"));
-            Assert.Equal(1, Expect<vpnNeedOTP>(MessageResponseType.need_otp_vpn_response_type).invalidPassword);
-            Send(H.GenerateOtpCodeMsg(CodeSentTo("carol@example.test")));
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job27_AppBindingGivesANewSecretAndABackupCodeSignsIn()
-        {
-            Send(H.GenerateConnectMsg(Profile("OTPDomain", "carol", "secret"), 0));
-            Expect(MessageResponseType.need_otp_vpn_response_type);
-            Send(H.GenerateOtpMethodMsg(OtpType.app));
-            vpnNeedOTP app = Expect<vpnNeedOTP>(MessageResponseType.need_otp_vpn_response_type);
-            Assert.Equal(new[] { "app", "0" }, new[] { app.defaultType, app.appBound + "" });
-            Send(H.GenerateOtpBindMsg());
-            string bound = Expect<vpnOTPBind>(MessageResponseType.otp_bind_vpn_response_type).appBoundMessage;
-            Assert.Matches("^otpauth://totp/.*secret=[A-Z2-7]{16}&digits=6", bound);
-            Assert.NotEqual(app.appBoundMessage, bound);
-            Send(H.GenerateOtpMethodMsg("backupcode"));
-            Expect(MessageResponseType.need_otp_vpn_response_type);
-            Send(H.GenerateOtpCodeMsg("87654321"));
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job28_RadiusPinNewThenConfirmedThenPasscode()
-        {
-            Send(H.GenerateConnectMsg(Profile("RADIUS", "dave", "secret"), 0));
-            Assert.Equal("newPIN", Expect<vpnNeedTFA>(MessageResponseType.need_tfa_vpn_response_type).PIN);
-            Send(H.GenerateTfaCodeMsg("12"));
-            Assert.StartsWith("A PIN has 4 to 8 digits", Expect<vpnNeedTFA>(MessageResponseType.need_tfa_vpn_response_type).defaultMessage);
-            Send(H.GenerateTfaCodeMsg("5555"));
-            Assert.Equal("nextCode", Expect<vpnNeedTFA>(MessageResponseType.need_tfa_vpn_response_type).PIN);
-            Send(H.GenerateTfaCodeMsg("5555"));
-            Expect(MessageResponseType.need_tfa_info_response_type);
-            vpnFullProfiles passcode = Profile("RADIUS", "dave", CodeSentTo("+1 555 0101"));
-            Send(H.GenerateConnectMsg(passcode, 0));
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job28_SystemPinIsShownAsScratchCodeAndWrongPinIsRetried()
-        {
-            Send(H.GenerateConnectMsg(Profile("SysPIN", "frank", "secret"), 0));
-            Assert.Equal("sysPIN", Expect<vpnNeedTFA>(MessageResponseType.need_tfa_vpn_response_type).PIN);
-            Send(H.GenerateTfaCodeMsg("y"));
-            string pin = Expect<vpnScratchCodeMessage>(MessageResponseType.display_scratch_code_type).PIN;
-            Assert.Equal("nextCode", Expect<vpnNeedTFA>(MessageResponseType.need_tfa_vpn_response_type).PIN);
-            Send(H.GenerateTfaCodeMsg("x"));
-            Assert.Equal("Wrong PIN. Please try again.", Expect<vpnNeedTFA>(MessageResponseType.need_tfa_vpn_response_type).defaultMessage);
-            Send(H.GenerateTfaCodeMsg(pin));
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job30_ExpiredPasswordIsChangedThenUsed()
-        {
-            Send(H.GenerateConnectMsg(Profile("LocalDomain", "bob", "old-pass"), 0));
-            Expect(MessageResponseType.change_pass_vpn_response_type);
-            Send(H.GenerateChangePasswordMsg("wrong", "new-pass"));
-            Assert.Equal("The old password is incorrect.", Expect<vpnErrorData>(MessageResponseType.error_change_password_response_type).defaultMessage);
-            Expect(MessageResponseType.change_pass_vpn_response_type);
-            Send(H.GenerateChangePasswordMsg("old-pass", "new-pass"));
-            Assert.Equal("IDLE", Expect(MessageResponseType.change_pass_succ_vpn_response_type).m_status);
-            Send(H.GenerateConnectMsg(Profile("LocalDomain", "bob", "new-pass"), 0));
-            Connected();
-            Disconnect();
-        }
-
-        [Theory]
-        [InlineData("SSO", "", "need_saml_vpn_response_type", "saml2ssoconsumer")]
-        [InlineData("DUODomain", "heidi", "need_duo_vpn_response_type", "cgi-bin/welcome")]
-        public void Job31_TheGatewayPageCompletesTheLogin(string domain, string user, string prompt, string successUrl)
-        {
-            Send(H.GenerateConnectMsg(Profile(domain, user, user == "" ? "" : "secret"), 0));
-            WebRequest request = WebRequest.Create((string)JObject.Parse(Expect((MessageResponseType)Enum.Parse(typeof(MessageResponseType), prompt)).m_data)["url"]);
-            request.Proxy = null;
-            using (WebResponse response = request.GetResponse())
-            {
-                Assert.Contains(successUrl, response.ResponseUri.AbsoluteUri);
-            }
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job32_DeviceIsRegisteredOnce()
-        {
-            Send(H.GenerateConnectMsg(Profile("Devices", "ivan", "secret"), 0));
-            Expect(MessageResponseType.need_epc_vpn_response_type);
-            Expect(MessageResponseType.need_pda_reg_vpn_response_type);
-            Send(H.GeneratePdaRegisterMsg(true));
-            Connected();
-            Disconnect();
-            Send(H.GenerateConnectMsg(Profile("Devices", "ivan", "secret"), 0));
-            Expect(MessageResponseType.need_pda_vpn_response_type);
-            Connected();
-            Disconnect();
-        }
-
-        [Fact]
-        public void Job35_53_UpgradeHandOffAndTheSavedSessionReconnects()
-        {
-            EditSettings(s => s["upgrade"]["offer"] = true);
-            try
-            {
-                var upgradeReplies = new BlockingCollection<string>();
-                upgrade::NEUpgradeUI.MessageHandler.Instance.AddMessageCallBack(upgrade::NEUpgradeUI.MessageCallBackData.MessageResponseType.customized_data_type, d => { upgradeReplies.Add(d.m_rawData); return 1; });
-                Send(H.GenerateConnectMsg(Profile("LocalDomain", "alice", "secret"), 0));
-                Connected();
-                Expect(MessageResponseType.display_downloading_type);
-                Assert.EndsWith("NEUpgradeUI.exe", Expect<vpnUpgrade>(MessageResponseType.need_upgrade_type).path);
-                upgrade::NEUpgradeUI.MessageHandler.Instance.QueryCustomizedData();
-                Assert.True(upgradeReplies.TryTake(out string saved, 10000));
-                MessageData data = Parser.ParseJson(saved, MessageType.none);
-                Assert.Equal(MessageResponseType.customized_data_type, data.m_responseType);
-                Send(H.GenerateConnectWithSessionMsg(Parser.ParseDataJson<vpnConnectWithSession>(data)));
-                Assert.Equal("cacheNone", Expect<vpnConnected>(MessageResponseType.connected_vpn_response_type).result);
-                Disconnect();
-            }
-            finally
-            {
-                EditSettings(s => s["upgrade"]["offer"] = false);
-            }
-        }
-
-        [Fact]
-        public void Job06_UnknownSessionIsRefused()
-        {
-            Send(H.GenerateConnectWithSessionMsg("no-such-session", "alice", HOST, Guid.NewGuid().ToString(), HOST, NetExtenderUtil.CHOOSE_DURING_LOGIN, "", "auto", null, null, Owner, 1, 1));
-            Assert.Equal("The session has expired. Please sign in again.", Expect<vpnErrorData>(MessageResponseType.error_vpn_response_type).defaultMessage);
-        }
-
-        [Fact]
-        public void Job36_37_38_StatusRoutesAndDnsWhileConnected()
-        {
-            Send(H.GenerateConnectMsg(Profile("LocalDomain", "alice", "secret"), 0));
-            Connected();
-            Thread.Sleep(2500);
-            Send(H.GenerateQueryStatusMsg());
-            MessageData status = Expect(MessageResponseType.query_status_type);
-            vpnQueryStatus counters = Parser.ParseDataJson<vpnQueryStatus>(status);
-            Assert.Equal("CONNECTED", status.m_status);
-            Assert.True(ulong.Parse(counters.sendBytes) > 0 && ulong.Parse(counters.recvBytes) > 0 && ulong.Parse(counters.connectTime) >= 2);
-            Send(H.GenerateQueryConnectionInfoMsg());
-            vpnQueryConnInfoResult info = Expect<vpnQueryConnInfoResult>(MessageResponseType.query_conn_info_response_type);
-            Assert.Equal(new[] { HOST, "alice", "10.8.0.1,10.8.0.53", "-1" }, new[] { info.host, info.userName, info.dns, info.passwordExpire + "" });
-            Assert.Contains(NECommonUtil.ConvertStringToIPv4RoutEntry(info.allowedIPv4Addrs), r => r.destIP == "192.168.50.0" && r.destMask == "255.255.255.0");
-            Send(H.GenerateQueryScriptMsg());
-            Assert.Empty(Expect<vpnScript>(MessageResponseType.query_script_type).localScriptsFiles);
-            Disconnect();
-            Send(H.GenerateQueryStatusMsg());
-            Assert.Equal("IDLE", Expect(MessageResponseType.query_status_type).m_status);
-        }
-
-        [Fact]
-        public void Job39_AboutShowsTheServiceVersion()
-        {
-            Send(H.GenerateQueryVersionMsg("en-us"));
-            Assert.Equal((string)JObject.Parse(File.ReadAllText(m_service.Settings))["version"], Expect<vpnVersion>(MessageResponseType.query_version_type).version);
-        }
-
-        [Fact]
-        public void Job40_42_ServiceLogIsShownAndCleared()
-        {
-            Send(H.GenerateQueryLogsMsg());
-            vpnLogs logs = Expect<vpnLogs>(MessageResponseType.query_log_response_type);
-            Assert.Equal("succeed", logs.result);
-            Assert.Contains("> queryLogs", File.ReadAllText(logs.path));
-            Send(H.GenerateClearLogsMsg());
-            Assert.Equal("succeed", Expect<vpnLogs>(MessageResponseType.clear_log_response_type).result);
-            Assert.DoesNotContain("> queryLogs", File.ReadAllText(logs.path));
-        }
-
-        [Fact]
-        public void Job44_48_PropertiesAreKeptByTheService()
-        {
-            Send(H.GenerateQueryPropertiesMsg());
-            NetExtender.Settings.Properties.Instance.LoadProperties(Expect(MessageResponseType.query_properties_response_type).m_data);
-            NetExtender.Settings.Properties.Instance.SetMTU("1380");
-            Send(H.GenerateQueryPropertiesMsg());
-            Assert.Equal("1380", JsonConvert.DeserializeObject<Settings.PropertyArgs>(Expect(MessageResponseType.query_properties_response_type).m_data).mtu);
-        }
-
-        [Fact]
-        public void Job49_CaptureCountsPacketsIntoTheFileSaveCopies()
-        {
-            Send(H.GenerateStartPacketCaptureMsg("true"));
-            Assert.Equal("succeed", Expect<vpnPacketCapture>(MessageResponseType.start_packet_capture_type).result);
-            Send(H.GenerateQueryStatusMsg());
-            Assert.True(Expect<vpnQueryPacketCapture>(MessageResponseType.query_packet_capture_type).capturedPackets > 0);
-            Send(H.GenerateCheckPacketCaptureMsg());
-            Assert.Equal(1, Expect<vpnCheckPacketCapture>(MessageResponseType.check_packet_capture_type).isEnabled);
-            Send(H.GenerateStopPacketCaptureMsg());
-            Expect(MessageResponseType.stop_packet_capture_type);
-            Assert.Equal(0xa1b2c3d4, BitConverter.ToUInt32(File.ReadAllBytes(NECommonUtil.PACKET_CAPTURE_PATH_STR), 0));
-            Send(H.GenerateClearPacketCaptureMsg());
-            Expect(MessageResponseType.clear_captured_packet_type);
-            Assert.False(File.Exists(NECommonUtil.PACKET_CAPTURE_PATH_STR));
-        }
-
-        // The client's rules the jobs rest on.
+        private static readonly string Owner = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 
         [Theory]
         [InlineData("{\"status\":\"CONNECTING\"}", "status_connecting_type")]
@@ -544,21 +601,21 @@ namespace NetExtender.Tests
         [Fact]
         public void Rule_RequestEnvelopeIsSignedContentWithOptionalData()
         {
-            JObject common = Json(H.GenerateQueryStatusMsg()), content = (JObject)common["content"];
+            JObject common = Json(Messages.GenerateQueryStatusMsg()), content = (JObject)common["content"];
             Assert.Equal(new[] { "action", "source", "timeStamp" }, content.Properties().Select(p => p.Name));
             Assert.Equal(new[] { "queryStatus", NECommonUtil.GetOwnerString() }, new[] { (string)content["action"], (string)content["source"] });
             Assert.Equal(MessageHandler.HmacSha1(content.ToString(Formatting.None)), (string)common["signature"]);
             Assert.Matches("^[0-9a-f]{40}$", (string)common["signature"]);
-            Assert.Equal(new[] { "action", "source", "data", "timeStamp" }, Json(H.GenerateListProfileMsg("o"))["content"].Children<JProperty>().Select(p => p.Name));
+            Assert.Equal(new[] { "action", "source", "data", "timeStamp" }, Json(Messages.GenerateListProfileMsg("o"))["content"].Children<JProperty>().Select(p => p.Name));
         }
 
         [Fact]
         public void Rule_ConnectAndProfileMessagesMapOwnerProtocolAndChooseDuringLogin()
         {
-            JObject connect = (JObject)Json(H.GenerateConnectMsg("i", "AlwaysOnUser", "n", "h", "u", "p", NetExtenderUtil.CHOOSE_DURING_LOGIN, "local", "dtls(udp)", "c", "", 1, 1, 1))["content"]["data"];
+            JObject connect = (JObject)Json(Messages.GenerateConnectMsg("i", "AlwaysOnUser", "n", "h", "u", "p", NetExtenderUtil.CHOOSE_DURING_LOGIN, "local", "dtls(udp)", "c", "", 1, 1, 1))["content"]["data"];
             Assert.Equal(new[] { Owner, "dtlsvpn", "p", NetExtenderUtil.CHOOSE_DURING_LOGIN, "False", "0" },
                 new[] { (string)connect["owner"], (string)connect["vpnProto"], (string)connect["password"], (string)connect["domain"], (string)connect["isNetLogon"], (string)connect["noUpgrade"] });
-            JObject add = (JObject)Json(H.GenerateAddProfileMsg("i", "o", "n", "h", NetExtenderUtil.CHOOSE_DURING_LOGIN, "", "tls(tcp)", 0, NetExtenderUtil.CHOOSE_DURING_LOGIN))["content"]["data"]["profile"];
+            JObject add = (JObject)Json(Messages.GenerateAddProfileMsg("i", "o", "n", "h", NetExtenderUtil.CHOOSE_DURING_LOGIN, "", "tls(tcp)", 0, NetExtenderUtil.CHOOSE_DURING_LOGIN))["content"]["data"]["profile"];
             Assert.Equal(new[] { "Choose during login", "sslvpn", "Choose during login" }, new[] { (string)add["domain"], (string)add["vpnProto"], (string)add["clientCert"] });
             Assert.Null(add["serverCert"]);
         }

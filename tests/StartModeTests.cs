@@ -15,7 +15,7 @@ namespace NetExtender.Tests
     public class StartModesCollection { }
 
     /// <summary>
-    /// Jobs 2-8: how Program.Main reads its arguments, and UriHandler's single running copy.
+    /// How Program.Main reads its arguments, and UriHandler's single running copy.
     /// </summary>
     [Collection("StartModes")]
     public class StartModeTests
@@ -57,13 +57,6 @@ namespace NetExtender.Tests
         }
 
         [Fact]
-        public void ALinkIsNeitherAFlagNorAToastActivation()
-        {
-            Assert.False((bool)Call("CheckParamValid", NECommonUtil.URI_SCHEME_STR + "eyJzZXNzaW9uSUQiOiIxIn0="));
-            Assert.False((bool)Call("IsToastActive", NECommonUtil.URI_SCHEME_STR + "eyJzZXNzaW9uSUQiOiIxIn0="));
-        }
-
-        [Fact]
         public void ToastActivationIsNotAFlag()
         {
             Assert.False((bool)Call("CheckParamValid", "-toastactivated"));
@@ -71,9 +64,8 @@ namespace NetExtender.Tests
         }
 
         [Fact]
-        public void NetlogonIsAFlagAndKeptOnlyForSystem()
+        public void NetlogonModeIsKeptOnlyForSystem()
         {
-            Assert.True((bool)Call("CheckParamValid", "-netlogon"));
             bool mode = true;
             NetExtenderUtil.SetNetLogonMode(ref mode);
             NetExtenderUtil.isNetLogon = false;

@@ -1,6 +1,7 @@
 extern alias upgrade;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
 using System.Reflection;
@@ -16,24 +17,36 @@ namespace NetExtender.Tests
     using Util = upgrade::NetExtender.NECommonUtil;
 
     /// <summary>
-    /// Jobs 51-54: the upgrade window, with the tests playing the upgrade service's pipes.
+    /// The upgrade window: its language, its wait for the upgrade service, the client's restart
+    /// after success and the error screen, with the tests playing the services' pipes.
     /// </summary>
     public class UpgradeTests
     {
         private const BindingFlags ALL = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>Serves the pipe (a name, or the path of its socket) for one message and gives its text.</summary>
+        private static Task<string> Serve(string pipe)
+        {
+            NamedPipeServerStream server = new NamedPipeServerStream(pipe, PipeDirection.In, 1, PipeTransmissionMode.Byte);
+            return Task.Run(() =>
+            {
+                using (server)
+                {
+                    server.WaitForConnection();
+                    return new StreamReader(server).ReadToEnd();
+                }
+            });
+        }
 
         /// <summary>
         /// Serves NEUpgradePipeCtS, as the upgrade service does, for the one message send() writes.
         /// </summary>
         private static JObject Receive(Action send)
         {
-            using (NamedPipeServerStream server = new NamedPipeServerStream(Pipe.DEF_SEND_VPN_UPGRADE_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Byte))
-            {
-                Task<string> read = Task.Run(() => { server.WaitForConnection(); return new StreamReader(server).ReadToEnd(); });
-                send();
-                Assert.True(read.Wait(10000));
-                return JObject.Parse(read.Result);
-            }
+            Task<string> read = Serve(Pipe.DEF_SEND_VPN_UPGRADE_PIPE_NAME);
+            send();
+            Assert.True(read.Wait(10000));
+            return JObject.Parse(read.Result);
         }
 
         /// <summary>
@@ -63,7 +76,7 @@ namespace NetExtender.Tests
         }
 
         [Fact]
-        public void Job51_JapaneseCultureGetsJapaneseText()
+        public void JapaneseCultureGetsJapaneseText()
         {
             using (MainForm form = NewForm("ja-jp"))
             {
@@ -73,7 +86,7 @@ namespace NetExtender.Tests
         }
 
         [Fact]
-        public void Job52_NoReplyFor120SecondsShowsNotResponding()
+        public void NoReplyFor120SecondsShowsNotResponding()
         {
             using (MainForm form = NewForm("en-us"))
             {
@@ -85,33 +98,64 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>
+        /// The upgrade window run as installed, beside the client, with its own temporary folder
+        /// (where its pipes live) and the tests playing the services there. After the service
+        /// reports success it starts the client (here a stand-in that notes its start) from its
+        /// own folder and hands it the session data the VPN service gave before the upgrade.
+        /// </summary>
         [Fact]
-        public void Job53_CompleteIsParsedAndSavedDataArrivesOverThePipe()
+        public void SuccessRestartsTheClientAndHandsItTheSavedSession()
         {
-            Assert.Equal(MessageCallBackData.MessageResponseType.status_complete_type, new ParseUpgradeMessage().ParseJson("{\"status\":\"COMPELETE\"}", MessageCallBackData.MessageType.startUpgrade).m_responseType);
-            string sent = "{\"status\":\"DISCONNECTED\",\"data\":{\"type\":\"customizedData\",\"hostname\":\"127.0.0.1\"}}";
-            string received = null;
-            ManualResetEvent arrived = new ManualResetEvent(false);
-            Func<MessageCallBackData.MessageData, int> callback = data => { received = data.m_rawData; arrived.Set(); return 0; };
-            MessageHandler.Instance.AddMessageCallBack(MessageCallBackData.MessageResponseType.customized_data_type, callback);
-            try
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N").Substring(0, 8)), app = Path.Combine(dir, "app"), client = Path.Combine(app, Util.CLIENTEXENAME_STR);
+            Directory.CreateDirectory(app);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NEUpgradeUI/bin/Debug/net48")))
             {
-                using (NamedPipeClientStream client = new NamedPipeClientStream(".", Pipe.DEF_LIST_VPN_UPGRADE_PIPE_NAME, PipeDirection.Out))
-                {
-                    client.Connect(3000);
-                    new StreamWriter(client) { AutoFlush = true }.Write(sent);
-                }
-                Assert.True(arrived.WaitOne(5000));
-                Assert.Equal(sent, received);
+                File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
             }
-            finally
+            ClientWindow.Script(client, "touch \"$0.started\"");
+            Func<string, string> pipe = name => Path.Combine(dir, "CoreFxPipe_" + name);
+            Task<string> query = Serve(pipe(Pipe.DEF_SEND_VPN_PIPE_NAME)), start = Serve(pipe(Pipe.DEF_SEND_VPN_UPGRADE_PIPE_NAME)), handed = Serve(pipe(Pipe.DEF_LIST_VPN_PIPE_NAME + Util.GetOwnerString()));
+            string saved = "{\"status\":\"DISCONNECTED\",\"data\":{\"type\":\"customizedData\",\"sessionID\":\"S1\",\"hostname\":\"127.0.0.1:4433\"}}";
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(app, "NEUpgradeUI.exe") + "\"") { UseShellExecute = false };
+            info.EnvironmentVariables["TMPDIR"] = dir;
+            using (Process window = Process.Start(info))
             {
-                MessageHandler.Instance.RemoveMessageCallBack(MessageCallBackData.MessageResponseType.customized_data_type, callback);
+                try
+                {
+                    Assert.True(query.Wait(30000));
+                    Assert.Equal("queryCustomizedData", (string)JObject.Parse(query.Result)["action"]);
+                    Write(pipe(Pipe.DEF_LIST_VPN_UPGRADE_PIPE_NAME), saved);
+                    Assert.True(start.Wait(10000));
+                    Assert.Equal("startUpgrade", (string)JObject.Parse(start.Result)["action"]);
+                    Write(pipe(Pipe.DEF_LIST_VPN_UPGRADE_PIPE_NAME), "{\"status\":\"COMPELETE\"}");
+                    Assert.True(handed.Wait(30000));
+                    Assert.Equal(saved, handed.Result);
+                    Assert.True(File.Exists(client + ".started"));
+                    Assert.True(window.WaitForExit(10000));
+                }
+                finally
+                {
+                    if (!window.HasExited)
+                    {
+                        window.Kill();
+                    }
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        private static void Write(string pipe, string text)
+        {
+            using (NamedPipeClientStream client = new NamedPipeClientStream(".", pipe, PipeDirection.Out))
+            {
+                client.Connect(5000);
+                new StreamWriter(client) { AutoFlush = true }.Write(text);
             }
         }
 
         [Fact]
-        public void Job54_ErrorShowsMappedTextAndCloseSendsClose()
+        public void ErrorShowsMappedTextAndCloseSendsClose()
         {
             using (MainForm form = NewForm("en-us"))
             {

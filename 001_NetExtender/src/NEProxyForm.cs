@@ -76,7 +76,7 @@ namespace NetExtender
         /// <summary>
         /// Only an enabled manual proxy needs a server and a port from 1 to 65535.
         /// </summary>
-        internal string CheckProxy()
+        private string CheckProxy()
         {
             ProxyConfig proxy = GetCurrentProxy();
             if (proxy.proxyEnable && proxy.type == TYPE_MANUAL)

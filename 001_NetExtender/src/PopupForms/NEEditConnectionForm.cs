@@ -6,6 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using System.Windows.Forms;
+using ClientControl = NetExtender;
 
 namespace NetExtender.PopupForms
 {
@@ -48,26 +49,26 @@ namespace NetExtender.PopupForms
         string m_editProfileName = "";
 
         private IContainer components = null;
-        private NEClientTextbox domainTextbox;
+        private ClientControl.NEClientTextbox domainTextbox;
         private System.Windows.Forms.Label domainLabel;
-        private NEClientCombobox domainCombobox;
+        private ClientControl.NEClientCombobox domainCombobox;
         private System.Windows.Forms.Label passwordLabel;
         private System.Windows.Forms.Label userNameLabel;
-        private NEClientTextbox passwordTextbox;
-        private NEClientTextbox userNameTextbox;
+        private ClientControl.NEClientTextbox passwordTextbox;
+        private ClientControl.NEClientTextbox userNameTextbox;
         private System.Windows.Forms.Label serverLabel;
-        private NEClientTextbox serverTextbox;
+        private ClientControl.NEClientTextbox serverTextbox;
         private System.Windows.Forms.Label nameLabel;
-        private NEClientTextbox nameTextbox;
-        private NEClientButton deleteButton;
-        private NEClientButton nextButton;
-        private NEClientTextbox protocolTextbox;
+        private ClientControl.NEClientTextbox nameTextbox;
+        private ClientControl.NEClientButton deleteButton;
+        private ClientControl.NEClientButton nextButton;
+        private ClientControl.NEClientTextbox protocolTextbox;
         private System.Windows.Forms.Label protocolLabel;
-        private NEClientCombobox protocolCombobox;
+        private ClientControl.NEClientCombobox protocolCombobox;
         private System.Windows.Forms.Label certificateLabel;
-        private NEClientCombobox certificateCombobox;
-        private NEClientTextbox certificateTextbox;
-        private NEClientCheckbox visibleCheckBox;
+        private ClientControl.NEClientCombobox certificateCombobox;
+        private ClientControl.NEClientTextbox certificateTextbox;
+        private ClientControl.NEClientCheckbox visibleCheckBox;
 
         public NEEditConnectionForm(bool alwaysOnMode)
         {
@@ -1439,26 +1440,26 @@ namespace NetExtender.PopupForms
 
         private void InitializeComponent()
         {
-            this.domainTextbox = new NEClientTextbox();
+            this.domainTextbox = new ClientControl.NEClientTextbox();
             this.domainLabel = new System.Windows.Forms.Label();
-            this.domainCombobox = new NEClientCombobox();
+            this.domainCombobox = new ClientControl.NEClientCombobox();
             this.passwordLabel = new System.Windows.Forms.Label();
             this.userNameLabel = new System.Windows.Forms.Label();
-            this.passwordTextbox = new NEClientTextbox();
-            this.userNameTextbox = new NEClientTextbox();
+            this.passwordTextbox = new ClientControl.NEClientTextbox();
+            this.userNameTextbox = new ClientControl.NEClientTextbox();
             this.serverLabel = new System.Windows.Forms.Label();
-            this.serverTextbox = new NEClientTextbox();
+            this.serverTextbox = new ClientControl.NEClientTextbox();
             this.nameLabel = new System.Windows.Forms.Label();
-            this.nameTextbox = new NEClientTextbox();
-            this.deleteButton = new NEClientButton();
-            this.nextButton = new NEClientButton();
-            this.protocolTextbox = new NEClientTextbox();
+            this.nameTextbox = new ClientControl.NEClientTextbox();
+            this.deleteButton = new ClientControl.NEClientButton();
+            this.nextButton = new ClientControl.NEClientButton();
+            this.protocolTextbox = new ClientControl.NEClientTextbox();
             this.protocolLabel = new System.Windows.Forms.Label();
-            this.protocolCombobox = new NEClientCombobox();
+            this.protocolCombobox = new ClientControl.NEClientCombobox();
             this.certificateLabel = new System.Windows.Forms.Label();
-            this.certificateCombobox = new NEClientCombobox();
-            this.certificateTextbox = new NEClientTextbox();
-            this.visibleCheckBox = new NEClientCheckbox();
+            this.certificateCombobox = new ClientControl.NEClientCombobox();
+            this.certificateTextbox = new ClientControl.NEClientTextbox();
+            this.visibleCheckBox = new ClientControl.NEClientCheckbox();
             this.SuspendLayout();
             // 
             // domainTextbox
@@ -1469,7 +1470,7 @@ namespace NetExtender.PopupForms
             this.domainTextbox.Size = new System.Drawing.Size(190, 23);
             this.domainTextbox.TabIndex = 6;
             this.domainTextbox.UserText = "";
-            this.domainTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.domainTextbox_ccKeyUpEvent);
+            this.domainTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.domainTextbox_ccKeyUpEvent);
             this.domainTextbox.Enter += new System.EventHandler(this.domainTextbox_Enter);
             this.domainTextbox.Leave += new System.EventHandler(this.domainTextbox_Leave);
             // 
@@ -1495,7 +1496,7 @@ namespace NetExtender.PopupForms
             this.domainCombobox.TabIndex = 7;
             this.domainCombobox.UserSelect = -1;
             this.domainCombobox.UserText = "Select During Login";
-            this.domainCombobox.ccSelectChangedEvent += new NEClientCombobox.ccSelectChangedDel(this.domainCombobox_ccSelectChangedEvent);
+            this.domainCombobox.ccSelectChangedEvent += new ClientControl.NEClientCombobox.ccSelectChangedDel(this.domainCombobox_ccSelectChangedEvent);
             this.domainCombobox.Enter += new System.EventHandler(this.domainCombobox_Enter);
             this.domainCombobox.Leave += new System.EventHandler(this.domainCombobox_Leave);
             // 
@@ -1531,7 +1532,7 @@ namespace NetExtender.PopupForms
             this.passwordTextbox.Size = new System.Drawing.Size(190, 23);
             this.passwordTextbox.TabIndex = 5;
             this.passwordTextbox.UserText = "";
-            this.passwordTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.passwordTextbox_ccKeyUpEvent);
+            this.passwordTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.passwordTextbox_ccKeyUpEvent);
             this.passwordTextbox.Enter += new System.EventHandler(this.passwordTextbox_Enter);
             this.passwordTextbox.Leave += new System.EventHandler(this.passwordTextbox_Leave);
             // 
@@ -1543,7 +1544,7 @@ namespace NetExtender.PopupForms
             this.userNameTextbox.Size = new System.Drawing.Size(190, 23);
             this.userNameTextbox.TabIndex = 4;
             this.userNameTextbox.UserText = "";
-            this.userNameTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
+            this.userNameTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
             this.userNameTextbox.Enter += new System.EventHandler(this.userNameTextbox_Enter);
             this.userNameTextbox.Leave += new System.EventHandler(this.userNameTextbox_Leave);
             // 
@@ -1567,8 +1568,8 @@ namespace NetExtender.PopupForms
             this.serverTextbox.Size = new System.Drawing.Size(190, 23);
             this.serverTextbox.TabIndex = 2;
             this.serverTextbox.UserText = "";
-            this.serverTextbox.ccTextEvent += new NEClientTextbox.ccTextChangedDel(this.callback_ccTextEvent);
-            this.serverTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.serverTextbox_ccKeyUpEvent);
+            this.serverTextbox.ccTextEvent += new ClientControl.NEClientTextbox.ccTextChangedDel(this.callback_ccTextEvent);
+            this.serverTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.serverTextbox_ccKeyUpEvent);
             this.serverTextbox.Enter += new System.EventHandler(this.serverTextbox_Enter);
             this.serverTextbox.Leave += new System.EventHandler(this.serverTextbox_Leave);
             // 
@@ -1592,7 +1593,7 @@ namespace NetExtender.PopupForms
             this.nameTextbox.Size = new System.Drawing.Size(190, 23);
             this.nameTextbox.TabIndex = 1;
             this.nameTextbox.UserText = "";
-            this.nameTextbox.ccKeyUpEvent += new NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
+            this.nameTextbox.ccKeyUpEvent += new ClientControl.NEClientTextbox.ccKeyUpDel(this.common_ccKeyUpEvent);
             this.nameTextbox.Enter += new System.EventHandler(this.nameTextbox_Enter);
             this.nameTextbox.Leave += new System.EventHandler(this.nameTextbox_Leave);
             // 
@@ -1604,14 +1605,14 @@ namespace NetExtender.PopupForms
             this.deleteButton.buttonEvent = true;
             this.deleteButton.buttonFocusEnable = true;
             this.deleteButton.buttonText = "Default Button";
-            this.deleteButton.buttonType = NEClientButton.ButtonType.normalFull;
+            this.deleteButton.buttonType = ClientControl.NEClientButton.ButtonType.normalFull;
             this.deleteButton.ForeColor = System.Drawing.Color.Transparent;
             this.deleteButton.Location = new System.Drawing.Point(30, 348);
             this.deleteButton.Margin = new System.Windows.Forms.Padding(0);
             this.deleteButton.Name = "deleteButton";
             this.deleteButton.Size = new System.Drawing.Size(92, 27);
             this.deleteButton.TabIndex = 19;
-            this.deleteButton.ccMouseUpEvent += new NEClientButton.ccBtnMouseUpDel(this.deleteButton_ccBtnEvent);
+            this.deleteButton.ccMouseUpEvent += new ClientControl.NEClientButton.ccBtnMouseUpDel(this.deleteButton_ccBtnEvent);
             // 
             // nextButton
             // 
@@ -1621,14 +1622,14 @@ namespace NetExtender.PopupForms
             this.nextButton.buttonEvent = true;
             this.nextButton.buttonFocusEnable = true;
             this.nextButton.buttonText = "Default Button";
-            this.nextButton.buttonType = NEClientButton.ButtonType.normalFull;
+            this.nextButton.buttonType = ClientControl.NEClientButton.ButtonType.normalFull;
             this.nextButton.ForeColor = System.Drawing.Color.Transparent;
             this.nextButton.Location = new System.Drawing.Point(379, 326);
             this.nextButton.Margin = new System.Windows.Forms.Padding(0);
             this.nextButton.Name = "nextButton";
             this.nextButton.Size = new System.Drawing.Size(92, 27);
             this.nextButton.TabIndex = 22;
-            this.nextButton.ccMouseUpEvent += new NEClientButton.ccBtnMouseUpDel(this.nextButton_ccBtnEvent);
+            this.nextButton.ccMouseUpEvent += new ClientControl.NEClientButton.ccBtnMouseUpDel(this.nextButton_ccBtnEvent);
             // 
             // protocolTextbox
             // 
