@@ -86,6 +86,32 @@ namespace NetExtender.Tests
     }
 
     /// <summary>
+    /// A stand-in for a Windows program the client starts by name, first on PATH until disposed,
+    /// that notes the arguments of each start.
+    /// </summary>
+    internal sealed class RecordedProgram : IDisposable
+    {
+        private readonly string m_bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        private readonly string m_path = Environment.GetEnvironmentVariable("PATH");
+
+        public RecordedProgram(string name)
+        {
+            Directory.CreateDirectory(m_bin);
+            ClientWindow.Script(Path.Combine(m_bin, name), "echo \"$@\" >> '" + Path.Combine(m_bin, "started") + "'");
+            Environment.SetEnvironmentVariable("PATH", m_bin + Path.PathSeparator + m_path);
+        }
+
+        /// <summary>One line of arguments per start.</summary>
+        public string Started => File.Exists(Path.Combine(m_bin, "started")) ? File.ReadAllText(Path.Combine(m_bin, "started")) : "";
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PATH", m_path);
+            Directory.Delete(m_bin, true);
+        }
+    }
+
+    /// <summary>
     /// The client's main window as Program.Main builds it (its status poll stopped), against the
     /// played service, idle with its profiles (one by default) listed on the Connection page.
     /// A test's steps run on their own thread while the window's thread runs its message loop, so

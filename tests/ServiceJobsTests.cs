@@ -384,30 +384,35 @@ namespace NetExtender.Tests
             }
         }
 
-        /// <summary>The default browser is reached as explorer.exe with the address; a stand-in for it here notes the address.</summary>
+        /// <summary>The session the upgrade window kept, handed back after the upgrade, is connected again.</summary>
+        [Fact]
+        public void SavedSessionHandedBackAfterAnUpgradeConnectsAgain()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    Reply("IDLE", new JObject { ["type"] = "customizedData", ["sessionID"] = "S2", ["id"] = client.Profile["id"], ["name"] = client.Profile["name"],
+                        ["hostname"] = client.Profile["hostname"], ["username"] = "alice", ["domain"] = "LocalDomain", ["authType"] = "local", ["vpnProto"] = "auto" });
+                    JObject session = client.Service.Next("connectWithSession");
+                    Assert.Equal(new[] { "S2", (string)client.Profile["id"] }, new[] { (string)session["sessionID"], (string)session["id"] });
+                });
+            }
+        }
+
+        /// <summary>The default browser is reached as explorer.exe with the address.</summary>
         [Fact]
         public void SamlSignInOpensTheGatewayPageInTheBrowser()
         {
-            string bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), opened = Path.Combine(bin, "opened"), path = Environment.GetEnvironmentVariable("PATH");
-            Directory.CreateDirectory(bin);
-            Script(Path.Combine(bin, "explorer.exe"), "echo \"$@\" > '" + opened + "'");
-            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
-            try
+            using (RecordedProgram explorer = new RecordedProgram("explorer.exe"))
+            using (ClientWindow client = new ClientWindow(NewProfile("Office", "SSO", "saml")))
             {
-                using (ClientWindow client = new ClientWindow(NewProfile("Office", "SSO", "saml")))
+                client.Run(() =>
                 {
-                    client.Run(() =>
-                    {
-                        StartConnect(client);
-                        Reply("AUTHENTICATING", new JObject { ["type"] = "needSAML", ["url"] = "https://127.0.0.1:4433/saml/start", ["userAgent"] = "" });
-                        client.Until(() => File.Exists(opened) && File.ReadAllText(opened).Contains("https://127.0.0.1:4433/saml/start"));
-                    });
-                }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-                Directory.Delete(bin, true);
+                    StartConnect(client);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "needSAML", ["url"] = "https://127.0.0.1:4433/saml/start", ["userAgent"] = "" });
+                    client.Until(() => explorer.Started.Contains("https://127.0.0.1:4433/saml/start"));
+                });
             }
         }
 
@@ -504,22 +509,23 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>Notepad opens the log the service names, and the client's own log.</summary>
         [Fact]
         public void ViewLogsAsksTheServiceForItsLogAndOpensIt()
         {
+            using (RecordedProgram notepad = new RecordedProgram("notepad.exe"))
             using (ClientWindow client = new ClientWindow())
             {
                 NEClientButton view = In<NEClientButton>(client.Page<NELogs>(), "viewLogsButton");
-                long at = new FileInfo(NECommonUtil.GUI_DEBUG_PATH_STR).Length;
                 client.Run(() =>
                 {
                     client.Ui(() => Click(view));
                     client.Service.Next("queryLogs");
                     Assert.Equal(Localization.Querying, client.Ui(() => view.buttonText));
-                    Reply("IDLE", new JObject { ["type"] = "queryLogs", ["result"] = "succeed", ["path"] = NECommonUtil.GUI_DEBUG_PATH_STR });
+                    Reply("IDLE", new JObject { ["type"] = "queryLogs", ["result"] = "succeed", ["path"] = "/var/log/NetExtender.log" });
                     client.Until(() => view.buttonText == Localization.ViewLogs);
+                    client.Until(() => notepad.Started.Contains("/var/log/NetExtender.log") && notepad.Started.Contains(NECommonUtil.GUI_DEBUG_PATH_STR));
                 });
-                Assert.DoesNotContain("Failed to open", HostJobsTests.Text(NECommonUtil.GUI_DEBUG_PATH_STR, at));
             }
         }
 
