@@ -1345,6 +1345,7 @@ namespace NetExtender
             neStatus.ConnectedTimerStop();
             MessageHandler.Stop();
             NETraceLogs.StopLog();
+            notifyIcon.Dispose();
             Application.Exit();
             System.Environment.Exit(0);
         }
@@ -1724,9 +1725,11 @@ namespace NetExtender
                 if (m_notDestroy)
                 {
                     m_notDestroy = false;
-                    return;
                 }
-                ExitApplicationFunc();
+                else
+                {
+                    ExitApplicationFunc();
+                }
             }
             base.WndProc(ref m);
         }

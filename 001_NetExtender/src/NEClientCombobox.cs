@@ -172,7 +172,7 @@ namespace NetExtender
             m_scrollCurrentHeight = currentPoint.Y;
             scrollButtonEx.Refresh();
 
-            ((HandledMouseEventArgs)e).Handled = true;
+            if (e is HandledMouseEventArgs handled) { handled.Handled = true; }
         }
 
         public void AddList(String name)

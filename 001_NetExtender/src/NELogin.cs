@@ -2055,6 +2055,11 @@ namespace NetExtender
             #region get select
             string isDefaultProfileName = NetExtenderUtil.DEFAULT_ADD_CONNECTION;
             var profileCnt = PrepareProfileList(ref isDefaultProfileName);//get select name from server
+            profileCnt = Math.Min(profileCnt, 5);
+            ProfileList.Size = new Size(238, 34 * profileCnt);
+            ProfilesBackLabel.Size = new Size(233, 48 + 34 * profileCnt);
+            profilePanel.Size = new Size(222, 34 * profileCnt);
+            this.Refresh();
 
             if (m_setDefault == false)
             {
@@ -2100,12 +2105,6 @@ namespace NetExtender
             EnableConnectButtons();
             #endregion
             m_listProfileDone = true;
-
-            profileCnt = Math.Min(profileCnt, 5);
-            ProfileList.Size = new Size(238, 34 * profileCnt);
-            ProfilesBackLabel.Size = new Size(233, 48 + 34 * profileCnt);
-            profilePanel.Size = new Size(222, 34 * profileCnt);
-            this.Refresh();
 
             var profiles = GetCurrentProfiles();
 
@@ -2221,7 +2220,7 @@ namespace NetExtender
 
             m_scrollCurrentHeight = location.Y;
             scrollButton.Refresh();
-            ((HandledMouseEventArgs)e).Handled = true;
+            if (e is HandledMouseEventArgs handled) { handled.Handled = true; }
         }
 
         private void ConnectButton_ccBtnEvent(object sender, EventArgs e)
