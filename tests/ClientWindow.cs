@@ -113,7 +113,7 @@ namespace NetExtender.Tests
 
     /// <summary>
     /// The client's main window as Program.Main builds it (its status poll stopped), against the
-    /// played service, idle with its profiles (one by default) listed on the Connection page.
+    /// played service, idle with its profiles (one by default, none for null) listed on the Connection page.
     /// A test's steps run on their own thread while the window's thread runs its message loop, so
     /// the steps go on while the client shows a prompt, as a user answers it.
     /// </summary>
@@ -125,8 +125,8 @@ namespace NetExtender.Tests
 
         public ClientWindow(params JObject[] profiles)
         {
-            profiles = profiles.Length > 0 ? profiles : new[] { NewProfile("Office", "LocalDomain", "local") };
-            Profile = profiles[0];
+            profiles = profiles == null ? new JObject[0] : profiles.Length > 0 ? profiles : new[] { NewProfile("Office", "LocalDomain", "local") };
+            Profile = profiles.FirstOrDefault();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form = new MainForm(false);
             Form.StopHandleQueryTimer();
@@ -154,7 +154,7 @@ namespace NetExtender.Tests
                 Service.Next("queryStatus");
                 PlayedService.Reply("IDLE", new JObject { ["type"] = "queryStatus" });
                 ListProfiles(profiles);
-                Until(() => Page<NELogin>().GetConnectLabelName() == (string)Profile["name"]);
+                Until(() => Page<NELogin>().GetConnectLabelName() == ((string)Profile?["name"] ?? NetExtenderUtil.DEFAULT_ADD_CONNECTION));
             });
         }
 

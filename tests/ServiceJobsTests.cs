@@ -86,10 +86,12 @@ namespace NetExtender.Tests
         [Fact]
         public void AddConnectionSendsTheNewProfileAndKeepsItsCredentials()
         {
-            using (ClientWindow client = new ClientWindow())
+            using (ClientWindow client = new ClientWindow(null))
             {
                 client.Run(() =>
                 {
+                    // The empty list, opened once: the first profile added then shows.
+                    client.Ui(() => Press(In<PictureBox>(Login(client), "DropButton")));
                     client.Post(() => Press(In<PictureBox>(Login(client), "AddButton")));
                     client.Answer<NEAddConnectionForm>(form =>
                     {
@@ -113,8 +115,7 @@ namespace NetExtender.Tests
                     Assert.Equal(new[] { (string)created["id"], "Lab", "127.0.0.1:4433", "OTPDomain" }, new[] { (string)added["id"], (string)added["name"], (string)added["hostname"], (string)added["domain"] });
                     Reply("IDLE", Typed("addProfile"));
                     created["isDefault"] = 1;
-                    client.Profile["isDefault"] = 0;
-                    client.ListProfiles(client.Profile, created);
+                    client.ListProfiles(created);
                     Assert.Equal("alice:secret", CredentialOf((string)created["id"]));
                     client.Until(() => Login(client).GetConnectLabelName() == "Lab");
                 });
