@@ -150,6 +150,23 @@ namespace NetExtender.Tests
         }
 
         [Fact]
+        public void ConnectRunsTheGatewaysScriptThroughCmd()
+        {
+            using (RecordedProgram cmd = new RecordedProgram("cmd.exe"))
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    ConnectWithTheSavedCredentials(client);
+                    client.Service.Next("queryScript");
+                    JObject script = new JObject { ["localScriptPath"] = "/tmp/gateway scripts/logon.bat", ["localScriptArgs"] = "one", ["localScriptDir"] = "" };
+                    Reply("CONNECTED", new JObject { ["type"] = "script", ["localScriptsFiles"] = new JArray(script), ["remoteScriptsFiles"] = new JArray() });
+                    client.Until(() => cmd.Started.Contains("/C /tmp/gateway scripts/logon.bat one"));
+                });
+            }
+        }
+
+        [Fact]
         public void CancelWhileConnectingSendsCancelAndShowsDisconnected()
         {
             using (ClientWindow client = new ClientWindow())
