@@ -251,10 +251,7 @@ namespace NetExtender.Tests
         }
 
         /// <summary>The prompt's OK button.</summary>
-        public static void Ok(Form form) => Click(In<NEClientButton>(form, "NeOKButton"));
-
-        /// <summary>The prompt's control of that name.</summary>
-        public static T In<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+        public static void Ok(Form form) => Click(HostJobsTests.Find<NEClientButton>(form, "NeOKButton"));
 
         public void Dispose()
         {

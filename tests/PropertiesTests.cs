@@ -5,6 +5,7 @@ using NetExtender.Properties;
 using NetExtender.Settings;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static NetExtender.Tests.HostJobsTests;
 
 namespace NetExtender.Tests
 {
@@ -35,11 +36,6 @@ namespace NetExtender.Tests
             panel.Controls.Add(properties);
             panel.Controls.Add(logs);
             return panel;
-        }
-
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true).Single();
         }
 
         /// <summary>
@@ -93,16 +89,16 @@ namespace NetExtender.Tests
         {
             using (ClientWindow client = new ClientWindow())
             {
-                NEProxyForm proxy = ClientWindow.In<NEProxyForm>(client.Page<NEProperties>(), "neProxyForm");
+                NEProxyForm proxy = Find<NEProxyForm>(client.Page<NEProperties>(), "neProxyForm");
                 client.Run(() =>
                 {
                     PlayedService.Reply("IDLE", new JObject(JObject.Parse(Reply)) { ["mtu"] = "1420" });
-                    client.Until(() => ClientWindow.In<NEClientTextbox>(proxy, "serverTextbox").UserText == "proxy.local");
+                    client.Until(() => Find<NEClientTextbox>(proxy, "serverTextbox").UserText == "proxy.local");
                     client.Ui(() =>
                     {
-                        ClientWindow.In<NEClientTextbox>(proxy, "serverTextbox").UserText = server;
-                        ClientWindow.In<NEClientTextbox>(proxy, "portTextbox").UserText = port;
-                        ClientWindow.Click(ClientWindow.In<NEClientButton>(proxy, "saveButton"));
+                        Find<NEClientTextbox>(proxy, "serverTextbox").UserText = server;
+                        Find<NEClientTextbox>(proxy, "portTextbox").UserText = port;
+                        ClientWindow.Click(Find<NEClientButton>(proxy, "saveButton"));
                     });
                     client.Until(() => client.Banners().Contains(Localization.ResourceManager.GetString(banner)));
                     if (banner == nameof(Localization.ChangesSaved))

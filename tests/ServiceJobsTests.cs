@@ -12,6 +12,7 @@ using Xunit;
 using static NetExtender.MessageCallBackData;
 using static NetExtender.ParseVpnMessage;
 using static NetExtender.Tests.ClientWindow;
+using static NetExtender.Tests.HostJobsTests;
 using static NetExtender.Tests.PlayedService;
 
 namespace NetExtender.Tests
@@ -26,9 +27,9 @@ namespace NetExtender.Tests
     {
         private static NELogin Login(ClientWindow client) => client.Page<NELogin>();
 
-        private static string Status(ClientWindow client) => In<Label>(Login(client), "CurrentStatusLabel").Text;
+        private static string Status(ClientWindow client) => Find<Label>(Login(client), "CurrentStatusLabel").Text;
 
-        private static void Connect(ClientWindow client) => client.Ui(() => Click(In<NEClientButton>(Login(client), "ConnectButton")));
+        private static void Connect(ClientWindow client) => client.Ui(() => Click(Find<NEClientButton>(Login(client), "ConnectButton")));
 
         private static JObject Typed(string type) => new JObject { ["type"] = type };
 
@@ -71,8 +72,8 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    client.Ui(() => Press(In<PictureBox>(Login(client), "DropButton")));
-                    client.Ui(() => In<ListBox>(Login(client), "ProfileList").SelectedIndex = 1);
+                    client.Ui(() => Press(Find<PictureBox>(Login(client), "DropButton")));
+                    client.Ui(() => Find<ListBox>(Login(client), "ProfileList").SelectedIndex = 1);
                     Assert.Equal((string)second["id"], (string)client.Service.Next("setDefaultProfile")["id"]);
                     second["isDefault"] = 1;
                     client.Profile["isDefault"] = 0;
@@ -91,24 +92,24 @@ namespace NetExtender.Tests
                 client.Run(() =>
                 {
                     // The empty list, opened once: the first profile added then shows.
-                    client.Ui(() => Press(In<PictureBox>(Login(client), "DropButton")));
-                    client.Post(() => Press(In<PictureBox>(Login(client), "AddButton")));
+                    client.Ui(() => Press(Find<PictureBox>(Login(client), "DropButton")));
+                    client.Post(() => Press(Find<PictureBox>(Login(client), "AddButton")));
                     client.Answer<NEAddConnectionForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "nameTextbox").UserText = "Lab";
-                        In<NEClientTextbox>(form, "serverTextbox").UserText = "127.0.0.1:4433";
-                        Click(In<NEClientButton>(form, "addButton"));
+                        Find<NEClientTextbox>(form, "nameTextbox").UserText = "Lab";
+                        Find<NEClientTextbox>(form, "serverTextbox").UserText = "127.0.0.1:4433";
+                        Click(Find<NEClientButton>(form, "addButton"));
                     });
                     JObject asked = client.Service.Next("newProfile");
                     Assert.Equal("Lab", (string)asked["profile"]["name"]);
                     JObject created = NewProfile("Lab", "", "");
                     Reply("IDLE", new JObject(Domains("LocalDomain", "OTPDomain")) { ["type"] = "newProfile", ["profile"] = created });
-                    client.Until(() => In<NEClientTextbox>(Application.OpenForms.OfType<NEAddConnectionForm>().Single(), "userNameTextbox").Enabled);
+                    client.Until(() => Find<NEClientTextbox>(Application.OpenForms.OfType<NEAddConnectionForm>().Single(), "userNameTextbox").Enabled);
                     client.Answer<NEAddConnectionForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "userNameTextbox").UserText = "alice";
-                        In<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
-                        In<NEClientCombobox>(form, "domainCombobox").UserText = "OTPDomain";
+                        Find<NEClientTextbox>(form, "userNameTextbox").UserText = "alice";
+                        Find<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
+                        Find<NEClientCombobox>(form, "domainCombobox").UserText = "OTPDomain";
                         Ok(form);
                     });
                     JObject added = (JObject)client.Service.Next("addProfile")["profile"];
@@ -143,7 +144,7 @@ namespace NetExtender.Tests
                     JObject connect = client.Service.Next("connect");
                     Assert.Equal(new[] { "alice", "secret", "LocalDomain", "1" }, new[] { (string)connect["username"], (string)connect["password"], (string)connect["domain"], (string)connect["isAgain"] });
                     Connected(client);
-                    Assert.Equal(Localization.Disconnect, client.Ui(() => In<NEClientButton>(Login(client), "ConnectButton").buttonText));
+                    Assert.Equal(Localization.Disconnect, client.Ui(() => Find<NEClientButton>(Login(client), "ConnectButton").buttonText));
                     Assert.Equal("alice:secret", CredentialOf((string)client.Profile["id"]));
                 });
             }
@@ -209,16 +210,16 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    client.Post(() => Press(In<PictureBox>(Login(client), "editButton")));
+                    client.Post(() => Press(Find<PictureBox>(Login(client), "editButton")));
                     Assert.Equal("127.0.0.1:4433", (string)client.Service.Next("detectProfile")["profile"]["hostname"]);
                     Reply("IDLE", new JObject(Domains("LocalDomain", "OTPDomain")) { ["type"] = "detectProfile" });
-                    client.Until(() => In<NEClientCombobox>(Application.OpenForms.OfType<NEEditConnectionForm>().Single(), "domainCombobox").Enabled);
+                    client.Until(() => Find<NEClientCombobox>(Application.OpenForms.OfType<NEEditConnectionForm>().Single(), "domainCombobox").Enabled);
                     client.Answer<NEEditConnectionForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "nameTextbox").UserText = "Office 2";
-                        In<NEClientTextbox>(form, "userNameTextbox").UserText = "carol";
-                        In<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
-                        In<NEClientCombobox>(form, "domainCombobox").UserText = "OTPDomain";
+                        Find<NEClientTextbox>(form, "nameTextbox").UserText = "Office 2";
+                        Find<NEClientTextbox>(form, "userNameTextbox").UserText = "carol";
+                        Find<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
+                        Find<NEClientCombobox>(form, "domainCombobox").UserText = "OTPDomain";
                         Ok(form);
                     });
                     JObject saved = (JObject)client.Service.Next("saveProfile")["profile"];
@@ -240,10 +241,10 @@ namespace NetExtender.Tests
                 NECommonUtil.WriteCredential((string)client.Profile["id"], "alice", "secret");
                 client.Run(() =>
                 {
-                    client.Post(() => Press(In<PictureBox>(Login(client), "editButton")));
+                    client.Post(() => Press(Find<PictureBox>(Login(client), "editButton")));
                     client.Service.Next("detectProfile");
                     Reply("IDLE", new JObject(Domains("LocalDomain")) { ["type"] = "detectProfile" });
-                    client.Answer<NEEditConnectionForm>(form => form.BeginInvoke(new MethodInvoker(() => Click(In<NEClientButton>(form, "deleteButton")))));
+                    client.Answer<NEEditConnectionForm>(form => form.BeginInvoke(new MethodInvoker(() => Click(Find<NEClientButton>(form, "deleteButton")))));
                     client.Answer<NEErrorForm>(Ok);
                     Assert.Equal((string)client.Profile["id"], (string)client.Service.Next("deleteProfile")["id"]);
                     Reply("IDLE", Typed("deleteProfile"));
@@ -269,7 +270,7 @@ namespace NetExtender.Tests
                     Reply("AUTHENTICATING", new JObject { ["type"] = "clientCertificatesPIN", ["hash"] = "H1", ["defaultMessage"] = "" });
                     client.Answer<NEPINInfoForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "pinTextbox").UserText = "0000";
+                        Find<NEClientTextbox>(form, "pinTextbox").UserText = "0000";
                         Ok(form);
                     });
                     JObject pin = client.Service.Next("clientCertificate");
@@ -290,7 +291,7 @@ namespace NetExtender.Tests
                         ["invalidPassword"] = 0, ["defaultType"] = "email", ["defaultMessage"] = "A code was sent to c***@example.test" });
                     client.Answer<NEOneTimePasscodeForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "passcodeTextbox").UserText = "123456";
+                        Find<NEClientTextbox>(form, "passcodeTextbox").UserText = "123456";
                         Ok(form);
                     });
                     Assert.Equal("123456", (string)client.Service.Next("otpCode")["otpCode"]);
@@ -311,8 +312,8 @@ namespace NetExtender.Tests
                     Reply("AUTHENTICATING", new JObject { ["type"] = "needTFA", ["PIN"] = "newPIN", ["defaultMessage"] = "Choose a new PIN" });
                     client.Answer<NETwoFactorForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "pinTextbox").UserText = "2468";
-                        In<NEClientTextbox>(form, "confirmPinTextbox").UserText = "2468";
+                        Find<NEClientTextbox>(form, "pinTextbox").UserText = "2468";
+                        Find<NEClientTextbox>(form, "confirmPinTextbox").UserText = "2468";
                         Ok(form);
                     });
                     Assert.Equal("2468", (string)client.Service.Next("tfaCode")["tfaCode"]);
@@ -332,9 +333,9 @@ namespace NetExtender.Tests
                     Reply("AUTHENTICATING", new JObject { ["type"] = "changePassword", ["defaultMessage"] = "Your password has expired" });
                     client.Answer<NEChangePasswordForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "oldPasswordTextbox").UserText = "old-pass";
-                        In<NEClientTextbox>(form, "passwordTextbox").UserText = "new-pass";
-                        In<NEClientTextbox>(form, "confirmTextbox").UserText = "new-pass";
+                        Find<NEClientTextbox>(form, "oldPasswordTextbox").UserText = "old-pass";
+                        Find<NEClientTextbox>(form, "passwordTextbox").UserText = "new-pass";
+                        Find<NEClientTextbox>(form, "confirmTextbox").UserText = "new-pass";
                         Ok(form);
                     });
                     JObject change = client.Service.Next("changePassword");
@@ -375,7 +376,7 @@ namespace NetExtender.Tests
                     Reply("CONNECTED", new JObject { ["type"] = "unlockAov", ["result"] = "success", ["message"] = "" });
                     client.Answer<NEAovUnlockForm>(form =>
                     {
-                        In<NEClientTextbox>(form, "passcodeTextbox").UserText = "135790";
+                        Find<NEClientTextbox>(form, "passcodeTextbox").UserText = "135790";
                         Ok(form);
                     });
                     Assert.Equal("135790", (string)client.Service.Next("aovUnlockVerify")["code"]);
@@ -467,10 +468,10 @@ namespace NetExtender.Tests
                         ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = -1 });
                     Reply("CONNECTED", new JObject { ["type"] = "queryStatus", ["sendBytes"] = "2048", ["recvBytes"] = "1572864", ["currentThroughput"] = "100",
                         ["maxThroughput"] = "500", ["connectTime"] = "65", ["ratioIn"] = 0, ["ratioOut"] = 0, ["vpnProto"] = "sslvpn", ["profileName"] = "Office", ["profileUser"] = "alice" });
-                    client.Until(() => In<Label>(page, "sentNumLabel").Text == "2 " + Localization.KByte);
+                    client.Until(() => Find<Label>(page, "sentNumLabel").Text == "2 " + Localization.KByte);
                     Assert.Equal(new[] { "127.0.0.1:4433", "10.8.0.7", Localization.NotConfigured, "1.5 " + Localization.MByte },
-                        client.Ui(() => new[] { "serverNameLabel", "clientIPNameLabel", "clientIPV6NameLabel", "receivedNumLabel" }.Select(n => In<Label>(page, n).Text).ToArray()));
-                    client.Ui(() => Click(In<NEClientButton>(page, "DisconnectButton")));
+                        client.Ui(() => new[] { "serverNameLabel", "clientIPNameLabel", "clientIPV6NameLabel", "receivedNumLabel" }.Select(n => Find<Label>(page, n).Text).ToArray()));
+                    client.Ui(() => Click(Find<NEClientButton>(page, "DisconnectButton")));
                     client.Service.Next("disconnect");
                     Reply("DISCONNECTING");
                     Reply("DISCONNECTED");
@@ -492,7 +493,7 @@ namespace NetExtender.Tests
                     Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["host"] = "127.0.0.1:4433", ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = 12 });
                     client.Until(() => tip.Visible);
                     Assert.Contains(client.Ui(() => tip.Controls.OfType<Label>().Select(l => l.Text).ToArray()), text => text.Contains("12"));
-                    Assert.Equal("AL", client.Ui(() => In<Label>(client.Form, "userLoginLab").Text));
+                    Assert.Equal("AL", client.Ui(() => Find<Label>(client.Form, "userLoginLab").Text));
                 });
             }
         }
@@ -507,9 +508,9 @@ namespace NetExtender.Tests
                 {
                     Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["dns"] = "10.8.0.1,10.8.0.53", ["dnsSuffix"] = "lab.test", ["searchList"] = "corp.test",
                         ["winsServer"] = "", ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = -1 });
-                    client.Until(() => In<Label>(page, "preferredDNSLabel").Text == "10.8.0.1");
-                    Assert.Equal(new[] { "10.8.0.53", Localization.NotConfigured, "lab.test", "corp.test" }, client.Ui(() => new[] { In<Label>(page, "alternateDNSLabel").Text, In<Label>(page, "primaryWINSLabel").Text }
-                        .Concat(In<DataGridView>(page, "dnsSuffixDataGrid").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value)).ToArray()));
+                    client.Until(() => Find<Label>(page, "preferredDNSLabel").Text == "10.8.0.1");
+                    Assert.Equal(new[] { "10.8.0.53", Localization.NotConfigured, "lab.test", "corp.test" }, client.Ui(() => new[] { Find<Label>(page, "alternateDNSLabel").Text, Find<Label>(page, "primaryWINSLabel").Text }
+                        .Concat(Find<DataGridView>(page, "dnsSuffixDataGrid").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value)).ToArray()));
                 });
             }
         }
@@ -522,7 +523,7 @@ namespace NetExtender.Tests
                 client.Run(() =>
                 {
                     Reply("IDLE", new JObject { ["type"] = "version", ["version"] = "10.3.2" });
-                    client.Until(() => In<Label>(client.Page<NEAbout>(), "appVersion").Text == "10.3.2");
+                    client.Until(() => Find<Label>(client.Page<NEAbout>(), "appVersion").Text == "10.3.2");
                 });
             }
         }
@@ -534,7 +535,7 @@ namespace NetExtender.Tests
             using (RecordedProgram notepad = new RecordedProgram("notepad.exe"))
             using (ClientWindow client = new ClientWindow())
             {
-                NEClientButton view = In<NEClientButton>(client.Page<NELogs>(), "viewLogsButton");
+                NEClientButton view = Find<NEClientButton>(client.Page<NELogs>(), "viewLogsButton");
                 client.Run(() =>
                 {
                     client.Ui(() => Click(view));
@@ -552,7 +553,7 @@ namespace NetExtender.Tests
         {
             using (ClientWindow client = new ClientWindow())
             {
-                NEClientButton clear = In<NEClientButton>(client.Page<NELogs>(), "clearLogsButton");
+                NEClientButton clear = Find<NEClientButton>(client.Page<NELogs>(), "clearLogsButton");
                 client.Run(() =>
                 {
                     client.Post(() => Click(clear));
@@ -570,16 +571,16 @@ namespace NetExtender.Tests
         {
             using (ClientWindow client = new ClientWindow())
             {
-                Label label = In<Label>(Login(client), "captureLabel");
+                Label label = Find<Label>(Login(client), "captureLabel");
                 client.Run(() =>
                 {
-                    client.Ui(() => Press(In<PictureBox>(Login(client), "startPictureBox")));
+                    client.Ui(() => Press(Find<PictureBox>(Login(client), "startPictureBox")));
                     client.Service.Next("startPacketCapture");
                     Reply("CONNECTED", new JObject { ["type"] = "queryCapturedPackets", ["capturedPackets"] = 12 });
                     client.Until(() => label.Text == "12 " + Localization.PacketsCaptured);
-                    client.Ui(() => Press(In<PictureBox>(Login(client), "stopPictureBox")));
+                    client.Ui(() => Press(Find<PictureBox>(Login(client), "stopPictureBox")));
                     client.Service.Next("stopPacketCapture");
-                    client.Ui(() => Press(In<PictureBox>(Login(client), "deletePictureBox")));
+                    client.Ui(() => Press(Find<PictureBox>(Login(client), "deletePictureBox")));
                     client.Service.Next("clearCapturedPacket");
                     Reply("CONNECTED", new JObject { ["type"] = "clearCapturedPacket", ["result"] = "succeed" });
                     client.Until(() => label.Text == Localization.PacketCaptureOff);

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static NetExtender.Tests.ClientWindow;
+using static NetExtender.Tests.HostJobsTests;
 using static NetExtender.Tests.PlayedService;
 
 namespace NetExtender.Tests
@@ -23,12 +24,12 @@ namespace NetExtender.Tests
         [Fact]
         public void WheelScrollsTheProfileListAndADomainList()
         {
-            NEClientCombobox combo = HostJobsTests.Open(new NEClientCombobox());
+            NEClientCombobox combo = Open(new NEClientCombobox());
             for (int i = 0; i < 9; i++)
             {
                 combo.AddList("Domain" + i);
             }
-            ListBox domains = In<ListBox>(combo, "listBox");
+            ListBox domains = Find<ListBox>(combo, "listBox");
             Wheel(domains);
             Assert.True(domains.TopIndex > 0);
 
@@ -37,8 +38,8 @@ namespace NetExtender.Tests
                 client.Run(() =>
                 {
                     NELogin login = client.Page<NELogin>();
-                    client.Ui(() => Press(In<PictureBox>(login, "DropButton")));
-                    client.Ui(() => Wheel(In<ListBox>(login, "ProfileList")));
+                    client.Ui(() => Press(Find<PictureBox>(login, "DropButton")));
+                    client.Ui(() => Wheel(Find<ListBox>(login, "ProfileList")));
                     Assert.True(client.Ui(() => client.Form.Created));
                 });
             }
@@ -54,7 +55,7 @@ namespace NetExtender.Tests
                 {
                     Reply("IDLE", new JObject { ["type"] = "queryProperties", ["mtu"] = "1420", ["minimizeAfterConnected"] = true });
                     client.Until(() => client.Page<NEProperties>().GetCurrentProperties().minimizeAfterConnected);
-                    client.Ui(() => Click(In<NEClientButton>(client.Page<NELogin>(), "ConnectButton")));
+                    client.Ui(() => Click(Find<NEClientButton>(client.Page<NELogin>(), "ConnectButton")));
                     client.Service.Next("connect");
                     Reply("CONNECTED", new JObject { ["type"] = "credential", ["result"] = "cacheUsernamePassword", ["vpnProto"] = "sslvpn", ["isAlwaysOn"] = "false" });
                     client.Until(() => !client.Form.ShowInTaskbar);
