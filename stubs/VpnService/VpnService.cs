@@ -1,10 +1,16 @@
-// Stand-in for the VPN service that the client talks to over named pipes, and for the VPN gateway
-// behind it. The gateway is gateway.json beside this program (its certificate, domains with their
-// accounts and login steps, client certificates, tunnel settings, always-on profile, upgrade offer);
-// it is read again whenever it changes. Profiles and properties are kept in connection.json and
-// properties.json beside this program and read at start; tunnel, sessions and capture live in
-// memory. Requests arrive on NEPipeSMAVpnPipe; every reply is computed from them and this state and
-// goes to NEPipeStClient<source> (the upgrade UI's to NEUpgradePipeStNC). No signature is checked.
+// Stand-in for the VPN service that the client talks to over named pipes, and for what is behind it:
+// the VPN gateway, the proxies that ask for a login, and the mail and SMS gateway (a code "sent" goes
+// to the console and the log). The gateway is gateway.json beside this program (the hosts it serves,
+// its certificate, domains with their accounts and login steps: one-time passcodes, RADIUS and system
+// PINs with passcodes, client certificates with PINs, SAML and DUO pages served on webPort, end-point
+// check, device registration, expired passwords; tunnel settings, the scripts it hands the client, a
+// remote one downloaded into RemoteScripts; the proxies and their logins, always-on profile and unlock
+// code, upgrade offer, first properties); it is read again whenever it changes. Profiles and
+// properties are kept in connection.json and properties.json beside this program and read at start;
+// tunnel, sessions and the capture's state live in memory, the log and the packet capture (the pipe
+// messages, as pcap) in the common application data folder. Requests arrive on NEPipeSMAVpnPipe;
+// every reply is computed from them and this state and goes to NEPipeStClient<source> (the upgrade
+// UI's to NEUpgradePipeStNC). No signature is checked.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -684,14 +690,16 @@ namespace VpnService
             else Credentials();
         }
 
-        /// <summary>Domain, user name and password (unless the domain signs in on a web page), then the domain's steps.</summary>
+        /// <summary>Domain, user name and password (unless the domain signs in on a web page), then the domain's steps. Asking
+        /// for them ends the attempt: the client's prompt answers with a new connect, and its Cancel sends nothing.</summary>
         void Credentials()
         {
             JObject d = m_login.Req, domain = Domain((string)d["domain"]);
             string user = (string)d["username"], password = (string)d["password"];
             if (domain == null || (!WebLogin(domain) && (string.IsNullOrEmpty(user) || string.IsNullOrEmpty(password))))
             {
-                m_login.Wait = "moreData";
+                m_login = null;
+                m_state = "IDLE";
                 Send("needMoreData", new { domains = DomainList() });
                 return;
             }
