@@ -1159,13 +1159,17 @@ namespace NetExtender
             {
                 return;
             }
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher
-                    ("Select * From Win32_Process Where ParentProcessID=" + pid);
-            ManagementObjectCollection moc = searcher.Get();
-            foreach (ManagementObject mo in moc)
+            try
             {
-                KillProcessAndChildren(Convert.ToInt32(mo["ProcessID"]));
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher
+                        ("Select * From Win32_Process Where ParentProcessID=" + pid);
+                ManagementObjectCollection moc = searcher.Get();
+                foreach (ManagementObject mo in moc)
+                {
+                    KillProcessAndChildren(Convert.ToInt32(mo["ProcessID"]));
+                }
             }
+            catch (NotImplementedException) /* no WMI under mono: the children are not found */ { }
             try
             {
                 // GetProcessById and Kill both throw once the process has exited, and the catch
