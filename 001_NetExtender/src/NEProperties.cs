@@ -231,8 +231,8 @@ namespace NetExtender
         }
 
         /// <summary>
-        /// Each change is written to the stored settings at once. m_propertyArgs is not updated
-        /// here; it changes only on InitProperties, a proxy save or a proxy reload.
+        /// Each change is written to the stored settings at once, and m_propertyArgs is read back
+        /// from them, so GetCurrentProperties and the page refills have the change.
         /// </summary>
         private void nePropertyForms_ccCommonChangeEvent(object sender, PropertiesEventArgs e)
         {
@@ -322,6 +322,7 @@ namespace NetExtender
                     m_properties.SetUseBrowserForSAML(e.m_checked);
                     break;
             }
+            m_propertyArgs = m_properties.GetProperties();
         }
 
         /// <summary>
