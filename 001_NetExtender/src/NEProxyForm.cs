@@ -188,7 +188,7 @@ namespace NetExtender
             {
                 AddLabel(text, 83, y + 2, NECommonUtil.m_nunitoRegular14, NECommonUtil.s_controlPanelForeColor);
             }
-            NEClientTextbox textbox = new NEClientTextbox { BackColor = NECommonUtil.s_controlPropertyBackColor, Location = new Point(text != null ? 220 : 83, y), Name = name, Size = new Size(width, 23) };
+            NEClientTextbox textbox = new NEClientTextbox { AutoScaleMode = AutoScaleMode.None, BackColor = NECommonUtil.s_controlPropertyBackColor, Location = new Point(text != null ? 220 : 83, y), Name = name, Size = new Size(width, 23) };
             m_textboxes.Add(textbox);
             Controls.Add(textbox);
             return textbox;
@@ -196,7 +196,7 @@ namespace NetExtender
 
         private void AddButton(string name, string text, int x, NEClientButton.ccBtnMouseUpDel handler)
         {
-            NEClientButton button = new NEClientButton { BackColor = Color.Transparent, buttonColor = NECommonUtil.s_formTopBackColor, buttonEvent = true, buttonFocusEnable = false, buttonType = NEClientButton.ButtonType.normalEmpty, Location = new Point(x, 440), Margin = new Padding(0), Name = name, Size = new Size(120, 35), TabStop = false };
+            NEClientButton button = new NEClientButton { AutoScaleMode = AutoScaleMode.None, BackColor = Color.Transparent, buttonColor = NECommonUtil.s_formTopBackColor, buttonEvent = true, buttonFocusEnable = false, buttonType = NEClientButton.ButtonType.normalEmpty, Location = new Point(x, 440), Margin = new Padding(0), Name = name, Size = new Size(120, 35), TabStop = false };
             button.buttonText = text;
             button.buttonFont = NECommonUtil.m_nunitoRegular14;
             button.ccMouseUpEvent += handler;
