@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
@@ -128,6 +129,8 @@ namespace NetExtender.Tests
             profiles = profiles == null ? new JObject[0] : profiles.Length > 0 ? profiles : new[] { NewProfile("Office", "LocalDomain", "local") };
             Profile = profiles.FirstOrDefault();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // Status replies are handled, as in a new process: a test that ended mid-connect left that off.
+            MainForm.SetHandleQueryStatus(true);
             Form = new MainForm(false);
             Form.StopHandleQueryTimer();
             _ = Form.Handle;
@@ -170,6 +173,33 @@ namespace NetExtender.Tests
             return new JObject { ["id"] = Guid.NewGuid().ToString(), ["name"] = name, ["hostname"] = "127.0.0.1:4433", ["domain"] = domain,
                 ["authType"] = authType, ["vpnProto"] = "auto", ["serverCert"] = "AB12", ["clientCert"] = "Choose during login",
                 ["owner"] = "", ["isDefault"] = isDefault, ["isAlwaysOn"] = 0, ["isGlobal"] = 1 };
+        }
+
+        /// <summary>The Connection page's status line.</summary>
+        public string Status() => HostJobsTests.Find<Label>(Page<NELogin>(), "CurrentStatusLabel").Text;
+
+        /// <summary>Presses the Connection page's Connect button (Cancel or Disconnect, as it reads then).</summary>
+        public void Connect() => Ui(() => Click(HostJobsTests.Find<NEClientButton>(Page<NELogin>(), "ConnectButton")));
+
+        /// <summary>Presses Connect, which sends the saved credentials, up to where the service answers; the connect's data.</summary>
+        public JObject StartConnect()
+        {
+            Connect();
+            return Service.Next("connect");
+        }
+
+        /// <summary>The service's replies that end a login, and the page showing the connection.</summary>
+        public void Connected(string alwaysOn = "false")
+        {
+            PlayedService.Reply("CONNECTING");
+            PlayedService.Reply("CONNECTED", new JObject { ["type"] = "credential", ["result"] = "cacheUsernamePassword", ["vpnProto"] = "sslvpn", ["isAlwaysOn"] = alwaysOn });
+            Until(() => Status() == NetExtender.Properties.Localization.Connected);
+        }
+
+        public void ConnectWithTheSavedCredentials(string alwaysOn = "false")
+        {
+            StartConnect();
+            Connected(alwaysOn);
         }
 
         /// <summary>The window's page (or other part) of that type.</summary>
@@ -231,10 +261,15 @@ namespace NetExtender.Tests
             Ui(() => answer(form));
         }
 
-        /// <summary>A click on the button: raises its ccMouseUpEvent as its mouse-up handler does.</summary>
+        /// <summary>
+        /// A click on the button: the pointer over its text, then the text's mouse-up, which the
+        /// button turns into its ccMouseUpEvent only while the client has it switched on.
+        /// </summary>
         public static void Click(NEClientButton button)
         {
-            ((Delegate)typeof(NEClientButton).GetField("ccMouseUpEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button)).DynamicInvoke(button, EventArgs.Empty);
+            Control text = HostJobsTests.Find<Control>(button, "m_ccBtn");
+            Cursor.Position = text.PointToScreen(new Point(text.Width / 2, text.Height / 2));
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new MouseEventArgs(MouseButtons.Left, 1, text.Width / 2, text.Height / 2, 0) });
         }
 
         /// <summary>Writes a shell script that runs body, to stand in for a program the client starts.</summary>

@@ -80,8 +80,8 @@ namespace NetExtender.Tests
             string[] before = Directory.GetFiles(downloads, "NetExtender-*.zip");
             NELogs page = Open(new NELogs());
             ClientWindow.Click(Find<NEClientButton>(page, "exportLogsButton"));
-            // The zip is the export's result; the shell step after it (opening Downloads) has no
-            // desktop here. The zip is complete once its end record ("PK" 5 6), written last, is in.
+            // The zip is the export's result; the explorer.exe stand-in then opens Downloads (lists
+            // it). The zip is complete once its end record ("PK" 5 6), written last, is in.
             Func<string> zip = () => Directory.GetFiles(downloads, "NetExtender-*.zip").Except(before).SingleOrDefault();
             Pump(() => { try { return Text(zip()).Contains("PK\u0005\u0006"); } catch (Exception) { return false; } }, 60000);
             // Entry names are stored as plain text in a zip (the test project has no zip reference).

@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Windows.Forms;
 using NetExtender.Properties;
 using NetExtender.Settings;
 using Newtonsoft.Json.Linq;
@@ -16,9 +14,8 @@ namespace NetExtender.Tests
     public class VpnPipeCollection { }
 
     /// <summary>
-    /// The Properties and Logs pages filled from a queryProperties reply, and a change saved to the
-    /// service, with the pages joined as MainForm.InitProperties joins them; the proxy page's Save
-    /// in the client's window.
+    /// The Properties and Logs pages of the client's window filled from a queryProperties reply,
+    /// and a change saved to the service; the proxy page's Save.
     /// </summary>
     [Collection("VpnPipe")]
     public class PropertiesTests
@@ -26,57 +23,42 @@ namespace NetExtender.Tests
         private const string Reply = "{\"type\":\"queryProperties\",\"mtu\":\"20000\",\"autoConnectAtStartup\":true,\"enableDebugLog\":true," +
             "\"proxyConfig\":{\"proxyEnable\":true,\"type\":\"manual\",\"hostname\":\"proxy.local\",\"port\":\"3128\",\"proxyFilePath\":\"p.pac\"}}";
 
-        private static Control LoadPages()
-        {
-            NEProperties properties = new NEProperties();
-            NELogs logs = new NELogs();
-            properties.InitProperties(Reply);
-            logs.InitProperties();
-            Panel panel = new Panel();
-            panel.Controls.Add(properties);
-            panel.Controls.Add(logs);
-            return panel;
-        }
-
-        /// <summary>
-        /// Plays the service while act runs and returns the property text of the saveProperties
-        /// request, parsed.
-        /// </summary>
-        private static JToken SentProperty(Action act)
-        {
-            using (PlayedService service = new PlayedService())
-            {
-                act();
-                return JObject.Parse((string)service.Next("saveProperties")["property"]);
-            }
-        }
+        /// <summary>The property text of the client's next saveProperties request, parsed.</summary>
+        private static JToken Saved(ClientWindow client) => JObject.Parse((string)client.Service.Next("saveProperties")["property"]);
 
         [Fact]
         public void PropertiesReplyFillsThePagesAndSavesAnOutOfRangeMtuAsTheDefault()
         {
-            Control pages = null;
-            JToken saved = SentProperty(() => pages = LoadPages());
-
-            Assert.Equal("1420", (string)saved["mtu"]);
-            PropertyArgs args = NetExtender.Settings.Properties.Instance.GetProperties();
-            Assert.True(args.autoConnectAtStartup && args.minimizeWhenClose && args.enableDebugLog);
-            Assert.Equal("1420", args.mtu);
-            Assert.True(Find<NEClientCheckbox>(pages, "autoConnectCheckbox").userChecked);
-            Assert.True(Find<NEClientCheckbox>(pages, "enableDebugCheckbox").userChecked);
-            Assert.Equal("proxy.local", Find<NEClientTextbox>(pages, "serverTextbox").UserText);
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    PlayedService.Reply("IDLE", JObject.Parse(Reply));
+                    Assert.Equal("1420", (string)Saved(client)["mtu"]);
+                    PropertyArgs args = client.Ui(() => NetExtender.Settings.Properties.Instance.GetProperties());
+                    Assert.True(args.autoConnectAtStartup && args.minimizeWhenClose && args.enableDebugLog);
+                    Assert.Equal("1420", args.mtu);
+                    Assert.Equal(new object[] { true, true, "proxy.local" }, client.Ui(() => new object[] { Find<NEClientCheckbox>(client.Page<NEProperties>(), "autoConnectCheckbox").userChecked,
+                        Find<NEClientCheckbox>(client.Page<NELogs>(), "enableDebugCheckbox").userChecked, Find<NEClientTextbox>(client.Page<NEProperties>(), "serverTextbox").UserText }));
+                });
+            }
         }
 
         [Fact]
         public void CaptureSettingChangeIsSavedToTheService()
         {
-            Control pages = null;
-            SentProperty(() => pages = LoadPages());
-            NEClientCheckbox box = Find<NEClientCheckbox>(pages, "enableCheckbox");
-
-            JToken saved = SentProperty(() => box.userChecked = !box.userChecked);
-
-            Assert.Equal(box.userChecked, (bool)saved["packetCaptureConfig"]["packetCaptureEnable"]);
-            Assert.Equal(box.userChecked, NetExtender.Settings.Properties.Instance.GetProperties().packetCaptureConfig.packetCaptureEnable);
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEClientCheckbox box = Find<NEClientCheckbox>(client.Page<NEProperties>(), "enableCheckbox");
+                client.Run(() =>
+                {
+                    client.Ui(() => ClientWindow.Press(box));
+                    JToken saved = Saved(client);
+                    Assert.True(client.Ui(() => box.userChecked));
+                    Assert.True((bool)saved["packetCaptureConfig"]["packetCaptureEnable"]);
+                    Assert.True(NetExtender.Settings.Properties.Instance.GetProperties().packetCaptureConfig.packetCaptureEnable);
+                });
+            }
         }
 
         /// <summary>The page's Save checks the manual proxy's server and port, and saves or names the problem in a banner.</summary>

@@ -27,10 +27,6 @@ namespace NetExtender.Tests
     {
         private static NELogin Login(ClientWindow client) => client.Page<NELogin>();
 
-        private static string Status(ClientWindow client) => Find<Label>(Login(client), "CurrentStatusLabel").Text;
-
-        private static void Connect(ClientWindow client) => client.Ui(() => Click(Find<NEClientButton>(Login(client), "ConnectButton")));
-
         private static JObject Typed(string type) => new JObject { ["type"] = type };
 
         private static JObject Domains(params string[] names) =>
@@ -41,27 +37,6 @@ namespace NetExtender.Tests
             string user = null, password = null;
             NECommonUtil.GetCredential(id, ref user, ref password);
             return user + ":" + password;
-        }
-
-        /// <summary>Presses Connect, which sends the saved credentials, up to where the service answers.</summary>
-        private static void StartConnect(ClientWindow client)
-        {
-            Connect(client);
-            client.Service.Next("connect");
-        }
-
-        /// <summary>The service's replies that end a login, and the page showing the connection.</summary>
-        private static void Connected(ClientWindow client, string alwaysOn = "false")
-        {
-            Reply("CONNECTING");
-            Reply("CONNECTED", new JObject { ["type"] = "credential", ["result"] = "cacheUsernamePassword", ["vpnProto"] = "sslvpn", ["isAlwaysOn"] = alwaysOn });
-            client.Until(() => Status(client) == Localization.Connected);
-        }
-
-        private static void ConnectWithTheSavedCredentials(ClientWindow client, string alwaysOn = "false")
-        {
-            StartConnect(client);
-            Connected(client, alwaysOn);
         }
 
         [Fact]
@@ -131,9 +106,8 @@ namespace NetExtender.Tests
                 NECommonUtil.RemoveCredential((string)client.Profile["id"]);
                 client.Run(() =>
                 {
-                    Connect(client);
-                    Assert.Equal("", (string)client.Service.Next("connect")["password"] ?? "");
-                    client.Until(() => Status(client) == Localization.Authenticating);
+                    Assert.Equal("", (string)client.StartConnect()["password"] ?? "");
+                    client.Until(() => client.Status() == Localization.Authenticating);
                     Reply("AUTHENTICATING", new JObject(Domains("LocalDomain")) { ["type"] = "needMoreData" });
                     client.Answer<NEPasswordForm>(form =>
                     {
@@ -143,7 +117,7 @@ namespace NetExtender.Tests
                     });
                     JObject connect = client.Service.Next("connect");
                     Assert.Equal(new[] { "alice", "secret", "LocalDomain", "1" }, new[] { (string)connect["username"], (string)connect["password"], (string)connect["domain"], (string)connect["isAgain"] });
-                    Connected(client);
+                    client.Connected();
                     Assert.Equal(Localization.Disconnect, client.Ui(() => Find<NEClientButton>(Login(client), "ConnectButton").buttonText));
                     Assert.Equal("alice:secret", CredentialOf((string)client.Profile["id"]));
                 });
@@ -158,7 +132,7 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    ConnectWithTheSavedCredentials(client);
+                    client.ConnectWithTheSavedCredentials();
                     client.Service.Next("queryScript");
                     JObject script = new JObject { ["localScriptPath"] = "/tmp/gateway scripts/logon.bat", ["localScriptArgs"] = "one", ["localScriptDir"] = "" };
                     Reply("CONNECTED", new JObject { ["type"] = "script", ["localScriptsFiles"] = new JArray(script), ["remoteScriptsFiles"] = new JArray() });
@@ -167,22 +141,24 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>Cancelling switches the button off, so a second press sends nothing.</summary>
         [Fact]
-        public void CancelWhileConnectingSendsCancelAndShowsDisconnected()
+        public void CancelWhileConnectingSendsOneCancelAndShowsDisconnected()
         {
             using (ClientWindow client = new ClientWindow())
             {
                 client.Run(() =>
                 {
-                    Connect(client);
-                    client.Service.Next("connect");
+                    client.StartConnect();
                     Reply("CONNECTING");
-                    client.Until(() => Status(client) == Localization.Connecting);
-                    Connect(client);
+                    client.Until(() => client.Status() == Localization.Connecting);
+                    client.Connect();
                     client.Service.Next("cancel");
+                    client.Connect();
+                    Assert.Throws<Xunit.Sdk.XunitException>(() => client.Service.Next("cancel", 1000));
                     Reply("CANCELED");
                     client.ListProfiles(client.Profile);
-                    client.Until(() => Status(client) == Localization.Disconnected);
+                    client.Until(() => client.Status() == Localization.Disconnected);
                 });
             }
         }
@@ -194,11 +170,37 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     Reply("AUTHENTICATING", new JObject { ["type"] = "verifyServerCertificate", ["serverCert"] = "CD34", ["certInfo"] = "", ["certError"] = "" });
                     client.Answer<NEServerCertificateForm>(Ok);
                     JObject verified = client.Service.Next("serverCertificateVerified");
                     Assert.Equal(new[] { "CD34", "accept" }, new[] { (string)verified["serverCert"], (string)verified["result"] });
+                });
+            }
+        }
+
+        /// <summary>The service asks for the proxy's login: OK sends it and connects again; Cancel, when it asks again, clears it.</summary>
+        [Fact]
+        public void ProxyLoginIsSentAndConnectsAgainAndCancelClearsIt()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    client.StartConnect();
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "verifyProxy", ["defaultMessage"] = "The proxy asks for a login" });
+                    client.Answer<NEProxyPasswordForm>(form =>
+                    {
+                        Find<NEClientTextbox>(form, "userNameTextbox").UserText = "proxyuser";
+                        Find<NEClientTextbox>(form, "passwordTextbox").UserText = "secret";
+                        Ok(form);
+                    });
+                    JObject login = client.Service.Next("proxyAuthenticate");
+                    Assert.Equal(new[] { "proxyuser", "secret" }, new[] { (string)login["username"], (string)login["password"] });
+                    Assert.Equal("0", (string)client.Service.Next("connect")["isAgain"]);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "verifyProxy", ["defaultMessage"] = "The proxy refused the login" });
+                    client.Answer<NEProxyPasswordForm>(form => Click(Find<NEClientButton>(form, "NeCancelButton")));
+                    client.Service.Next("clearProxyAuthenticate");
                 });
             }
         }
@@ -262,7 +264,7 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     JObject alice = new JObject { ["certName"] = "alice", ["issuerName"] = "Lab CA", ["hash"] = "H1" };
                     Reply("AUTHENTICATING", new JObject { ["type"] = "clientCertificates", ["certList"] = new JArray(alice) });
                     client.Answer<NEClientCertificateForm>(Ok);
@@ -286,7 +288,7 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     Reply("AUTHENTICATING", new JObject { ["type"] = "needOTP", ["email"] = 1, ["app"] = 1, ["sms"] = 1, ["backupcode"] = 1, ["appBound"] = 1,
                         ["invalidPassword"] = 0, ["defaultType"] = "email", ["defaultMessage"] = "A code was sent to c***@example.test" });
                     client.Answer<NEOneTimePasscodeForm>(form =>
@@ -295,7 +297,7 @@ namespace NetExtender.Tests
                         Ok(form);
                     });
                     Assert.Equal("123456", (string)client.Service.Next("otpCode")["otpCode"]);
-                    Connected(client);
+                    client.Connected();
                     client.Until(() => !Application.OpenForms.OfType<NEOneTimePasscodeForm>().Any());
                 });
             }
@@ -308,7 +310,7 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     Reply("AUTHENTICATING", new JObject { ["type"] = "needTFA", ["PIN"] = "newPIN", ["defaultMessage"] = "Choose a new PIN" });
                     client.Answer<NETwoFactorForm>(form =>
                     {
@@ -329,7 +331,7 @@ namespace NetExtender.Tests
                 NECommonUtil.WriteCredential((string)client.Profile["id"], "bob", "old-pass");
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     Reply("AUTHENTICATING", new JObject { ["type"] = "changePassword", ["defaultMessage"] = "Your password has expired" });
                     client.Answer<NEChangePasswordForm>(form =>
                     {
@@ -353,7 +355,7 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     Reply("AUTHENTICATING", new JObject { ["type"] = "needPDARegister", ["defaultMessage"] = "Register this device?" });
                     client.Answer<NEErrorForm>(Ok);
                     Assert.Equal("accept", (string)client.Service.Next("PDARegister")["PDARegister"]);
@@ -370,8 +372,8 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    ConnectWithTheSavedCredentials(client, "true");
-                    Connect(client);
+                    client.ConnectWithTheSavedCredentials("true");
+                    client.Connect();
                     client.Service.Next("disconnect");
                     Reply("CONNECTED", new JObject { ["type"] = "unlockAov", ["result"] = "success", ["message"] = "" });
                     client.Answer<NEAovUnlockForm>(form =>
@@ -382,6 +384,32 @@ namespace NetExtender.Tests
                     Assert.Equal("135790", (string)client.Service.Next("aovUnlockVerify")["code"]);
                     Reply("CONNECTED", new JObject { ["type"] = "verifyUnlockAovCode", ["result"] = "success", ["message"] = "" });
                     client.Until(() => !Application.OpenForms.OfType<NEAovUnlockForm>().Any());
+                });
+            }
+        }
+
+        /// <summary>
+        /// Once the always-on profile is listed, the service's connectAgain connects with the saved
+        /// always-on login, without a prompt; clearAovUserAndPassword forgets that login.
+        /// </summary>
+        [Fact]
+        public void AlwaysOnConnectsAgainWithTheSavedLoginUntilTheServiceClearsIt()
+        {
+            JObject profile = NewProfile("AlwaysOnConnection", "LocalDomain", "local");
+            profile["id"] = "AlwaysOnConnectionId";
+            profile["isAlwaysOn"] = 1;
+            NECommonUtil.WriteCredential("AlwaysOnConnectionId", "alice", "secret");
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    Reply("IDLE", new JObject { ["type"] = "listProfiles", ["profiles"] = new JArray(profile) });
+                    client.Until(() => Login(client).GetConnectLabelName() == "AlwaysOnConnection");
+                    Reply("IDLE", Typed("connectAgain"));
+                    JObject connect = client.Service.Next("connect");
+                    Assert.Equal(new[] { "alice", "secret", "1" }, new[] { (string)connect["username"], (string)connect["password"], (string)connect["isAlwaysOn"] });
+                    Reply("AUTHENTICATING", Typed("clearAovUserAndPassword"));
+                    client.Until(() => CredentialOf("AlwaysOnConnectionId") == ":");
                 });
             }
         }
@@ -428,7 +456,7 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    StartConnect(client);
+                    client.StartConnect();
                     Reply("AUTHENTICATING", new JObject { ["type"] = "needSAML", ["url"] = "https://127.0.0.1:4433/saml/start", ["userAgent"] = "" });
                     client.Until(() => explorer.Started.Contains("https://127.0.0.1:4433/saml/start"));
                 });
@@ -444,9 +472,9 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    ConnectWithTheSavedCredentials(client);
+                    client.ConnectWithTheSavedCredentials();
                     Reply("CONNECTED", Typed("downloading"));
-                    client.Until(() => Status(client) == Localization.UpgradeDownloading);
+                    client.Until(() => client.Status() == Localization.UpgradeDownloading);
                     Reply("CONNECTED", new JObject { ["type"] = "needUpgrade", ["path"] = upgrade });
                     client.Until(() => File.Exists(started));
                 });
@@ -463,7 +491,7 @@ namespace NetExtender.Tests
                 NEStatus page = client.Page<NEStatus>();
                 client.Run(() =>
                 {
-                    ConnectWithTheSavedCredentials(client);
+                    client.ConnectWithTheSavedCredentials();
                     Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["host"] = "127.0.0.1:4433", ["clientIPv4Addr"] = "10.8.0.7", ["clientIPv6Addr"] = "",
                         ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = -1 });
                     Reply("CONNECTED", new JObject { ["type"] = "queryStatus", ["sendBytes"] = "2048", ["recvBytes"] = "1572864", ["currentThroughput"] = "100",
@@ -476,7 +504,7 @@ namespace NetExtender.Tests
                     Reply("DISCONNECTING");
                     Reply("DISCONNECTED");
                     client.ListProfiles(client.Profile);
-                    client.Until(() => Status(client) == Localization.Disconnected);
+                    client.Until(() => client.Status() == Localization.Disconnected);
                 });
             }
         }
@@ -489,7 +517,7 @@ namespace NetExtender.Tests
                 NEChangePasswordTip tip = client.Page<NEChangePasswordTip>();
                 client.Run(() =>
                 {
-                    ConnectWithTheSavedCredentials(client);
+                    client.ConnectWithTheSavedCredentials();
                     Reply("CONNECTED", new JObject { ["type"] = "connectionInfo", ["host"] = "127.0.0.1:4433", ["userName"] = "alice", ["tunnelAll"] = 0, ["passwordExpire"] = 12 });
                     client.Until(() => tip.Visible);
                     Assert.Contains(client.Ui(() => tip.Controls.OfType<Label>().Select(l => l.Text).ToArray()), text => text.Contains("12"));

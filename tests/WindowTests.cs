@@ -1,4 +1,6 @@
 using Newtonsoft.Json.Linq;
+using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -20,47 +22,58 @@ namespace NetExtender.Tests
             typeof(Control).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
         }
 
-        /// <summary>Mono passes the wheel handlers a plain MouseEventArgs, not a HandledMouseEventArgs.</summary>
+        /// <summary>The top of the scroll thumb the list's owner draws beside it.</summary>
+        private static int Thumb(Control owner) => (int)owner.GetType().GetField("m_scrollCurrentHeight", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        /// <summary>
+        /// Mono scrolls a list box on the wheel itself, but only the client's handlers move the
+        /// thumb; mono passes them a plain MouseEventArgs, not a HandledMouseEventArgs.
+        /// </summary>
         [Fact]
-        public void WheelScrollsTheProfileListAndADomainList()
+        public void WheelMovesTheThumbOfTheProfileListAndOfADomainList()
         {
             NEClientCombobox combo = Open(new NEClientCombobox());
             for (int i = 0; i < 9; i++)
             {
                 combo.AddList("Domain" + i);
             }
-            ListBox domains = Find<ListBox>(combo, "listBox");
-            Wheel(domains);
-            Assert.True(domains.TopIndex > 0);
+            Press(Find<PictureBox>(combo, "directionPicBox"));
+            int before = Thumb(combo);
+            Wheel(Find<ListBox>(combo, "listBox"));
+            Assert.True(Thumb(combo) > before);
 
-            using (ClientWindow client = new ClientWindow())
+            using (ClientWindow client = new ClientWindow(Enumerable.Range(0, 7).Select(i => NewProfile("Office " + i, "LocalDomain", "local", i == 0 ? 1 : 0)).ToArray()))
             {
+                NELogin login = client.Page<NELogin>();
                 client.Run(() =>
                 {
-                    NELogin login = client.Page<NELogin>();
                     client.Ui(() => Press(Find<PictureBox>(login, "DropButton")));
+                    int top = client.Ui(() => Thumb(login));
                     client.Ui(() => Wheel(Find<ListBox>(login, "ProfileList")));
-                    Assert.True(client.Ui(() => client.Form.Created));
+                    Assert.True(client.Ui(() => Thumb(login)) > top);
                 });
             }
         }
 
-        /// <summary>Going to the tray after a connect makes the window again; it keeps working.</summary>
+        /// <summary>Going to the tray after a connect makes the window again: the form's new window, which paints.</summary>
         [Fact]
-        public void MinimizeAfterConnectedKeepsTheWindow()
+        public void MinimizeAfterConnectedMakesTheWindowAgainAndItPaints()
         {
             using (ClientWindow client = new ClientWindow())
             {
+                int paints = 0;
+                client.Form.Paint += (sender, e) => paints++;
+                IntPtr first = client.Form.Handle;
                 client.Run(() =>
                 {
                     Reply("IDLE", new JObject { ["type"] = "queryProperties", ["mtu"] = "1420", ["minimizeAfterConnected"] = true });
                     client.Until(() => client.Page<NEProperties>().GetCurrentProperties().minimizeAfterConnected);
-                    client.Ui(() => Click(Find<NEClientButton>(client.Page<NELogin>(), "ConnectButton")));
-                    client.Service.Next("connect");
-                    Reply("CONNECTED", new JObject { ["type"] = "credential", ["result"] = "cacheUsernamePassword", ["vpnProto"] = "sslvpn", ["isAlwaysOn"] = "false" });
+                    client.ConnectWithTheSavedCredentials();
                     client.Until(() => !client.Form.ShowInTaskbar);
+                    Assert.NotEqual(first, client.Ui(() => client.Form.Handle));
+                    int before = paints;
                     client.Ui(() => client.Form.Refresh());
-                    Assert.False(client.Ui(() => client.Form.IsDisposed));
+                    Assert.True(paints > before);
                 });
             }
         }
