@@ -1725,11 +1725,10 @@ namespace NetExtender
                 if (m_notDestroy)
                 {
                     m_notDestroy = false;
+                    base.WndProc(ref m);
+                    return;
                 }
-                else
-                {
-                    ExitApplicationFunc();
-                }
+                ExitApplicationFunc();
             }
             base.WndProc(ref m);
         }
