@@ -1399,7 +1399,8 @@ namespace NetExtender
             {
                 m_notDestroy = true;
                 closeButton.BackgroundImage = NetExtender.Properties.Resources.close;
-                if (WindowState == FormWindowState.Minimized)
+                // Mono does not report Minimized; going to the tray also clears ShowInTaskbar, which showMenu_Click reads.
+                if (WindowState == FormWindowState.Minimized || !ShowInTaskbar)
                 {
                     Show();
                     Mainform_Hide();
