@@ -1130,7 +1130,7 @@ namespace NetExtender
                 {
                     //base64编码允许的内容包含：0-9、a-z、A-Z、+、/以及=
                     //微软自己转换编码的时候把=替换成了%3D，这个地方还原回=试下
-                    byte[] _data =Convert.FromBase64String(uri.Replace("%3D", "=").Replace(NECommonUtil.URI_SCHEME_STR, "").Replace("/", ""));
+                    byte[] _data =Convert.FromBase64String(uri.Replace("%3D", "=").Replace(NECommonUtil.URI_SCHEME_STR, "").Trim('/'));
                     MessageCallBackData.MessageData messageData = new MessageCallBackData.MessageData();
                     messageData.m_responseType = MessageCallBackData.MessageResponseType.uri_secheme_type;
                     messageData.m_data = System.Text.Encoding.UTF8.GetString(_data);
