@@ -419,12 +419,13 @@ namespace NetExtender.Tests
         {
             using (ClientWindow client = new ClientWindow())
             {
-                string link = NECommonUtil.URI_SCHEME_STR + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"sessionID\":\"S1\",\"hostname\":\"vpn.lab:4433\",\"username\":\"dave\"}"));
+                // Its base64 holds a '/', and a browser appends one to the link.
+                string link = NECommonUtil.URI_SCHEME_STR + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"sessionID\":\"S1\",\"hostname\":\"vpn.lab:4433\",\"username\":\"?dave\"}")) + "/";
                 client.Run(() =>
                 {
                     client.Ui(() => client.Form.UpdateUriScheme(link));
                     JObject session = client.Service.Next("connectWithSession");
-                    Assert.Equal(new[] { "S1", "vpn.lab:4433", "vpn.lab:4433", "dave", "1" },
+                    Assert.Equal(new[] { "S1", "vpn.lab:4433", "vpn.lab:4433", "?dave", "1" },
                         new[] { (string)session["sessionID"], (string)session["name"], (string)session["hostname"], (string)session["username"], (string)session["saveProfile"] });
                     client.Until(() => Login(client).GetConnectLabelName() == "vpn.lab:4433");
                 });

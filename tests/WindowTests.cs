@@ -55,7 +55,8 @@ namespace NetExtender.Tests
             }
         }
 
-        /// <summary>Going to the tray after a connect makes the window again: the form's new window, which paints.</summary>
+        /// <summary>Going to the tray after a connect makes the window again: the form's new window, which paints;
+        /// a double-click on the tray icon brings it back.</summary>
         [Fact]
         public void MinimizeAfterConnectedMakesTheWindowAgainAndItPaints()
         {
@@ -74,6 +75,9 @@ namespace NetExtender.Tests
                     int before = paints;
                     client.Ui(() => client.Form.Refresh());
                     Assert.True(paints > before);
+                    object icon = typeof(MainForm).GetField("notifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client.Form);
+                    client.Ui(() => typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(icon, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
+                    client.Until(() => client.Form.ShowInTaskbar);
                 });
             }
         }
