@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -60,6 +62,22 @@ namespace NetExtender.Tests
             Assert.False(host.Enabled);
             Pump(() => host.Enabled, 30000);
             Assert.Contains("bytes from 127.0.0.1", Find<Control>(page, "resultLabel").Text);
+            // The last lines, which come after the process ends, show too.
+            Assert.Contains("packets transmitted", Find<Control>(page, "resultLabel").Text);
+        }
+
+        [Fact]
+        public void DiagnosticsStopEndsALongPing()
+        {
+            NEDiagnosticsForm page = Open(new NEDiagnosticsForm());
+            NEClientTextbox host = Find<NEClientTextbox>(page, "hostTextbox");
+            // The cmd.exe stand-in hands ping's own options on: a minute of echoes.
+            host.UserText = "127.0.0.1 -c 60";
+            ClientWindow.Click(Find<NEClientButton>(page, "enterButton"));
+            int pid = ((Process)typeof(NEDiagnosticsForm).GetField("process", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Id;
+            ClientWindow.Click(Find<NEClientButton>(page, "enterButton"));
+            Pump(() => host.Enabled, 10000);
+            Assert.Throws<ArgumentException>(() => Process.GetProcessById(pid));
         }
 
         [Fact]

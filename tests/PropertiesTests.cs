@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using NetExtender.Properties;
 using NetExtender.Settings;
 using Newtonsoft.Json.Linq;
@@ -14,8 +15,8 @@ namespace NetExtender.Tests
     public class VpnPipeCollection { }
 
     /// <summary>
-    /// The Properties and Logs pages of the client's window filled from a queryProperties reply,
-    /// and a change saved to the service; the proxy page's Save.
+    /// The Properties and Logs pages of the client's window filled from a queryProperties reply;
+    /// a change saved to the service and acting at once; the proxy page's layout and Save.
     /// </summary>
     [Collection("VpnPipe")]
     public class PropertiesTests
@@ -61,6 +62,26 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>A setting ticked on the Settings page acts at once: Close then goes to the tray.</summary>
+        [Fact]
+        public void MinimizeWhenClosedTickedOnTheSettingsPageSendsCloseToTheTray()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                NEClientCheckbox box = Find<NEClientCheckbox>(client.Page<NEProperties>(), "minimizeClosedCheckbox");
+                client.Run(() =>
+                {
+                    PlayedService.Reply("IDLE", new JObject { ["type"] = "queryProperties", ["mtu"] = "1420", ["minimizeWhenClose"] = false });
+                    client.Until(() => !box.userChecked);
+                    client.Ui(() => ClientWindow.Press(box));
+                    // Read first, as a Close with the setting off ends the process, and the tests with it.
+                    Assert.True(client.Ui(() => client.Page<NEProperties>().GetCurrentProperties().minimizeWhenClose));
+                    client.Ui(() => ClientWindow.Press(Find<Control>(client.Form, "closeButton")));
+                    Assert.Equal(0, client.Ui(() => client.Form.Opacity));
+                });
+            }
+        }
+
         /// <summary>The page's Save checks the manual proxy's server and port, and saves or names the problem in a banner.</summary>
         [Theory]
         [InlineData("", "3128", nameof(Localization.ServerRequire))]
@@ -76,6 +97,9 @@ namespace NetExtender.Tests
                 {
                     PlayedService.Reply("IDLE", new JObject(JObject.Parse(Reply)) { ["mtu"] = "1420" });
                     client.Until(() => Find<NEClientTextbox>(proxy, "serverTextbox").UserText == "proxy.local");
+                    // At their given sizes the boxes and buttons lie inside the page, Save left of Cancel.
+                    Assert.Empty(client.Ui(() => proxy.Controls.Cast<Control>().Where(c => (c is NEClientTextbox || c is NEClientButton) && c.Right > proxy.Width).Select(c => c.Name).ToArray()));
+                    Assert.True(client.Ui(() => Find<NEClientButton>(proxy, "saveButton").Right <= Find<NEClientButton>(proxy, "cancelButton").Left));
                     client.Ui(() =>
                     {
                         Find<NEClientTextbox>(proxy, "serverTextbox").UserText = server;
