@@ -43,10 +43,12 @@ namespace NetExtender.PopupForms
 
         public void FadeoutEvent(object sender, EventArgs e)
         {
-            // Under mono, disposing the form disposes the message, which fades out again.
+            // Disposed rather than closed: mono ignores Close while a modal dialog is the active
+            // form, which left the emptied form on screen. Disposing the form disposes the
+            // message, which fades out again.
             if (!Disposing && !IsDisposed)
             {
-                Close();
+                Dispose();
             }
         }
     }
