@@ -442,6 +442,10 @@ namespace NetExtender
 
         private void pbox_Paint(object sender, PaintEventArgs e)
         {
+            // Under mono, re-creating the main window (ShowInTaskbar) leaves a banner made while
+            // the window was in the tray marked as re-creating; disposing it then gives the message
+            // box a new window, which asks for a paint after stopFade has freed the bitmap.
+            if (m_messagebmp == null) { return; }
             //do fade work
             Rectangle rect = new Rectangle(0, 0, m_messagePictureBox.Width, m_messagePictureBox.Height);
 
