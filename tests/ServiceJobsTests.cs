@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NetExtender.PopupForms;
 using NetExtender.Properties;
@@ -303,6 +304,19 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>Connects up to the service's new-PIN prompt, enters the PIN and its confirmation there and presses OK.</summary>
+        private static void EnterNewPin(ClientWindow client, string pin, string confirm)
+        {
+            client.StartConnect();
+            Reply("AUTHENTICATING", new JObject { ["type"] = "needTFA", ["PIN"] = "newPIN", ["defaultMessage"] = "Choose a new PIN" });
+            client.Answer<NETwoFactorForm>(form =>
+            {
+                Find<NEClientTextbox>(form, "pinTextbox").UserText = pin;
+                Find<NEClientTextbox>(form, "confirmPinTextbox").UserText = confirm;
+                Ok(form);
+            });
+        }
+
         [Fact]
         public void NewTwoFactorPinIsConfirmedThenSent()
         {
@@ -310,15 +324,29 @@ namespace NetExtender.Tests
             {
                 client.Run(() =>
                 {
-                    client.StartConnect();
-                    Reply("AUTHENTICATING", new JObject { ["type"] = "needTFA", ["PIN"] = "newPIN", ["defaultMessage"] = "Choose a new PIN" });
-                    client.Answer<NETwoFactorForm>(form =>
-                    {
-                        Find<NEClientTextbox>(form, "pinTextbox").UserText = "2468";
-                        Find<NEClientTextbox>(form, "confirmPinTextbox").UserText = "2468";
-                        Ok(form);
-                    });
+                    EnterNewPin(client, "2468", "2468");
                     Assert.Equal("2468", (string)client.Service.Next("tfaCode")["tfaCode"]);
+                });
+            }
+        }
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        [Fact]
+        public void PinMismatchTipOverTheTwoFactorFormGoesWhenItFades()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    EnterNewPin(client, "2468", "1357");
+                    // The dialog keeps the input focus, which mono's ActiveForm follows when no window manager runs.
+                    client.Ui(() => XSetInputFocus((IntPtr)Type.GetType("System.Windows.Forms.XplatUIX11, System.Windows.Forms").GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
+                        Application.OpenForms.OfType<NETwoFactorForm>().Single().Handle, 2, IntPtr.Zero));
+                    client.Until(() => Form.ActiveForm is NETwoFactorForm);
+                    NEErrorPopupForm tip = client.Ui(() => Application.OpenForms.OfType<NEErrorPopupForm>().Single());
+                    client.Until(() => tip.IsDisposed, 15000);
                 });
             }
         }
