@@ -6,6 +6,7 @@ using System.IO;
 using System.IO.Pipes;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
@@ -93,10 +94,13 @@ namespace NetExtender.Tests
     internal sealed class RecordedProgram : IDisposable
     {
         private readonly string m_bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        private readonly string m_path = Environment.GetEnvironmentVariable("PATH");
+        private readonly string m_path;
 
         public RecordedProgram(string name)
         {
+            // HostJobsTests puts stubs/bin first on PATH when first used; that must come before this program.
+            RuntimeHelpers.RunClassConstructor(typeof(HostJobsTests).TypeHandle);
+            m_path = Environment.GetEnvironmentVariable("PATH");
             Directory.CreateDirectory(m_bin);
             ClientWindow.Script(Path.Combine(m_bin, name), "echo \"$@\" >> '" + Path.Combine(m_bin, "started") + "'");
             Environment.SetEnvironmentVariable("PATH", m_bin + Path.PathSeparator + m_path);
