@@ -36,15 +36,22 @@ namespace NetExtender.Tests
             IntPtr handle = form.Handle;
             Assert.Equal(FormWindowState.Minimized, form.WindowState);
 
-            Assert.True(UriHandler.GetHandler().ShowMainWindow());
-            Stopwatch watch = Stopwatch.StartNew();
-            // The window is restored at once and made opaque by its open timer a second later.
-            while ((form.WindowState == FormWindowState.Minimized || form.Opacity < 1) && watch.ElapsedMilliseconds < 5000)
+            // Again after the tray's Hide Window.
+            for (int i = 0; i < 2; i++)
             {
-                Application.DoEvents();
+                Assert.True(UriHandler.GetHandler().ShowMainWindow());
+                Stopwatch watch = Stopwatch.StartNew();
+                // The window is restored at once and made opaque by its open timer a second later.
+                while ((form.WindowState == FormWindowState.Minimized || !form.ShowInTaskbar || form.Opacity < 1) && watch.ElapsedMilliseconds < 5000)
+                {
+                    Application.DoEvents();
+                }
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+                Assert.True(form.ShowInTaskbar);
+                Assert.Equal(1.0, form.Opacity);
+                ((ToolStripMenuItem)typeof(MainForm).GetField("showMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.False(form.ShowInTaskbar);
             }
-            Assert.Equal(FormWindowState.Normal, form.WindowState);
-            Assert.Equal(1.0, form.Opacity);
         }
 
         [Fact]

@@ -998,7 +998,7 @@ namespace NetExtender
 
         private void ShowMainWindowInvoker()
         {
-            if (WindowState == FormWindowState.Minimized)
+            if (WindowState == FormWindowState.Minimized || !ShowInTaskbar)
             {
                 WindowState = FormWindowState.Normal;
                 s_transparentForm.Owner = this;
@@ -1111,7 +1111,7 @@ namespace NetExtender
         }
         public void UpdateUriScheme(string uri)
         {
-            if (WindowState==FormWindowState.Minimized)
+            if (WindowState==FormWindowState.Minimized || !ShowInTaskbar)
             {
                 ShowMainForm();
             }
@@ -1275,7 +1275,7 @@ namespace NetExtender
         /// </summary>
         public static void ShowMainForm()
         {
-            if (Instance != null && Instance.WindowState == FormWindowState.Minimized)
+            if (Instance != null && (Instance.WindowState == FormWindowState.Minimized || !Instance.ShowInTaskbar))
             {
                 Instance.m_notDestroy = true;
                 Instance.closeButton.BackgroundImage = NetExtender.Properties.Resources.close;
@@ -1399,7 +1399,8 @@ namespace NetExtender
             {
                 m_notDestroy = true;
                 closeButton.BackgroundImage = NetExtender.Properties.Resources.close;
-                // Mono does not report Minimized; going to the tray also clears ShowInTaskbar, which showMenu_Click reads.
+                // Mono does not report Minimized; going to the tray also clears ShowInTaskbar, which showMenu_Click reads
+                // (so do the second start, a link and ShowMainForm).
                 if (WindowState == FormWindowState.Minimized || !ShowInTaskbar)
                 {
                     Show();
