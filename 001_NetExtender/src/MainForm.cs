@@ -996,9 +996,12 @@ namespace NetExtender
             this.BeginInvoke(new MethodInvoker(ShowMainWindowInvoker));
         }
 
+        // Mono does not report Minimized; going to the tray also clears ShowInTaskbar, which showMenu_Click reads.
+        private bool InTray => WindowState == FormWindowState.Minimized || !ShowInTaskbar;
+
         private void ShowMainWindowInvoker()
         {
-            if (WindowState == FormWindowState.Minimized || !ShowInTaskbar)
+            if (InTray)
             {
                 WindowState = FormWindowState.Normal;
                 s_transparentForm.Owner = this;
@@ -1111,7 +1114,7 @@ namespace NetExtender
         }
         public void UpdateUriScheme(string uri)
         {
-            if (WindowState==FormWindowState.Minimized || !ShowInTaskbar)
+            if (InTray)
             {
                 ShowMainForm();
             }
@@ -1275,7 +1278,7 @@ namespace NetExtender
         /// </summary>
         public static void ShowMainForm()
         {
-            if (Instance != null && (Instance.WindowState == FormWindowState.Minimized || !Instance.ShowInTaskbar))
+            if (Instance != null && Instance.InTray)
             {
                 Instance.m_notDestroy = true;
                 Instance.closeButton.BackgroundImage = NetExtender.Properties.Resources.close;
@@ -1399,9 +1402,7 @@ namespace NetExtender
             {
                 m_notDestroy = true;
                 closeButton.BackgroundImage = NetExtender.Properties.Resources.close;
-                // Mono does not report Minimized; going to the tray also clears ShowInTaskbar, which showMenu_Click reads
-                // (so do the second start, a link and ShowMainForm).
-                if (WindowState == FormWindowState.Minimized || !ShowInTaskbar)
+                if (InTray)
                 {
                     Show();
                     Mainform_Hide();
