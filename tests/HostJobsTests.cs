@@ -87,8 +87,9 @@ namespace NetExtender.Tests
             page.CommonDisplayPage(LabelEventArgs.ControlType.ipconfig);
             Pump(() => Find<NEClientButton>(page, "enterButton").Enabled, 30000);
             string text = Find<Control>(page, "resultLabel").Text;
-            Assert.True(text.Contains(Environment.MachineName), text);
-            Assert.True(text.IndexOf("Route Table") > text.IndexOf(Environment.MachineName), text);
+            // ipconfig's first line names the machine and its last lines the DNS servers; all come before the route table.
+            Assert.True(text.Contains(Environment.MachineName) && text.Contains("DNS Servers:"), text);
+            Assert.True(text.IndexOf("Route Table") > text.IndexOf("DNS Servers:"), text);
         }
 
         [Fact]

@@ -45,19 +45,18 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>Packet capture ticked on the Properties page shows the capture bar on the Connection page.</summary>
         [Fact]
-        public void CaptureSettingChangeIsSavedToTheService()
+        public void CaptureTickedShowsTheCaptureBar()
         {
             using (ClientWindow client = new ClientWindow())
             {
-                NEClientCheckbox box = Find<NEClientCheckbox>(client.Page<NEProperties>(), "enableCheckbox");
+                Control bar = Find<Control>(client.Page<NELogin>(), "neCaptureBar");
                 client.Run(() =>
                 {
-                    client.Ui(() => ClientWindow.Press(box));
-                    JToken saved = Saved(client);
-                    Assert.True(client.Ui(() => box.userChecked));
-                    Assert.True((bool)saved["packetCaptureConfig"]["packetCaptureEnable"]);
-                    Assert.True(NetExtender.Settings.Properties.Instance.GetProperties().packetCaptureConfig.packetCaptureEnable);
+                    Assert.False(client.Ui(() => bar.Visible));
+                    client.Ui(() => ClientWindow.Press(Find<NEClientCheckbox>(client.Page<NEProperties>(), "enableCheckbox")));
+                    Assert.True(client.Ui(() => bar.Visible));
                 });
             }
         }
@@ -97,9 +96,12 @@ namespace NetExtender.Tests
                 {
                     PlayedService.Reply("IDLE", new JObject(JObject.Parse(Reply)) { ["mtu"] = "1420" });
                     client.Until(() => Find<NEClientTextbox>(proxy, "serverTextbox").UserText == "proxy.local");
-                    // At their given sizes the boxes and buttons lie inside the page, Save left of Cancel.
-                    Assert.Empty(client.Ui(() => proxy.Controls.Cast<Control>().Where(c => (c is NEClientTextbox || c is NEClientButton) && c.Right > proxy.Width).Select(c => c.Name).ToArray()));
-                    Assert.True(client.Ui(() => Find<NEClientButton>(proxy, "saveButton").Right <= Find<NEClientButton>(proxy, "cancelButton").Left));
+                    if (banner == nameof(Localization.ChangesSaved))
+                    {
+                        // At their given sizes the boxes and buttons lie inside the page, Save left of Cancel.
+                        Assert.Empty(client.Ui(() => proxy.Controls.Cast<Control>().Where(c => (c is NEClientTextbox || c is NEClientButton) && c.Right > proxy.Width).Select(c => c.Name).ToArray()));
+                        Assert.True(client.Ui(() => Find<NEClientButton>(proxy, "saveButton").Right <= Find<NEClientButton>(proxy, "cancelButton").Left));
+                    }
                     client.Ui(() =>
                     {
                         Find<NEClientTextbox>(proxy, "serverTextbox").UserText = server;

@@ -451,7 +451,8 @@ namespace NetExtender.Tests
                 string link = NECommonUtil.URI_SCHEME_STR + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"sessionID\":\"S1\",\"hostname\":\"vpn.lab:4433\",\"username\":\"?dave\"}")) + "/";
                 client.Run(() =>
                 {
-                    client.Ui(() => client.Form.UpdateUriScheme(link));
+                    // Not waited on: a link found not valid holds a modal dialog open.
+                    client.Post(() => client.Form.UpdateUriScheme(link));
                     JObject session = client.Service.Next("connectWithSession");
                     Assert.Equal(new[] { "S1", "vpn.lab:4433", "vpn.lab:4433", "?dave", "1" },
                         new[] { (string)session["sessionID"], (string)session["name"], (string)session["hostname"], (string)session["username"], (string)session["saveProfile"] });

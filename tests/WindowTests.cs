@@ -2,6 +2,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static NetExtender.Tests.ClientWindow;
@@ -56,7 +57,7 @@ namespace NetExtender.Tests
         }
 
         /// <summary>Going to the tray after a connect makes the window again: the form's new window, which paints;
-        /// a double-click on the tray icon brings it back.</summary>
+        /// a double-click on the tray icon brings it back, and a banner shown in the tray then fades without a fault.</summary>
         [Fact]
         public void MinimizeAfterConnectedMakesTheWindowAgainAndItPaints()
         {
@@ -65,6 +66,9 @@ namespace NetExtender.Tests
                 int paints = 0;
                 client.Form.Paint += (sender, e) => paints++;
                 IntPtr first = client.Form.Handle;
+                Exception fault = null;
+                ThreadExceptionEventHandler faulted = (sender, e) => fault = e.Exception;
+                Application.ThreadException += faulted;
                 client.Run(() =>
                 {
                     Reply("IDLE", new JObject { ["type"] = "queryProperties", ["mtu"] = "1420", ["minimizeAfterConnected"] = true });
@@ -75,9 +79,33 @@ namespace NetExtender.Tests
                     int before = paints;
                     client.Ui(() => client.Form.Refresh());
                     Assert.True(paints > before);
+                    client.Ui(() => MainForm.ShowMessageForm("Shown in the tray"));
                     object icon = typeof(MainForm).GetField("notifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client.Form);
                     client.Ui(() => typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(icon, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
                     client.Until(() => client.Form.ShowInTaskbar);
+                    client.Until(() => !client.Banners().Contains("Shown in the tray"), 20000);
+                });
+                Application.ThreadException -= faulted;
+                Assert.Null(fault);
+            }
+        }
+
+        /// <summary>The tray's Connect To: item shows a window that went to the tray by Hide Window, and connects.</summary>
+        [Fact]
+        public void TrayConnectToShowsTheWindowAndConnects()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                Func<string, ToolStripMenuItem> item = name => (ToolStripMenuItem)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client.Form);
+                client.Run(() =>
+                {
+                    client.Ui(() => item("showMenu").PerformClick());
+                    client.Until(() => !client.Form.ShowInTaskbar);
+                    // The menu is filled as it opens.
+                    client.Ui(() => typeof(MainForm).GetMethod("notifyMenu_Opened", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(client.Form, new object[] { null, EventArgs.Empty }));
+                    client.Ui(() => item("connectStripMenuItem").DropDownItems["Office"].PerformClick());
+                    client.Service.Next("connect");
+                    Assert.True(client.Ui(() => client.Form.ShowInTaskbar));
                 });
             }
         }

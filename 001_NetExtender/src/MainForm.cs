@@ -996,7 +996,8 @@ namespace NetExtender
             this.BeginInvoke(new MethodInvoker(ShowMainWindowInvoker));
         }
 
-        // Mono does not report Minimized; going to the tray also clears ShowInTaskbar, which showMenu_Click reads.
+        // Mono reports Normal once ShowInTaskbar = false has made the window again, and under a window
+        // manager for a window it iconified; going to the tray clears ShowInTaskbar, which showMenu_Click reads.
         private bool InTray => WindowState == FormWindowState.Minimized || !ShowInTaskbar;
 
         private void ShowMainWindowInvoker()
@@ -2013,7 +2014,7 @@ namespace NetExtender
             else
             {
                 m_notDestroy = true;
-                if (WindowState != FormWindowState.Normal)
+                if (InTray)
                 {
                     closeButton.BackgroundImage = NetExtender.Properties.Resources.close;
                     Mainform_Hide();

@@ -1035,8 +1035,10 @@ namespace NetExtender
                 // the run was stopped.
                 if (type == LabelEventArgs.ControlType.ipconfig && m_running)
                 {
-                    // The finished ipconfig process is disposed before process is reassigned. Only
-                    // the second one goes through the cleanup below.
+                    // The finished ipconfig process is waited for until its redirected output is
+                    // read to the end, then disposed before process is reassigned. Only the second
+                    // one goes through the cleanup below.
+                    await Task.Run(() => process.WaitForExit());
                     process.Dispose();
                     process = new Process();
                     process.EnableRaisingEvents = true;

@@ -799,7 +799,7 @@ namespace VpnService
             Log("tunnel up for " + m_session.User + " (" + m_session.Proto + "), session " + m_session.Id);
             m_login = null;
             JToken upgrade = m_gw["upgrade"];
-            if (!m_upgradeOffered && (bool?)upgrade?["offer"] == true && (int?)d["noUpgrade"] != 1)
+            if (!m_upgradeOffered && (bool?)upgrade?["offer"] == true && (int?)d["noUpgrade"] != 1 && (bool?)m_properties["disableAutoUpgrade"] != true)
             {
                 m_upgradeOffered = true;
                 Send("downloading", delay: 1000);
