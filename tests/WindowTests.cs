@@ -69,23 +69,30 @@ namespace NetExtender.Tests
                 Exception fault = null;
                 ThreadExceptionEventHandler faulted = (sender, e) => fault = e.Exception;
                 Application.ThreadException += faulted;
-                client.Run(() =>
+                try
                 {
-                    Reply("IDLE", new JObject { ["type"] = "queryProperties", ["mtu"] = "1420", ["minimizeAfterConnected"] = true });
-                    client.Until(() => client.Page<NEProperties>().GetCurrentProperties().minimizeAfterConnected);
-                    client.ConnectWithTheSavedCredentials();
-                    client.Until(() => !client.Form.ShowInTaskbar);
-                    Assert.NotEqual(first, client.Ui(() => client.Form.Handle));
-                    int before = paints;
-                    client.Ui(() => client.Form.Refresh());
-                    Assert.True(paints > before);
-                    client.Ui(() => MainForm.ShowMessageForm("Shown in the tray"));
-                    object icon = typeof(MainForm).GetField("notifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client.Form);
-                    client.Ui(() => typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(icon, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
-                    client.Until(() => client.Form.ShowInTaskbar);
-                    client.Until(() => !client.Banners().Contains("Shown in the tray"), 20000);
-                });
-                Application.ThreadException -= faulted;
+                    client.Run(() =>
+                    {
+                        Reply("IDLE", new JObject { ["type"] = "queryProperties", ["mtu"] = "1420", ["minimizeAfterConnected"] = true });
+                        client.Until(() => client.Page<NEProperties>().GetCurrentProperties().minimizeAfterConnected);
+                        client.ConnectWithTheSavedCredentials();
+                        client.Until(() => !client.Form.ShowInTaskbar);
+                        Assert.NotEqual(first, client.Ui(() => client.Form.Handle));
+                        int before = paints;
+                        client.Ui(() => client.Form.Refresh());
+                        Assert.True(paints > before);
+                        client.Ui(() => MainForm.ShowMessageForm("Shown in the tray"));
+                        object icon = typeof(MainForm).GetField("notifyIcon", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client.Form);
+                        client.Ui(() => typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(icon, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
+                        client.Until(() => client.Form.ShowInTaskbar);
+                        client.Until(() => !client.Banners().Contains("Shown in the tray"), 20000);
+                    });
+                }
+                finally
+                {
+                    // Left on, it would keep a later test's UI fault from reaching mono's own handling.
+                    Application.ThreadException -= faulted;
+                }
                 Assert.Null(fault);
             }
         }
