@@ -184,20 +184,25 @@ namespace NetExtender
 
         private static void NotifyFormCallBackFunc(MessageCallBackData.MessageData response)
         {
-            // Handlers run on the pipe callback thread while m_msgCBMutex is held. A handler must
-            // not add or remove handlers for the type being dispatched, because changing the list
-            // during the foreach throws InvalidOperationException. Handlers for other types can
-            // block on this mutex until dispatch finishes.
+            // Handlers run on the pipe callback thread while m_msgCBMutex is held. A handler that
+            // adds or removes handlers for the type being dispatched changes the list from the next
+            // reply on. Handlers for other types can block on this mutex until dispatch finishes.
             m_msgCBMutex.WaitOne();
-            if (m_vpnMsgCBs.ContainsKey(response.m_responseType))
+            try
             {
-                foreach (Func<MessageCallBackData.MessageData, int> func in m_vpnMsgCBs[response.m_responseType])
+                if (m_vpnMsgCBs.ContainsKey(response.m_responseType))
                 {
-                    // Handlers run in registration order, and their int return values are ignored.
-                    func(response);
+                    foreach (Func<MessageCallBackData.MessageData, int> func in new List<Func<MessageCallBackData.MessageData, int>>(m_vpnMsgCBs[response.m_responseType]))
+                    {
+                        // Handlers run in registration order, and their int return values are ignored.
+                        func(response);
+                    }
                 }
             }
-            m_msgCBMutex.ReleaseMutex();
+            finally
+            {
+                m_msgCBMutex.ReleaseMutex();
+            }
         }
 
         public bool SendJsonStr(string JSON, MessageCallBackData.MessageType msgType, int timeout)
