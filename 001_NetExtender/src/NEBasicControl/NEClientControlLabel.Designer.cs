@@ -265,17 +265,19 @@ namespace NetExtender.NEBasicControl
                 if (m_select || m_hover)
                 {
 
-                    Pen borderPen = new Pen(NECommonUtil.s_controlNormalFullColor);
-                    graphics.DrawPath(borderPen, borderPath);
+                    using (Pen borderPen = new Pen(NECommonUtil.s_controlNormalFullColor))
+                        graphics.DrawPath(borderPen, borderPath);
                 }
                 else if (m_border)
                 {
-                    Pen borderPen = new Pen(NECommonUtil.s_controlNormalBorderColor);
-                    graphics.DrawPath(borderPen, borderPath);
+                    using (Pen borderPen = new Pen(NECommonUtil.s_controlNormalBorderColor))
+                        graphics.DrawPath(borderPen, borderPath);
                 }
             }
 
             e.Graphics.DrawImage(bitmap, new Point(0, 0));
+            graphics.Dispose();
+            bitmap.Dispose();
         }
 
         private void NEClientControlLabel_Click(object sender, EventArgs e)
