@@ -44,12 +44,14 @@ namespace NetExtender
             // darker.
             using (LinearGradientBrush gradientBrush = new LinearGradientBrush(Parent.Parent.ClientRectangle, Color.FromArgb(60, 62, 74), Color.FromArgb(47, 48, 56), 90f))
             {
-                Graphics.FromImage(gridBackground).FillRectangle(gradientBrush, Parent.Parent.ClientRectangle);
+                using (Graphics backgroundGraphics = Graphics.FromImage(gridBackground))
+                    backgroundGraphics.FillRectangle(gradientBrush, Parent.Parent.ClientRectangle);
             }
 
             // DrawImage takes the destination first. srcRect is where the slice lands at the
             // grid's origin, and dstRect is the gradient area copied.
             graphics.DrawImage(gridBackground, srcRect, dstRect, GraphicsUnit.Pixel);
+            gridBackground.Dispose();
 
             // Runs on every paint, so columns added later also get transparent styles.
             SetCellsTransparent();
