@@ -93,7 +93,7 @@ namespace NetExtender
         {
             set 
             { 
-               TextBox.PasswordChar = '*'; 
+               TextBox.PasswordChar = value ? '*' : '\0'; 
                m_password = value;
 
                if (m_password == true)
@@ -135,7 +135,7 @@ namespace NetExtender
 
         private void TextBox_TextChanged(object sender, EventArgs e)
         {
-            TextLabel.Text = TextBox.Text;
+            TextLabel.Text = m_password ? new string('*', TextBox.Text.Length) : TextBox.Text;
 
             if (ccTextEvent != null)
             {
