@@ -597,11 +597,11 @@ namespace NetExtender
 
             var connected = false;
             bool isCorrectIPType = false;
-            ManualResetEvent connectDone = new ManualResetEvent(false);
             foreach (var item in ipAddresses)
             {
-                // The same event serves every address, so it is reset before each attempt.
-                connectDone.Reset();
+                // Each attempt gets its own event and socket, so a late completion of an earlier
+                // attempt cannot signal a later one.
+                ManualResetEvent connectDone = new ManualResetEvent(false);
                 if (token.IsCancellationRequested)
                 {
                     return;
@@ -619,6 +619,8 @@ namespace NetExtender
                 isCorrectIPType = true;
                 try
                 {
+                    socket.Close();
+                    socket = new Socket(item.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                     SocketAsyncEventArgs socketEvent = new SocketAsyncEventArgs();
                     socketEvent.RemoteEndPoint = new IPEndPoint(item, port);
                     socketEvent.Completed += (object s, SocketAsyncEventArgs e) => {
@@ -752,6 +754,11 @@ namespace NetExtender
                 {
                     return;
                 }
+                // A stopped run that has not finished its cleanup still holds cts.
+                if (cts != null)
+                {
+                    return;
+                }
                 Console.WriteLine("action3");
                 resultLabel.Text = "";
                 buffer.Clear();
@@ -817,6 +824,11 @@ namespace NetExtender
                             // folder. Otherwise it runs with that path as its working directory.
                             if (NECommonUtil.IsJunctionFolder(NECommonUtil.PROGRAMDATA_PATH_STR))
                             {
+                                process.Dispose();
+                                process = null;
+                                cts.Dispose();
+                                cts = null;
+                                EnableControls(true, type);
                                 return;
                             }
                             process.StartInfo.WorkingDirectory = NECommonUtil.PROGRAMDATA_PATH_STR;
