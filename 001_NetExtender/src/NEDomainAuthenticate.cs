@@ -215,7 +215,7 @@ namespace NetExtender
         public void Dispose()
         {
             m_CloseFlag = true;
-            if (m_workingThread.IsAlive)
+            if (m_workingThread != null && m_workingThread.IsAlive)
             {
                 m_workingThread.Abort();
             }
