@@ -39,8 +39,8 @@ namespace NetExtender{
         private static Mutex m_vpnPipeMsgCBMutex = new Mutex();
 
         /// <summary>
-        /// Changes the listen name for every instance. The listener appends a suffix each time it
-        /// starts, so starting twice in one process would double the suffix.
+        /// Changes the listen name for every instance. The listener appends a suffix when it
+        /// starts unless the name already ends with that suffix.
         /// </summary>
         public static void ModifyPipeName(String name)
         {
@@ -192,14 +192,16 @@ namespace NetExtender{
                 {
                     if (!NetExtenderUtil.GetNetLogonStatus())
                     {
-                        ModifyPipeName(DEF_LIST_VPN_PIPE_NAME + NECommonUtil.GetOwnerString());
+                        if (!DEF_LIST_VPN_PIPE_NAME.EndsWith(NECommonUtil.GetOwnerString(), StringComparison.Ordinal))
+                            ModifyPipeName(DEF_LIST_VPN_PIPE_NAME + NECommonUtil.GetOwnerString());
                         // Allows one instance, inbound only; asynchronous so the wait can be woken
                         // by either a connection or StopVpnPipe through the same event.
                         pipeServer = new NamedPipeServerStream(DEF_LIST_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                     }
                     else
                     {
-                        ModifyPipeName(DEF_LIST_VPN_PIPE_NAME + "PreLogon");
+                        if (!DEF_LIST_VPN_PIPE_NAME.EndsWith("PreLogon", StringComparison.Ordinal))
+                            ModifyPipeName(DEF_LIST_VPN_PIPE_NAME + "PreLogon");
                         pipeServer = new NamedPipeServerStream(DEF_LIST_VPN_PIPE_NAME, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                     }
                 }
