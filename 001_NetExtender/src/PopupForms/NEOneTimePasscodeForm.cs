@@ -326,6 +326,7 @@ namespace NetExtender.PopupForms
                 qrCodePictureBox.Image = qrCodeImage;
                 qrCodePictureBox.Show();
                 qrLabel.Show();
+                HideOKButtonAndMoveCancel = false;
                 passcodeLabel.Show();
                 passcodeTextbox.Show();
             }
