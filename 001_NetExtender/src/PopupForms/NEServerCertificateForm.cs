@@ -68,25 +68,34 @@ namespace NetExtender.PopupForms
             // certInfo holds concatenated PEM blocks. Splitting on the BEGIN marker strips it, so
             // the loop puts it back. RemoveEmptyEntries drops the empty piece before the first
             // marker.
-            string[] certificateChain = m_certificate.certInfo.Split(new string[] { "-----BEGIN CERTIFICATE-----" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] certificateChain = m_certificate.certInfo.Trim().Split(new string[] { "-----BEGIN CERTIFICATE-----" }, StringSplitOptions.RemoveEmptyEntries);
 
             X509Certificate2 CN = null;
             X509Certificate2Collection CA = new X509Certificate2Collection();
 
-            for (int i = 0; i < certificateChain.Length; i++)
+            try
             {
-                certificateChain[i] = "-----BEGIN CERTIFICATE-----" + certificateChain[i];
-                X509Certificate2 tempCert = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
-
-                // The first block is taken as the server certificate and all later blocks as its
-                // issuers. With no blocks, CN stays null.
-                if (i == 0)
+                for (int i = 0; i < certificateChain.Length; i++)
                 {
-                    CN = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
-                    continue;
-                }
+                    certificateChain[i] = "-----BEGIN CERTIFICATE-----" + certificateChain[i];
+                    X509Certificate2 tempCert = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
 
-                CA.Add(tempCert);
+                    // The first block is taken as the server certificate and all later blocks as its
+                    // issuers. With no blocks, CN stays null.
+                    if (i == 0)
+                    {
+                        CN = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
+                        continue;
+                    }
+
+                    CA.Add(tempCert);
+                }
+            }
+            catch (Exception ex)
+            {
+                MainForm.ShowMessageForm(Localization.OpenFileFailed, NEFloatingMsg.FloatingType.Error);
+                NETraceLogs.Write(NETraceLogs.LogLevel.Error, NETraceLogs.FormType.NELogs, String.Format("Failed to open {0} file, error is {1}", m_certificateFile, ex.Message));
+                return;
             }
 
             X509Certificate2 cert = CN;
