@@ -198,21 +198,26 @@ namespace NEUpgradeUI
 
         /// <summary>
         /// Callbacks run while the mutex is held. A callback that adds or removes callbacks for the
-        /// same type on this thread re-enters the mutex and changes the list during the foreach,
-        /// which throws. Other threads block until all callbacks return.
+        /// same type on this thread re-enters the mutex; the change applies from the next notification.
+        /// Other threads block until all callbacks return.
         /// </summary>
         private static void NotifyFormCallBackFunc(MessageCallBackData.MessageData response)
         {
             m_msgCBMutex.WaitOne();
-            if (m_vpnMsgCBs.ContainsKey(response.m_responseType))
+            try
             {
-                foreach (var func in m_vpnMsgCBs[response.m_responseType])
+                if (m_vpnMsgCBs.ContainsKey(response.m_responseType))
                 {
-                    func(response);
+                    foreach (var func in new List<Func<MessageCallBackData.MessageData, int>>(m_vpnMsgCBs[response.m_responseType]))
+                    {
+                        func(response);
+                    }
                 }
             }
-
-            m_msgCBMutex.ReleaseMutex();
+            finally
+            {
+                m_msgCBMutex.ReleaseMutex();
+            }
         }
 
         public bool SendJsonStr(string JSON, MessageCallBackData.MessageType msgType)
