@@ -164,6 +164,19 @@ namespace NetExtender.Tests
             }
         }
 
+        private const string GatewayCertificate = @"-----BEGIN CERTIFICATE-----
+MIIBhTCCASugAwIBAgIUfDPsGuj3bUtPQRBpyMf0rNLwOl8wCgYIKoZIzj0EAwIw
+FzEVMBMGA1UEAwwMZ2F0ZXdheS50ZXN0MCAXDTI2MTIxNDE2NDMzMloYDzIxMjYx
+MTIwMTY0MzMyWjAXMRUwEwYDVQQDDAxnYXRld2F5LnRlc3QwWTATBgcqhkjOPQIB
+BggqhkjOPQMBBwNCAAQsTnlN8/CGqcmdTfcMyogOoJqjJJl+HHRjCo96ohcPntA+
+sLyF814Ea+is8qsfIOxX66K/KQrMEysApj4riH00o1MwUTAdBgNVHQ4EFgQUtHoK
+ZIoRKOBSe/R0L/7YG04np+UwHwYDVR0jBBgwFoAUtHoKZIoRKOBSe/R0L/7YG04n
+p+UwDwYDVR0TAQH/BAUwAwEB/zAKBggqhkjOPQQDAgNIADBFAiAWNlV46eHqivnN
+Txi7uW5zHj5OoKgwLR7bhEY24ze1AwIhANOXf32CLvEOvYdVsKBexFRiKZdk5SAZ
+QwwqdeiwaqF3
+-----END CERTIFICATE-----";
+
+        /// <summary>View Certificate opens the gateway's certificate; OK sends the acceptance.</summary>
         [Fact]
         public void TrustingTheServerCertificateSendsItsAcceptance()
         {
@@ -172,8 +185,13 @@ namespace NetExtender.Tests
                 client.Run(() =>
                 {
                     client.StartConnect();
-                    Reply("AUTHENTICATING", new JObject { ["type"] = "verifyServerCertificate", ["serverCert"] = "CD34", ["certInfo"] = "", ["certError"] = "" });
-                    client.Answer<NEServerCertificateForm>(Ok);
+                    // The gateway's certificate as it may come, after a line break.
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "verifyServerCertificate", ["serverCert"] = "CD34", ["certInfo"] = "\n" + GatewayCertificate, ["certError"] = "" });
+                    client.Answer<NEServerCertificateForm>(form =>
+                    {
+                        Click(Find<NEClientButton>(form, "viewButton"));
+                        Ok(form);
+                    });
                     JObject verified = client.Service.Next("serverCertificateVerified");
                     Assert.Equal(new[] { "CD34", "accept" }, new[] { (string)verified["serverCert"], (string)verified["result"] });
                 });
@@ -300,6 +318,26 @@ namespace NetExtender.Tests
                     Assert.Equal("123456", (string)client.Service.Next("otpCode")["otpCode"]);
                     client.Connected();
                     client.Until(() => !Application.OpenForms.OfType<NEOneTimePasscodeForm>().Any());
+                });
+            }
+        }
+
+        /// <summary>An app that takes no passcode hides OK; the service then asks to bind the app, and OK shows again for its passcode.</summary>
+        [Fact]
+        public void BindingTheAppAfterOneWithoutPasscodeShowsOk()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                client.Run(() =>
+                {
+                    client.StartConnect();
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "needOTP", ["app"] = 1, ["appBound"] = 1, ["invalidPassword"] = 0, ["defaultType"] = "appnone", ["defaultMessage"] = "Approve the sign-in in the app" });
+                    NEClientButton ok = null;
+                    client.Answer<NEOneTimePasscodeForm>(form => ok = Find<NEClientButton>(form, "NeOKButton"));
+                    client.Until(() => !ok.Visible);
+                    Reply("AUTHENTICATING", new JObject { ["type"] = "needOTP", ["app"] = 1, ["appBound"] = 0, ["invalidPassword"] = 0, ["defaultType"] = "app", ["defaultMessage"] = "",
+                        ["appBoundMessage"] = "otpauth://totp/VPN:alice?secret=JBSWY3DPEHPK3PXP&digits=6" });
+                    client.Until(() => ok.Visible);
                 });
             }
         }
