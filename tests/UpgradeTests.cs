@@ -109,7 +109,7 @@ namespace NetExtender.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N").Substring(0, 8)), app = Path.Combine(dir, "app"), client = Path.Combine(app, Util.CLIENTEXENAME_STR);
             Directory.CreateDirectory(app);
-            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_NEUpgradeUI/bin/Debug/net48")))
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../NEUpgradeUI/bin/Debug/net48")))
             {
                 File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
             }
