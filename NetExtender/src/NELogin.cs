@@ -251,7 +251,7 @@ namespace NetExtender
             m_profileMutex.WaitOne();
             m_currentProfiles = profiles;
 
-            #region TEC-9269 feature.  Save credentials selected before changing.
+            #region Remove the saved credentials of the current profile when its auth type changes to SAML
             foreach (ParseVpnMessage.vpnProfiles p in m_currentProfiles)
             {
                 if (m_currentProfile.id == p.id && m_currentProfile.authType != p.authType && NECommonUtil.CheckDomainType(p.authType))
@@ -367,8 +367,7 @@ namespace NetExtender
 
             if (addConnectionForm.ShowDialog(this) == DialogResult.OK)
             {
-                string AddName = addConnectionForm.UserAddedProfile;
-                UpdateProfileList(AddName);
+                UpdateProfileList(addConnectionForm.UserAddedProfile);
             }
 
             m_vpnMsgHandler.AddMessageCallBack(MessageCallBackData.MessageResponseType.verify_cert_vpn_response_type, ServerCertificateCallBack);
@@ -815,10 +814,10 @@ namespace NetExtender
 
         private int DUOCallBack(MessageCallBackData.MessageData cbData)
         {
-            ParseVpnMessage.vpnNeedDUO saml = m_vpnResponseParser.ParseDataJson<ParseVpnMessage.vpnNeedDUO>(cbData);
-            if (!EqualityComparer<ParseVpnMessage.vpnNeedDUO>.Default.Equals(saml, default))
+            ParseVpnMessage.vpnNeedDUO duo = m_vpnResponseParser.ParseDataJson<ParseVpnMessage.vpnNeedDUO>(cbData);
+            if (!EqualityComparer<ParseVpnMessage.vpnNeedDUO>.Default.Equals(duo, default))
             {
-                URLInfo info = new URLInfo(saml);
+                URLInfo info = new URLInfo(duo);
                 this.BeginInvoke(new Action<URLInfo, string>(UpdateUrl), info, "DUO");
             }
             return 1;
@@ -1326,7 +1325,7 @@ namespace NetExtender
             NETraceLogs.Write(NETraceLogs.LogLevel.Info, NETraceLogs.FormType.NELogin, "Switch to connected status");
             UpdateConnectedStatusUI();
 
-            #region TEC-9269 feature.  Save credentials selected before changing.
+            #region Cache the credentials or remove them, as m_connected.result asks
             if ((!m_connectWithSession) && (!string.IsNullOrEmpty(m_currentProfile.password)))
             {
                 string id = m_currentProfile.id;
@@ -1378,17 +1377,17 @@ namespace NetExtender
             var profiles = GetCurrentProfiles();
 
             #region Get select
-            bool isExit = false;
+            bool found = false;
             foreach (var p in ProfileList.Items)
             {
                 if (m_connectionLableString == p.ToString())
                 {
                     ProfileList.SelectedItem = p;
-                    isExit = true;
+                    found = true;
                     break;
                 }
             }
-            if (!isExit)
+            if (!found)
             {
                 m_connectionLableString = NetExtenderUtil.DEFAULT_ADD_CONNECTION;
             }
@@ -1600,9 +1599,9 @@ namespace NetExtender
 
         private void UpdateAuthLogoutStatus(ParseVpnMessage.vpnErrorData data, bool showCustomMessage = false)
         {
-            Thread loginThread;
-            loginThread = new Thread(new ParameterizedThreadStart(AuthenticateLogout));
-            loginThread.Start(data);
+            Thread logoutThread;
+            logoutThread = new Thread(new ParameterizedThreadStart(AuthenticateLogout));
+            logoutThread.Start(data);
         }
 
         private void UpdateErrorStatus(string defaultmessage)
@@ -1753,25 +1752,25 @@ namespace NetExtender
         {
             MainForm.ShowTransparentBox("", false);
 
-            NetExtender.PopupForms.NEPINInfoForm cpForm = new PopupForms.NEPINInfoForm();
-            cpForm.SetCurrentCertificatePIN(certificate);
-            cpForm.StartPosition = FormStartPosition.CenterParent;
-            m_authenticateForms.Add(cpForm);
+            NetExtender.PopupForms.NEPINInfoForm pinForm = new PopupForms.NEPINInfoForm();
+            pinForm.SetCurrentCertificatePIN(certificate);
+            pinForm.StartPosition = FormStartPosition.CenterParent;
+            m_authenticateForms.Add(pinForm);
 
             MainForm.closeTrayMenu();
-            MainForm.setPanding_Status(true, cpForm);
-            if (cpForm.ShowDialog(this) == DialogResult.Cancel)
+            MainForm.setPanding_Status(true, pinForm);
+            if (pinForm.ShowDialog(this) == DialogResult.Cancel)
             {
                 m_vpnMsgHandler.GenerateCancelMsg().SendVpnMessage(3000);
             }
             else
             {
-                string passcode = cpForm.GetPasscode();
+                string passcode = pinForm.GetPasscode();
 
                 m_vpnMsgHandler.GenerateClientCertificatePINMsg(certificate.hash, passcode).SendVpnMessage(3000);
             }
             MainForm.setPanding_Status(false, null);
-            m_authenticateForms.Remove(cpForm);
+            m_authenticateForms.Remove(pinForm);
         }
 
         private void UpdateClientCertificateStatus(ParseVpnMessage.vpnClientCertificates certificate)
@@ -1986,15 +1985,15 @@ namespace NetExtender
         {
             MainForm.ShowTransparentBox("", false);
 
-            NetExtender.PopupForms.NEProxyPasswordForm p = new PopupForms.NEProxyPasswordForm();
-            p.StartPosition = FormStartPosition.CenterParent;
-            p.UserNeedClose = true;
-            p.SetErrorMessage(errorMsg);
-            m_authenticateForms.Add(p);
+            NetExtender.PopupForms.NEProxyPasswordForm proxyForm = new PopupForms.NEProxyPasswordForm();
+            proxyForm.StartPosition = FormStartPosition.CenterParent;
+            proxyForm.UserNeedClose = true;
+            proxyForm.SetErrorMessage(errorMsg);
+            m_authenticateForms.Add(proxyForm);
 
             MainForm.closeTrayMenu();
-            MainForm.setPanding_Status(true, p);
-            if (p.ShowDialog(this) == DialogResult.OK)
+            MainForm.setPanding_Status(true, proxyForm);
+            if (proxyForm.ShowDialog(this) == DialogResult.OK)
             {
                 if (!m_connectWithSession)
                 {
@@ -2016,7 +2015,7 @@ namespace NetExtender
             }
 
             MainForm.setPanding_Status(false, null);
-            m_authenticateForms.Remove(p);
+            m_authenticateForms.Remove(proxyForm);
         }
 
         private void PopupCertificateForm(ParseVpnMessage.vpnServerCertificate serverCertificate)
@@ -2053,9 +2052,9 @@ namespace NetExtender
             }
 
             #region get select
-            string isDefaultProfileName = NetExtenderUtil.DEFAULT_ADD_CONNECTION;
-            var profileCnt = PrepareProfileList(ref isDefaultProfileName);//get select name from server
-            profileCnt = Math.Min(profileCnt, 5);
+            string defaultProfileName = NetExtenderUtil.DEFAULT_ADD_CONNECTION;
+            var profileCnt = PrepareProfileList(ref defaultProfileName);//get select name from server
+            profileCnt = Math.Min(profileCnt, MAX_LISTPROFILE_NUM);
             ProfileList.Size = new Size(238, 34 * profileCnt);
             ProfilesBackLabel.Size = new Size(233, 48 + 34 * profileCnt);
             profilePanel.Size = new Size(222, 34 * profileCnt);
@@ -2070,7 +2069,7 @@ namespace NetExtender
                 }
                 else
                 {
-                    m_connectionLableString = isDefaultProfileName;
+                    m_connectionLableString = defaultProfileName;
                 }
                 foreach (var p in ProfileList.Items)
                 {
@@ -2087,18 +2086,18 @@ namespace NetExtender
 
                 if (m_needSetProfileName == true)
                 {
-                    if (!string.IsNullOrEmpty(m_profileName) && isDefaultProfileName != "AlwaysOnConnection")
+                    if (!string.IsNullOrEmpty(m_profileName) && defaultProfileName != "AlwaysOnConnection")
                     {
                         m_connectionLableString = m_profileName;
                     }
                     else
                     {
-                        m_connectionLableString = isDefaultProfileName;
+                        m_connectionLableString = defaultProfileName;
                     }
                     m_needSetProfileName = false;
                 }
 
-                UpdateProfileList(isDefaultProfileName);
+                UpdateProfileList(defaultProfileName);
             }
 
             updateEditButtonStatus(true);
@@ -2151,17 +2150,17 @@ namespace NetExtender
                 if (selectLabel == "")
                 {
                     string defaultName = "";
-                    bool isExit = false;
+                    bool hasDefault = false;
 
                     foreach (var p in GetCurrentProfiles())
                     {
                         if (p.isDefault == 1)
                         {
                             defaultName = p.name;
-                            isExit = true;
+                            hasDefault = true;
                         }
                     }
-                    if (isExit)
+                    if (hasDefault)
                     {
                         foreach (var p in ProfileList.Items)
                         {
@@ -2494,8 +2493,7 @@ namespace NetExtender
 
             if (addConnectionForm.ShowDialog(this) == DialogResult.OK)
             {
-                string AddName = addConnectionForm.UserAddedProfile;
-                UpdateProfileList(AddName);
+                UpdateProfileList(addConnectionForm.UserAddedProfile);
             }
 
 
@@ -2815,12 +2813,12 @@ namespace NetExtender
                 DropButton.BackColor = NECommonUtil.s_controlPanelNormalColor;
             }
 
-            Color name = ConnectionTextLabel.Enabled ? (ProfileList.Items.Count == 0 ? Color.FromArgb(199, 199, 199) : Color.White) : Color.FromArgb(160, 79, 36);
+            Color textColor = ConnectionTextLabel.Enabled ? (ProfileList.Items.Count == 0 ? Color.FromArgb(199, 199, 199) : Color.White) : Color.FromArgb(160, 79, 36);
             Size size = TextRenderer.MeasureText(m_connectionLableString, ConnectionTextLabel.Font);
             Rectangle rectangle = new Rectangle(5, (ConnectionTextLabel.Height - size.Height) / 2, ConnectionTextLabel.Width - 10, size.Height);
             TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.NoClipping | TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter;
             rectangle.Width -= 20;
-            TextRenderer.DrawText(e.Graphics, m_connectionLableString, ConnectionTextLabel.Font, rectangle, name, flags);
+            TextRenderer.DrawText(e.Graphics, m_connectionLableString, ConnectionTextLabel.Font, rectangle, textColor, flags);
         }
 
         private void SelectProfileBackLabel_Paint(object sender, PaintEventArgs e)
