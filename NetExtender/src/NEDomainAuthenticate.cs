@@ -176,9 +176,9 @@ namespace NetExtender
             m_strServerLogonScriptFile = logonScript;
         }
 
-        public int ExecuteLogonScript(bool show)
+        public int ExecuteLogonScript(bool hideWindow)
         {
-            m_bHideWindow = show;
+            m_bHideWindow = hideWindow;
             if (m_workingThread != null)
             {
                 if (m_workingThread.IsAlive)
@@ -246,17 +246,17 @@ namespace NetExtender
         public int GetDomainControllerName(string domainName, ref string logonServer)
         {
             int result = 0;
-            string Ename = "";
+            string domain = "";
             if (!String.IsNullOrEmpty(domainName))
             {
-                Ename = domainName;
+                domain = domainName;
             }
 
             IntPtr ptrResult = IntPtr.Zero;
-            Ename = Ename.Normalize(NormalizationForm.FormC);
+            domain = domain.Normalize(NormalizationForm.FormC);
             try
             {
-                int nResult = NetGetDCName(null, Ename, out ptrResult);
+                int nResult = NetGetDCName(null, domain, out ptrResult);
                 if (nResult == 0)
                 {
                     logonServer= Marshal.PtrToStringAuto(ptrResult);
@@ -276,19 +276,19 @@ namespace NetExtender
             return result;
         }
 
-        public int GetUserInfo(string domainName, string user, ref USER_INFO_3 userInfo)
+        public int GetUserInfo(string serverName, string user, ref USER_INFO_3 userInfo)
         {
             int result = 0;
-            string strDomain = "";
-            if (!String.IsNullOrEmpty(domainName))
+            string strServer = "";
+            if (!String.IsNullOrEmpty(serverName))
             {
-                if (domainName[0] != '\\')
+                if (serverName[0] != '\\')
                 {
-                    strDomain = String.Format("\\\\{0}", domainName);
+                    strServer = String.Format("\\\\{0}", serverName);
                 }
                 else
                 {
-                    strDomain = domainName;
+                    strServer = serverName;
                 }
             }
 
@@ -308,7 +308,7 @@ namespace NetExtender
             IntPtr pInfo = IntPtr.Zero;
             try
             {
-                int nResult = NetUserGetInfo(strDomain, user, 3, out pInfo);
+                int nResult = NetUserGetInfo(strServer, user, 3, out pInfo);
                 if (nResult == 0)
                 {
                     userInfo = (USER_INFO_3)Marshal.PtrToStructure(pInfo, typeof(USER_INFO_3)); 
@@ -327,7 +327,7 @@ namespace NetExtender
 
             return result;
         }
-        public int ConnectHomeDirectory(ref string path, USER_INFO_3 userInfo)
+        public int ConnectHomeDirectory(ref string scriptPath, USER_INFO_3 userInfo)
         {
             int result = 0;
             NEDomainAuthenticate.NetResource objNetResource = new NEDomainAuthenticate.NetResource();
@@ -371,7 +371,7 @@ namespace NetExtender
                 objNetResource.lpRemoteName = "";
             }
      
-            path = userInfo.usri3_script_path;
+            scriptPath = userInfo.usri3_script_path;
             if ((!String.IsNullOrEmpty(objNetResource.lpLocalName))
                 && (WNetAddConnection2(objNetResource, null, null, 1) == ERROR_ALREADY_ASSIGNED))
             {
@@ -415,16 +415,16 @@ namespace NetExtender
         private int GetPasswordExpirationDate(string server, uint passwordAge, ref int dwExpireInDays)
         {
             int result = 0;
-            string Ename = "";
+            string serverUnc = "";
             if (!String.IsNullOrEmpty(server))
             {
                 if (server[0] != '\\')
                 {
-                    Ename = String.Format("\\\\{0}", server);
+                    serverUnc = String.Format("\\\\{0}", server);
                 }
                 else
                 {
-                    Ename = server;
+                    serverUnc = server;
                 }
             }
 
@@ -432,7 +432,7 @@ namespace NetExtender
             IntPtr ptrPasswordInfo = IntPtr.Zero;
             try
             {
-                if (NetUserModalsGet(Ename, 0, out ptrPasswordInfo) == 0)
+                if (NetUserModalsGet(serverUnc, 0, out ptrPasswordInfo) == 0)
                 {
                     modalInfo = (USER_MODALS_INFO_0)Marshal.PtrToStructure(ptrPasswordInfo, typeof(USER_MODALS_INFO_0));
 

@@ -365,7 +365,7 @@ namespace NetExtender
                 e.Graphics.DrawLine(borderPen, RECT_HALF_WIDTH, 0, ipv4Label.Width - RECT_HALF_WIDTH, 0);
                 rect.X = ipv4Label.Width - RECT_WIDTH;
                 e.Graphics.DrawArc(borderPen, rect, 270, 90);
-                e.Graphics.DrawLine(borderPen, ipv4Label.Width, 4, ipv4Label.Width, ipv4Label.Height);
+                e.Graphics.DrawLine(borderPen, ipv4Label.Width, RECT_HALF_WIDTH, ipv4Label.Width, ipv4Label.Height);
             }
             else
             {
@@ -486,27 +486,27 @@ namespace NetExtender
                 if (moveY > 0)
                 {
                     // Whole rows dragged past: at 10.3 px per row, a 25 px drag moves 2 rows.
-                    int play = (int)(moveY / m_basicMoveY);
+                    int moveRow = (int)(moveY / m_basicMoveY);
                     // Clamped to the last start index that still shows six data rows.
-                    if (m_scrollFirstPlayRow + play + MAX_ROW_NUM + 1 >= routesDataGrid.RowCount)
+                    if (m_scrollFirstPlayRow + moveRow + MAX_ROW_NUM + 1 >= routesDataGrid.RowCount)
                     {
                         routesDataGrid.FirstDisplayedScrollingRowIndex = routesDataGrid.RowCount - MAX_ROW_NUM - 1;
                     }
                     else
                     {
-                        routesDataGrid.FirstDisplayedScrollingRowIndex = m_scrollFirstPlayRow + play;
+                        routesDataGrid.FirstDisplayedScrollingRowIndex = m_scrollFirstPlayRow + moveRow;
                     }
                 }
                 else if (moveY < 0)
                 {
-                    int play = (int)(Math.Abs(moveY) / m_basicMoveY);
-                    if (m_scrollFirstPlayRow - play < 0)
+                    int moveRow = (int)(Math.Abs(moveY) / m_basicMoveY);
+                    if (m_scrollFirstPlayRow - moveRow < 0)
                     {
                         routesDataGrid.FirstDisplayedScrollingRowIndex = 0;
                     }
                     else
                     {
-                        routesDataGrid.FirstDisplayedScrollingRowIndex = m_scrollFirstPlayRow - play;
+                        routesDataGrid.FirstDisplayedScrollingRowIndex = m_scrollFirstPlayRow - moveRow;
                     }
                 }
             }
@@ -570,22 +570,22 @@ namespace NetExtender
         {
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
             e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
-            Brush buttcolor = null;
+            Brush thumbBrush = null;
             // The thumb turns white while it is dragged.
             if (m_isScrollButtonClicked)
             {
-                buttcolor = new SolidBrush(Color.White);
+                thumbBrush = new SolidBrush(Color.White);
             }
             else
             {
-                buttcolor = new SolidBrush(NECommonUtil.s_controlScollButtonColor);
+                thumbBrush = new SolidBrush(NECommonUtil.s_controlScollButtonColor);
             }
 
             // A 4 px wide rounded bar, centered in the track, from the thumb offset down for the
             // thumb length.
             using (GraphicsPath graphicsPath = NECommonUtil.GetRoundedRectangle(new Rectangle((scrollButton.Width - 4) / 2, m_scrollCurrentHeight, 4, m_scorllTotalHeight), 2, true, true, true, true))
             {
-                e.Graphics.FillPath(buttcolor, graphicsPath);
+                e.Graphics.FillPath(thumbBrush, graphicsPath);
             }
         }
 

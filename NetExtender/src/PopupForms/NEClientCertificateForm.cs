@@ -216,17 +216,17 @@ namespace NetExtender.PopupForms
                 // radio and info images.
                 foreach (DataGridViewRow row in this.clientCertDataGrid.Rows)
                 {
-                    DataGridViewImageCell dataImageCell = row.Cells[0] as DataGridViewImageCell;
+                    DataGridViewImageCell radioImageCell = row.Cells[0] as DataGridViewImageCell;
                     DataGridViewImageCell infoImageCell = row.Cells[3] as DataGridViewImageCell;
 
                     if (row.Index == this.m_selectRow)
                     {
-                        dataImageCell.Value = Properties.Resources.radio_active;
+                        radioImageCell.Value = Properties.Resources.radio_active;
                         infoImageCell.Value = Properties.Resources.info_active;
                     }
                     else
                     {
-                        dataImageCell.Value = Properties.Resources.radio;
+                        radioImageCell.Value = Properties.Resources.radio;
                         infoImageCell.Value = Properties.Resources.info;
                     }
                 }
@@ -402,11 +402,11 @@ namespace NetExtender.PopupForms
             (sender as PictureBox).Focus();
             if (m_isScrollButtonClicked)
             {
-                int mousePosY = Cursor.Position.Y - m_mouseY;
+                int dragDeltaY = Cursor.Position.Y - m_mouseY;
 
                 // During a drag the thumb follows the cursor pixel by pixel. MouseUp snaps it back
                 // to a row boundary.
-                Point newLoc = new Point(this.scrollButton.Location.X, m_scrollPosition.Y + mousePosY);
+                Point newLoc = new Point(this.scrollButton.Location.X, m_scrollPosition.Y + dragDeltaY);
 
                 if (newLoc.Y > this.clientCertDataGrid.Location.Y + this.clientCertDataGrid.Height - ROW_HEADER_HEIGHT - m_scorllTotalHeight)
                 {
@@ -423,12 +423,12 @@ namespace NetExtender.PopupForms
                 this.scrollButton.Refresh();
 
 
-                if (mousePosY > 0)
+                if (dragDeltaY > 0)
                 {
                     // Rows are counted from the row that was first visible when the drag started,
                     // not from the previous move. With a step of 18, a 40-pixel drag scrolls 2
                     // rows.
-                    int moveRow = mousePosY / m_basicMoveY;
+                    int moveRow = dragDeltaY / m_basicMoveY;
                     if (m_scrollFirstPlayRow + moveRow + MAX_ROW_NUM + 1 >= this.clientCertDataGrid.RowCount)
                     {
                         this.clientCertDataGrid.FirstDisplayedScrollingRowIndex = this.clientCertDataGrid.RowCount - MAX_ROW_NUM - 1; 
@@ -436,9 +436,9 @@ namespace NetExtender.PopupForms
                     else
                         this.clientCertDataGrid.FirstDisplayedScrollingRowIndex = this.m_scrollFirstPlayRow + moveRow;
                 }
-                else if (mousePosY < 0)
+                else if (dragDeltaY < 0)
                 {
-                    int moveRow = Math.Abs(mousePosY) / m_basicMoveY;
+                    int moveRow = Math.Abs(dragDeltaY) / m_basicMoveY;
                     if (m_scrollFirstPlayRow - moveRow < 0)
                     {
                         this.clientCertDataGrid.FirstDisplayedScrollingRowIndex = 0;

@@ -179,13 +179,13 @@ namespace NetExtender.PopupForms
             base.WndProc(ref m);
         }
 
-        private void InitCertificates(string certficate)
+        private void InitCertificates(string fingerPrint)
         {
-            var id = FindCertificateInStore(certficate);
-            if (id != null)
+            var cert = FindCertificateInStore(fingerPrint);
+            if (cert != null)
             {
-                this.certificateCombobox.AddList(id.certName);
-                this.certificateCombobox.UserText = id.certName;
+                this.certificateCombobox.AddList(cert.certName);
+                this.certificateCombobox.UserText = cert.certName;
             }
         }
 
@@ -630,13 +630,13 @@ namespace NetExtender.PopupForms
                     this.domainCombobox.Hide();
                     this.domainTextbox.Show();
                     this.domainCombobox.AutoHide();
-                    NEErrorPopupForm errorForm2 = new NEErrorPopupForm();
-                    Point newPoint2 = MainForm.GetMainFormPosition();
-                    newPoint2.X += 20;
-                    newPoint2.Y += 66;
-                    errorForm2.Location = newPoint2;
-                    errorForm2.SetMessage(m_error.defaultMessage, NEFloatingMsg.FloatingType.Error);
-                    errorForm2.Show();
+                    NEErrorPopupForm errorForm = new NEErrorPopupForm();
+                    Point newPoint = MainForm.GetMainFormPosition();
+                    newPoint.X += 20;
+                    newPoint.Y += 66;
+                    errorForm.Location = newPoint;
+                    errorForm.SetMessage(m_error.defaultMessage, NEFloatingMsg.FloatingType.Error);
+                    errorForm.Show();
                 }
             }
             else if (this.m_error.error == "verifyProxy")
@@ -678,13 +678,13 @@ namespace NetExtender.PopupForms
                 {
                     m_error.defaultMessage = "Unknown Error.";
                 }
-                NEErrorPopupForm errorForm2 = new NEErrorPopupForm();
-                Point newPoint2 = MainForm.GetMainFormPosition();
-                newPoint2.X += 20;
-                newPoint2.Y += 66;
-                errorForm2.Location = newPoint2;
-                errorForm2.SetMessage(m_error.defaultMessage, NEFloatingMsg.FloatingType.Error);
-                errorForm2.Show();
+                NEErrorPopupForm errorForm = new NEErrorPopupForm();
+                Point newPoint = MainForm.GetMainFormPosition();
+                newPoint.X += 20;
+                newPoint.Y += 66;
+                errorForm.Location = newPoint;
+                errorForm.SetMessage(m_error.defaultMessage, NEFloatingMsg.FloatingType.Error);
+                errorForm.Show();
             }
             actionMode = false;
         }

@@ -70,8 +70,8 @@ namespace NetExtender.PopupForms
             // marker.
             string[] certificateChain = m_certificate.certInfo.Trim().Split(new string[] { "-----BEGIN CERTIFICATE-----" }, StringSplitOptions.RemoveEmptyEntries);
 
-            X509Certificate2 CN = null;
-            X509Certificate2Collection CA = new X509Certificate2Collection();
+            X509Certificate2 serverCert = null;
+            X509Certificate2Collection issuerCerts = new X509Certificate2Collection();
 
             try
             {
@@ -81,14 +81,14 @@ namespace NetExtender.PopupForms
                     X509Certificate2 tempCert = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
 
                     // The first block is taken as the server certificate and all later blocks as its
-                    // issuers. With no blocks, CN stays null.
+                    // issuers. With no blocks, serverCert stays null.
                     if (i == 0)
                     {
-                        CN = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
+                        serverCert = new X509Certificate2(new UTF8Encoding(true).GetBytes(certificateChain[i]));
                         continue;
                     }
 
-                    CA.Add(tempCert);
+                    issuerCerts.Add(tempCert);
                 }
             }
             catch (Exception ex)
@@ -98,7 +98,6 @@ namespace NetExtender.PopupForms
                 return;
             }
 
-            X509Certificate2 cert = CN;
             // Issuer certificates are added to CurrentUser\My only for the duration of the viewer.
             // Only those not already present are added and then removed, so certificates the user
             // already had stay.
@@ -109,7 +108,7 @@ namespace NetExtender.PopupForms
             {
                 List<X509Certificate2> needRemoveCerts = new List<X509Certificate2>();
 
-                foreach (var trustCert in CA)
+                foreach (var trustCert in issuerCerts)
                 {
                     if (!store.Certificates.Contains(trustCert))
                     {
@@ -118,7 +117,7 @@ namespace NetExtender.PopupForms
                     }
                 }
 
-                string error = NECommonUtil.DisplayCertificate(cert, h, NetExtenderUtil.GetNetLogonStatus());
+                string error = NECommonUtil.DisplayCertificate(serverCert, h, NetExtenderUtil.GetNetLogonStatus());
                 foreach (var trustCert in needRemoveCerts)
                 {
                     store.Remove(trustCert);

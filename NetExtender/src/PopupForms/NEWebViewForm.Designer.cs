@@ -181,10 +181,10 @@ namespace NetExtender.PopupForms
                     webView.CoreWebView2.AddWebResourceRequestedFilter("*", CoreWebView2WebResourceContext.All);
                     webView.CoreWebView2.WebResourceRequested += CoreWebView2_WebResourceRequested;
 
-                    // 02. Scroll Top
+                    // Scroll to top
                     await webView.ExecuteScriptAsync(@"window.scroll(0,492);");
 
-                    // 03. NAVIGATE!
+                    // Navigate
                     webView.CoreWebView2.Navigate(m_info.url);
                 }
                 catch (Exception ex)
@@ -218,12 +218,11 @@ namespace NetExtender.PopupForms
 
         private void CoreWebView2_WebResourceRequested(object sender, CoreWebView2WebResourceRequestedEventArgs e)
         {
-            string headerUrl = e.Request.Uri;
-            string responseMethod = e.Request.Method;
+            string requestUrl = e.Request.Uri;
 
-            string check_hostname_api = @"^.*__api__/v1/logon/([^/]+)/tfa$";
+            string tfaApiPattern = @"^.*__api__/v1/logon/([^/]+)/tfa$";
 
-            if (Regex.IsMatch(headerUrl, check_hostname_api))
+            if (Regex.IsMatch(requestUrl, tfaApiPattern))
             {
                 this.BeginInvoke((MethodInvoker)delegate ()
                 {
@@ -261,7 +260,7 @@ namespace NetExtender.PopupForms
             // Read Configuration
             Settings.PropertyArgs properties = Settings.Properties.Instance.GetProperties();
 
-            // 01. CoreWebView2 Options
+            // CoreWebView2 options
             CoreWebView2EnvironmentOptions options = new CoreWebView2EnvironmentOptions();
 
             // Proxy 설정이 활성화되지 않은 경우
