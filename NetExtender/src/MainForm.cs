@@ -540,8 +540,8 @@ namespace NetExtender
                 m_showPanelAll = false;
                 ResetControlPanelLocation();
                 lowPoint.X = controlPanelConnection.Width - selectBall.Width / 2 - 2;
-                Point pint = controlPanelConnection.Location;
-                lowPoint.Y = pint.X + titlePanel.Height + 36 + (controlPanelConnection.Height - selectBall.Height) / 2;
+                Point connectionLocation = controlPanelConnection.Location;
+                lowPoint.Y = connectionLocation.X + titlePanel.Height + 36 + (controlPanelConnection.Height - selectBall.Height) / 2;
                 selectBall.Location = lowPoint;
             }
             else
@@ -587,8 +587,8 @@ namespace NetExtender
                 m_showPanelAll = false;
                 ResetControlPanelLocation();
                 lowPoint.X = controlPanelConnection.Width - selectBall.Width / 2 - 2;
-                Point pint = controlPanelConnection.Location;
-                lowPoint.Y = pint.X + titlePanel.Height + 36 + (controlPanelConnection.Height - selectBall.Height) / 2;
+                Point connectionLocation = controlPanelConnection.Location;
+                lowPoint.Y = connectionLocation.X + titlePanel.Height + 36 + (controlPanelConnection.Height - selectBall.Height) / 2;
                 selectBall.Location = lowPoint;
             }
 
@@ -1134,10 +1134,10 @@ namespace NetExtender
                 {
                     //base64编码允许的内容包含：0-9、a-z、A-Z、+、/以及=
                     //微软自己转换编码的时候把=替换成了%3D，这个地方还原回=试下
-                    byte[] _data =Convert.FromBase64String(uri.Replace("%3D", "=").Replace(NECommonUtil.URI_SCHEME_STR, "").Trim('/'));
+                    byte[] decodedBytes =Convert.FromBase64String(uri.Replace("%3D", "=").Replace(NECommonUtil.URI_SCHEME_STR, "").Trim('/'));
                     MessageCallBackData.MessageData messageData = new MessageCallBackData.MessageData();
                     messageData.m_responseType = MessageCallBackData.MessageResponseType.uri_secheme_type;
-                    messageData.m_data = System.Text.Encoding.UTF8.GetString(_data);
+                    messageData.m_data = System.Text.Encoding.UTF8.GetString(decodedBytes);
                     //讲uri信息转换为json格式
                     ParseVpnMessage.vpnUriScheme uriScheme;
                     uriScheme = s_vpnResponseParser.ParseDataJson<ParseVpnMessage.vpnUriScheme>(messageData);
@@ -1658,12 +1658,12 @@ namespace NetExtender
             {
                 connectText = NetExtender.Properties.Localization.Disconnecting;
             }
-            Font boldFont = NECommonUtil.m_nunitoRegular14;
-            SizeF boldTextSize = e.Graphics.MeasureString(connectText, boldFont);
-            PointF boldTextLocation = new PointF();
-            boldTextLocation.X = showStatus.Width / 2 - boldTextSize.Width / 2;
-            boldTextLocation.Y = showStatus.Height / 2 + boldTextSize.Height / 2 + 5;
-            e.Graphics.DrawString(connectText, boldFont, Brushes.White, boldTextLocation);
+            Font statusFont = NECommonUtil.m_nunitoRegular14;
+            SizeF statusTextSize = e.Graphics.MeasureString(connectText, statusFont);
+            PointF statusTextLocation = new PointF();
+            statusTextLocation.X = showStatus.Width / 2 - statusTextSize.Width / 2;
+            statusTextLocation.Y = showStatus.Height / 2 + statusTextSize.Height / 2 + 5;
+            e.Graphics.DrawString(connectText, statusFont, Brushes.White, statusTextLocation);
         }
 
         private void MainForm_Move(object sender, EventArgs e)
@@ -1998,8 +1998,8 @@ namespace NetExtender
             if (size.Width > 170)
             {
                 int len = text.Length;
-                double num = size.Width / 170.0;
-                len = (int)(len / num) - 3;
+                double widthRatio = size.Width / 170.0;
+                len = (int)(len / widthRatio) - 3;
                 return text.Substring(0, len) + "...";
             }
             return text;

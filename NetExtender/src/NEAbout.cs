@@ -55,8 +55,7 @@ namespace NetExtender
             // GetCustomAttribute returns null when the attribute is absent, so both attributes
             // must be present on the executing assembly.
             string	version =	((AssemblyFileVersionAttribute)assembly.GetCustomAttribute(typeof(AssemblyFileVersionAttribute))).Version;
-            string	copyRight =	((AssemblyCopyrightAttribute)assembly.GetCustomAttribute(typeof(AssemblyCopyrightAttribute))).Copyright;
-            this.copyRightText.Text = copyRight;
+            this.copyRightText.Text = ((AssemblyCopyrightAttribute)assembly.GetCustomAttribute(typeof(AssemblyCopyrightAttribute))).Copyright;
             this.copyRightLabel.Text = m_copyRight;
 
             // Grows the label to the wrapped height of its text at the fixed width, so the panel's

@@ -681,7 +681,7 @@ namespace NetExtender
             graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
             SolidBrush brush = new SolidBrush(NECommonUtil.s_controlGridHeaderColor);
             Bitmap backroundImage = Properties.Resources.tooltipRect;
-            Bitmap userimage = Properties.Resources.tooltipArrow;
+            Bitmap arrowImage = Properties.Resources.tooltipArrow;
             Size s = e.Bounds.Size;
             // The rectangle leaves a 10 px strip at the bottom for the arrow. The arrow is drawn
             // first at Height - 14, so the rectangle drawn over it covers the arrow's top 4 px and
@@ -692,15 +692,15 @@ namespace NetExtender
 
             if (m_type == 1)
             {
-                graphics.DrawImage(userimage, 16, s.Height - 14);
+                graphics.DrawImage(arrowImage, 16, s.Height - 14);
             }
             else if (m_type == 2)
             {
-                graphics.DrawImage(userimage, s.Width / 2 - userimage.Width / 2 - 16, s.Height - 14);
+                graphics.DrawImage(arrowImage, s.Width / 2 - arrowImage.Width / 2 - 16, s.Height - 14);
             }
             else
             {
-                graphics.DrawImage(userimage, s.Width / 2 - userimage.Width / 2 - 8, s.Height - 14);
+                graphics.DrawImage(arrowImage, s.Width / 2 - arrowImage.Width / 2 - 8, s.Height - 14);
             }
             
             graphics.DrawImage(backroundImage, 0, 0);
@@ -722,10 +722,10 @@ namespace NetExtender
             {
                 return;
             }
-            IntPtr HanldeCode = (IntPtr)handle;
+            IntPtr toolTipHandle = (IntPtr)handle;
 
             //获取窗口的样式
-            int Style = GetClassLong(HanldeCode, NEToolTip.GCL_STYLE);
+            int Style = GetClassLong(toolTipHandle, NEToolTip.GCL_STYLE);
 
             //判断窗口是否启用了阴影样式，如果启用了，则禁用阴影
             if ((Style & NEToolTip.CS_DROPSHADOW) == NEToolTip.CS_DROPSHADOW)
@@ -734,7 +734,7 @@ namespace NetExtender
                 Style &= ~NEToolTip.CS_DROPSHADOW;
 
                 //更新窗口的阴影样式
-                NEToolTip.SetClassLong(HanldeCode, NEToolTip.GCL_STYLE, Style);
+                NEToolTip.SetClassLong(toolTipHandle, NEToolTip.GCL_STYLE, Style);
             }
         }
 

@@ -29,14 +29,14 @@ namespace NetExtender
 
             // The slice follows the grid's own Location plus a fixed offset. Moving the grid
             // changes which part of the gradient shows.
-            Rectangle dstRect = new Rectangle(
+            Rectangle sourceRect = new Rectangle(
                 Location.X + 110,
                 Location.Y + 56,
                 Width,
                 Height
             );
 
-            Rectangle srcRect = new Rectangle(0, 0, dstRect.Width, dstRect.Height);
+            Rectangle destRect = new Rectangle(0, 0, sourceRect.Width, sourceRect.Height);
 
             // Parent.Parent must exist when painting.
             Bitmap gridBackground = new Bitmap(Parent.Parent.ClientRectangle.Width, Parent.Parent.ClientRectangle.Height);
@@ -48,9 +48,9 @@ namespace NetExtender
                     backgroundGraphics.FillRectangle(gradientBrush, Parent.Parent.ClientRectangle);
             }
 
-            // DrawImage takes the destination first. srcRect is where the slice lands at the
-            // grid's origin, and dstRect is the gradient area copied.
-            graphics.DrawImage(gridBackground, srcRect, dstRect, GraphicsUnit.Pixel);
+            // DrawImage takes the destination first. destRect is where the slice lands at the
+            // grid's origin, and sourceRect is the gradient area copied.
+            graphics.DrawImage(gridBackground, destRect, sourceRect, GraphicsUnit.Pixel);
             gridBackground.Dispose();
 
             // Runs on every paint, so columns added later also get transparent styles.

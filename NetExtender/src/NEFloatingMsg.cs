@@ -273,12 +273,12 @@ namespace NetExtender
                     // third on the next line. It needs at least two '|'.
                     if ((m_type == FloatingType.Display) && text.Contains("|"))
                     {
-                        SolidBrush textBrushGreen = new SolidBrush(NECommonUtil.s_controlNormalFullColor);
+                        SolidBrush highlightBrush = new SolidBrush(NECommonUtil.s_controlNormalFullColor);
                         String[] tempText = text.Split('|');
 
                         Size labelSize = System.Windows.Forms.TextRenderer.MeasureText(tempText[0], m_textFont, textRect.Size, TextFormatFlags.WordBreak);
                         g.DrawString(tempText[0], m_textFont, textBrush, textRect.X, textRect.Y);
-                        g.DrawString(tempText[1], NECommonUtil.m_nunitoBold14, textBrushGreen, textRect.X + labelSize.Width, textRect.Y);
+                        g.DrawString(tempText[1], NECommonUtil.m_nunitoBold14, highlightBrush, textRect.X + labelSize.Width, textRect.Y);
                         g.DrawString(tempText[2], m_textFont, textBrush, textRect.X, textRect.Y + labelSize.Height);                     
                     }
                     else
@@ -516,7 +516,7 @@ namespace NetExtender
         protected override void OnResize(EventArgs eventargs)
         {
             m_messagePictureBox.Size = ClientSize;
-            m_closePictureBox.Size = new Size(40, 40);
+            m_closePictureBox.Size = new Size(CLOSE_WITH, CLOSE_WITH);
             // The 40x40 close box is pinned to the top-right corner, and its bitmaps are rebuilt
             // for the new size.
             m_closePictureBox.Location = new Point(Width - m_closePictureBox.Width , 0);

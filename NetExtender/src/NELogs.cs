@@ -132,8 +132,7 @@ namespace NetExtender
             {
                 try
                 {
-                    string lastCommand = "/W " + logs.path;
-                    ProcessStartInfo startInfo = new ProcessStartInfo { FileName = "notepad.exe", Arguments = lastCommand };
+                    ProcessStartInfo startInfo = new ProcessStartInfo { FileName = "notepad.exe", Arguments = "/W " + logs.path };
                     System.Diagnostics.Process.Start(startInfo);
                 }
                 catch (Exception e)
@@ -145,8 +144,7 @@ namespace NetExtender
                 // debug log from opening.
                 try
                 {
-                    string lastCommand2 = NECommonUtil.GUI_DEBUG_PATH_STR;
-                    ProcessStartInfo startInfo2 = new ProcessStartInfo { FileName = "notepad.exe", Arguments = lastCommand2 };
+                    ProcessStartInfo startInfo2 = new ProcessStartInfo { FileName = "notepad.exe", Arguments = NECommonUtil.GUI_DEBUG_PATH_STR };
                     System.Diagnostics.Process.Start(startInfo2);
                 }
                 catch (Exception ex)
@@ -224,7 +222,7 @@ namespace NetExtender
             {
                 return;
             }
-            string lastCommand = "";
+            string zipPath = "";
             bool issucceed = false;
             try
             {
@@ -303,22 +301,22 @@ namespace NetExtender
                     files.Add(Path.Combine(temp, "systemProxy-" + now.ToString("yyyyMMddHHmmss") + ".txt"));
                 }
 
-                lastCommand = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + @"\Downloads\NetExtender-" + now.ToString("yyyyMMddHHmmss") + ".zip";
+                zipPath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + @"\Downloads\NetExtender-" + now.ToString("yyyyMMddHHmmss") + ".zip";
                 try
                 {
                     int i = 0;
                     // Tries the plain name, then suffixes -0 through -9; with all 11 names taken
                     // the loop stops at i=10 and the export fails below.
-                    while (File.Exists(lastCommand) && i < 10)
+                    while (File.Exists(zipPath) && i < 10)
                     {
-                        lastCommand = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + @"\Downloads\NetExtender-" + now.ToString("yyyyMMddHHmmss") + "-" + i + ".zip";
+                        zipPath = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + @"\Downloads\NetExtender-" + now.ToString("yyyyMMddHHmmss") + "-" + i + ".zip";
                         i++;
                     }
-                    if (File.Exists(lastCommand))
+                    if (File.Exists(zipPath))
                     {
                         throw new IOException("Failed to create zip file", Marshal.GetLastWin32Error());
                     }
-                    using (ZipArchive archive = ZipFile.Open(lastCommand, ZipArchiveMode.Create))
+                    using (ZipArchive archive = ZipFile.Open(zipPath, ZipArchiveMode.Create))
                     {
                         foreach (string file in files)
                         {
@@ -339,10 +337,10 @@ namespace NetExtender
                 {
                     throw new IOException("Failed to create zip file", Marshal.GetLastWin32Error());
                 }
-                if (!string.IsNullOrEmpty(lastCommand))
+                if (!string.IsNullOrEmpty(zipPath))
                 {
                     // Opens the Downloads folder in the shell so the user can pick up the zip.
-                    System.Diagnostics.Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(lastCommand) + "\"");
+                    System.Diagnostics.Process.Start("explorer.exe", "\"" + Path.GetDirectoryName(zipPath) + "\"");
                     issucceed = true;
                 }
                 else

@@ -229,17 +229,17 @@ namespace NetExtender
         {
             // The left line fades from grey to white and the right one from white to grey, so the
             // pair is white in the middle and darker at both ends.
-            Brush brush1;
+            Brush brush;
 
-            brush1 = new System.Drawing.Drawing2D.LinearGradientBrush(SpliteLeftPanel.ClientRectangle, Color.FromArgb(80,80,80), Color.White, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
-            e.Graphics.FillRectangle(brush1, SpliteLeftPanel.ClientRectangle);
+            brush = new System.Drawing.Drawing2D.LinearGradientBrush(SpliteLeftPanel.ClientRectangle, Color.FromArgb(80,80,80), Color.White, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
+            e.Graphics.FillRectangle(brush, SpliteLeftPanel.ClientRectangle);
         }
 
         private void SpliteRightPanel_Paint(object sender, PaintEventArgs e)
         {
-            Brush brush2;
-            brush2 = new System.Drawing.Drawing2D.LinearGradientBrush(SpliteRightPanel.ClientRectangle, Color.White,Color.FromArgb(80,80,80), System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
-            e.Graphics.FillRectangle(brush2, SpliteRightPanel.ClientRectangle);
+            Brush brush;
+            brush = new System.Drawing.Drawing2D.LinearGradientBrush(SpliteRightPanel.ClientRectangle, Color.White,Color.FromArgb(80,80,80), System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
+            e.Graphics.FillRectangle(brush, SpliteRightPanel.ClientRectangle);
 
         }
         

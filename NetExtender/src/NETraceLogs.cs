@@ -98,7 +98,7 @@ namespace NetExtender
             string str = String.Format("{0,-24}{1,-10}{2,-15}{3}\n",
                                         DateTime.Now.ToString("MM\\/dd\\/yyyy h\\:mm:ss tt"),
                                         GetLevelString(level),
-                                        GetFromType(tag),
+                                        GetFormTypeString(tag),
                                         message);
 
             // Nothing is appended when NECommonUtil.IsJunctionFile reports the log path.
@@ -152,7 +152,7 @@ namespace NetExtender
             }
         }
 
-        private static string GetFromType(FormType type)
+        private static string GetFormTypeString(FormType type)
         {
             switch (type)
             {
@@ -300,7 +300,7 @@ namespace NetExtender
             // Zips a file larger than 5 * 1024 * 1024 = 5,242,880 bytes into filename.zip,
             // replacing any earlier zip. It then recreates an empty file.
             bool rotateDone = false;
-            bool runAsAdmin = false;
+            bool accessRuleFailed = false;
 
             if (File.Exists(filename))
             {
@@ -368,7 +368,7 @@ namespace NetExtender
                     // A failure to set the access rule is only logged; the file is kept.
                     if (!NECommonUtil.SetFileAccessRule(filename))
                     {
-                        runAsAdmin = true;
+                        accessRuleFailed = true;
                     }
                 }
             }
@@ -387,7 +387,7 @@ namespace NetExtender
                 Write(LogLevel.Info, FormType.NEUnknown, $"{Path.GetFileName(filename)} log rotate done.");
             }
 
-            if (runAsAdmin)
+            if (accessRuleFailed)
             {
                 Write(LogLevel.Error, FormType.NEUnknown, "Run as admin, and grant full control to users failed");
             }
