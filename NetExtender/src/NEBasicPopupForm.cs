@@ -275,11 +275,11 @@ namespace NetExtender
         {
             //打开定时器 6分钟自动退出
             m_openTimer.Interval = 1000 * 60 * 6;
-            m_openTimer.Tick += new EventHandler(tim_Tick);
+            m_openTimer.Tick += new EventHandler(m_openTimer_Tick);
             m_openTimer.Enabled = true;
         }
 
-        private void tim_Tick(object sender, EventArgs e)
+        private void m_openTimer_Tick(object sender, EventArgs e)
         {
             DialogResult = DialogResult.Cancel;
             Close();

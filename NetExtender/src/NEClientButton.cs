@@ -242,9 +242,9 @@ namespace NetExtender
             ButtonPnl.Invalidate();
         }
 
-        private bool MouseIsOverControl(Control btn)
+        private bool MouseIsOverControl(Control control)
         {
-            return btn.ClientRectangle.Contains(btn.PointToClient(Cursor.Position));
+            return control.ClientRectangle.Contains(control.PointToClient(Cursor.Position));
         }
         private void ccBtn_MouseUp(object sender, MouseEventArgs e)
         {

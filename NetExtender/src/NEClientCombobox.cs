@@ -375,8 +375,7 @@ namespace NetExtender
             {
                 return;
             }
-            String text = listBox.Items[listBox.SelectedIndex].ToString();
-            m_labelText = text;
+            m_labelText = listBox.Items[listBox.SelectedIndex].ToString();
             TextLabel.Refresh();
             // A mouse pick closes the list. Up/Down set m_bUporDown first, so the list stays open
             // while the user arrows through it. The flag is cleared after one use.
@@ -506,29 +505,29 @@ namespace NetExtender
             scrollButtonEx.Refresh();
             if (moveY > 0)  //向下滑动
             {
-                int temp;
+                int rowsMoved;
                 // Rows moved = pixels dragged / step. With a step of 3.1, a 10 px drag moves 3
                 // rows from the row that was on top at the press.
-                temp = (int)(moveY / m_basicMoveY);
+                rowsMoved = (int)(moveY / m_basicMoveY);
                 // Stops at Count - m_maxNumber so the last page stays full rather than scrolling
                 // past the end.
-                if (m_scrollFirstPlayRow + temp + m_maxNumber >= listBox.Items.Count)
+                if (m_scrollFirstPlayRow + rowsMoved + m_maxNumber >= listBox.Items.Count)
                 {
                     listBox.TopIndex = listBox.Items.Count - m_maxNumber;
                     return;
                 }
-                listBox.TopIndex = m_scrollFirstPlayRow + temp;
+                listBox.TopIndex = m_scrollFirstPlayRow + rowsMoved;
             }
             else if (moveY < 0)
             {
-                int temp;
-                temp = (int)(Math.Abs(moveY) / m_basicMoveY);
-                if (m_scrollFirstPlayRow - temp < 0)
+                int rowsMoved;
+                rowsMoved = (int)(Math.Abs(moveY) / m_basicMoveY);
+                if (m_scrollFirstPlayRow - rowsMoved < 0)
                 {
                     listBox.TopIndex = 0;
                     return;
                 }
-                listBox.TopIndex = m_scrollFirstPlayRow - temp;
+                listBox.TopIndex = m_scrollFirstPlayRow - rowsMoved;
             }
         }
 

@@ -131,19 +131,19 @@ public class NEConnectSettingsForm : UserControl
         Pen selectPen = new Pen(new SolidBrush(NECommonUtil.s_controlSelectBorderColor), 1);
         
         Rectangle rect = Rectangle.Empty;
-        foreach(var kpv in m_textBoxFocusEx)
+        foreach(var kvp in m_textBoxFocusEx)
         {
             // The border sits one pixel outside the textbox on every side. For example, the 60x23
             // box at (92,180) gives a 62x25 rectangle at (91,179).
-            rect.Location = kpv.Key.Location;
-            rect.Size = kpv.Key.Size;
+            rect.Location = kvp.Key.Location;
+            rect.Size = kvp.Key.Size;
             rect.X -= 1;
             rect.Y -= 1;
             rect.Height += 2;
             rect.Width += 2;
             using (GraphicsPath path = NECommonUtil.GetRoundedRectangle(rect, 2, true, true, true, true))
             {
-                if (!kpv.Value)
+                if (!kvp.Value)
                 {
                     if (normalPen != null)
                     {
@@ -153,7 +153,7 @@ public class NEConnectSettingsForm : UserControl
                     continue;
                 }
 
-                if (kpv.Value)
+                if (kvp.Value)
                 {
                     if (selectPen != null)
                     {
@@ -177,13 +177,13 @@ public class NEConnectSettingsForm : UserControl
         }
         // The comparison is on strings, so any rewrite is reported back, even "01500" becoming
         // "1500". This keeps the stored setting equal to what the box shows.
-        string tmpMTU = getValidMTU(property.mtu);
-        this.neMTUTextbox.UserText = tmpMTU;
-        if (tmpMTU != property.mtu)
+        string validMtu = getValidMTU(property.mtu);
+        this.neMTUTextbox.UserText = validMtu;
+        if (validMtu != property.mtu)
         {
             if (ccSettingsChangeEvent != null)
             {
-                ccSettingsChangeEvent(new object(), new PropertiesEventArgs(PropertiesEventArgs.ControlType.mtu, false, tmpMTU));
+                ccSettingsChangeEvent(new object(), new PropertiesEventArgs(PropertiesEventArgs.ControlType.mtu, false, validMtu));
             }
         }
 

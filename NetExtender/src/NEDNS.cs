@@ -259,7 +259,7 @@ namespace NetExtender
 
                 // The thumb length is the visible share of the 200 px track. 10 entries give 200 *
                 // 6 / 10 = 120 px, and 7 entries give 1200 / 7 = 171 px after integer division.
-                int iScorllButtonTotalHeight = (int)(m_maxheight) * MAX_ROW_NUM / (this.dnsSuffixDataGrid.Rows.Count - 1);
+                int iScorllButtonTotalHeight = m_maxheight * MAX_ROW_NUM / (this.dnsSuffixDataGrid.Rows.Count - 1);
                 // This adds back the remainder lost to rounding, so thumb length plus 20 *
                 // (entries - 6) fills the track. For 10 entries that is 120 + 20 * 4 = 200, so 0
                 // is added.
@@ -287,7 +287,7 @@ namespace NetExtender
 
         private void scrollButton_MouseDown(object sender, MouseEventArgs e)
         {
-            PictureBox collapseButton = sender as PictureBox;
+            PictureBox thumbBox = sender as PictureBox;
 
             if (e.Button == MouseButtons.Left)
             {
@@ -301,15 +301,15 @@ namespace NetExtender
                     m_scrollFirstPlayRow = this.dnsSuffixDataGrid.FirstDisplayedScrollingRowIndex;
                     m_isScrollButtonClicked = true;
                     scrollButton.Refresh();
-                    collapseButton.Focus();
+                    thumbBox.Focus();
                 }
             }
         }
 
         private void scrollButton_MouseMove(object sender, MouseEventArgs e)
         {
-            PictureBox collapseButton = sender as PictureBox;
-            collapseButton.Focus();
+            PictureBox thumbBox = sender as PictureBox;
+            thumbBox.Focus();
 
             if (m_isScrollButtonClicked)
             {

@@ -1188,8 +1188,7 @@ namespace NetExtender
             {
                 // GetProcessById and Kill both throw once the process has exited, and the catch
                 // ignores that.
-                Process proc = Process.GetProcessById(pid);
-                proc.Kill();
+                Process.GetProcessById(pid).Kill();
             }
             catch /* process already exited */ { }
         }
@@ -1356,7 +1355,7 @@ namespace NetExtender
             // The thumb is 4 px wide with radius 2. Its x is (20 - 14) / 2 = 3 for the designer
             // width of 20.
             using (System.Drawing.Drawing2D.GraphicsPath buttonPath =
-                NECommonUtil.GetRoundedRectangle(new Rectangle(Convert.ToInt32(scrollButtonEx.Width - 14) / 2, m_scrollPosition.Y, 4, m_scrollCurrentHeight), 2, true, true, true, true))
+                NECommonUtil.GetRoundedRectangle(new Rectangle((scrollButtonEx.Width - 14) / 2, m_scrollPosition.Y, 4, m_scrollCurrentHeight), 2, true, true, true, true))
             {
                 e.Graphics.FillPath(brush, buttonPath);
             }

@@ -254,8 +254,8 @@ namespace NetExtender
             }
             else
             {
-                string batchPath = System.IO.Path.GetDirectoryName(NECommonUtil.CONNECTED_SCRIPT_PATH_STR);
-                if (NECommonUtil.IsJunctionFile(NECommonUtil.CONNECTED_SCRIPT_PATH_STR) || NECommonUtil.IsJunctionFolder(batchPath))
+                string batchFolder = System.IO.Path.GetDirectoryName(NECommonUtil.CONNECTED_SCRIPT_PATH_STR);
+                if (NECommonUtil.IsJunctionFile(NECommonUtil.CONNECTED_SCRIPT_PATH_STR) || NECommonUtil.IsJunctionFolder(batchFolder))
                 {
                     MainForm.ShowMessageForm(Localization.OpenFileFailed, NEFloatingMsg.FloatingType.Error);
                     NETraceLogs.Write(NETraceLogs.LogLevel.Error, NETraceLogs.FormType.NELogs, $"Junction detected when open file {NECommonUtil.CONNECTED_SCRIPT_PATH_STR}");
@@ -313,8 +313,8 @@ namespace NetExtender
             }
             else
             {
-                string batchPath = System.IO.Path.GetDirectoryName(NECommonUtil.DISCONNECTED_SCRIPT_PATH_STR);
-                if (NECommonUtil.IsJunctionFile(NECommonUtil.DISCONNECTED_SCRIPT_PATH_STR) || NECommonUtil.IsJunctionFolder(batchPath) )
+                string batchFolder = System.IO.Path.GetDirectoryName(NECommonUtil.DISCONNECTED_SCRIPT_PATH_STR);
+                if (NECommonUtil.IsJunctionFile(NECommonUtil.DISCONNECTED_SCRIPT_PATH_STR) || NECommonUtil.IsJunctionFolder(batchFolder) )
                 {
                     MainForm.ShowMessageForm(Localization.OpenFileFailed, NEFloatingMsg.FloatingType.Error);
                     NETraceLogs.Write(NETraceLogs.LogLevel.Error, NETraceLogs.FormType.NELogs, $"Junction detected when open file {NECommonUtil.DISCONNECTED_SCRIPT_PATH_STR}");

@@ -139,12 +139,12 @@ namespace NetExtender
             {
                 //The App is directly started by icon or desktop shortcut
                 bool Background = false;
-                bool StartScription = false;
+                bool startScript = false;
                 // Flags are matched anywhere in args and case-insensitively, unlike the mode
                 // checks, which read args[0] only.
-                CheckParam(args, ref Background, ref StartScription);
-                NETraceLogs.Write(NETraceLogs.LogLevel.Info, NETraceLogs.FormType.NEMain, $"Init main window,background:{Background},script:{StartScription}");
-                MainForm = new MainForm(false, Background, StartScription, false);
+                CheckParam(args, ref Background, ref startScript);
+                NETraceLogs.Write(NETraceLogs.LogLevel.Info, NETraceLogs.FormType.NEMain, $"Init main window,background:{Background},script:{startScript}");
+                MainForm = new MainForm(false, Background, startScript, false);
             }
             NETraceLogs.Write(NETraceLogs.LogLevel.Debug, NETraceLogs.FormType.NEMain, "Start to show mainform");
             Application.Run(MainForm);

@@ -248,7 +248,6 @@ namespace NetExtender.NEBasicControl
 
         private void NEClientControlLabel_Paint(object sender, PaintEventArgs e)
         {
-            Size size = TextRenderer.MeasureText(m_text, NECommonUtil.m_nunitoRegular16);
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
             e.Graphics.CompositingQuality = CompositingQuality.HighQuality;
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;

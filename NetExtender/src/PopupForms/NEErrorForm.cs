@@ -70,8 +70,7 @@ namespace NetExtender.PopupForms
 
         private void NEErrorForm_Resize(object sender, EventArgs e)
         {
-            Point TmpLocation = new Point(35, 45);
-            MessageLabel.Location = TmpLocation;
+            MessageLabel.Location = new Point(35, 45);
             // The 115 px of extra height here matches the padding added in SetErrMessage, so the
             // label ends up as tall as the measured text.
             MessageLabel.Size = new Size(this.Width-70, this.Height-115);

@@ -215,9 +215,9 @@ namespace NetExtender.PopupForms
             // The secret replaces the placeholder together with its two newlines.
             MessageLabel.Text = tips.Replace("\nREPLACE\n", sercetCode);
 
-            QRCoder.QRCodeGenerator qg = new QRCoder.QRCodeGenerator();
+            QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
             // Level Q lets a QR reader recover roughly a quarter of damaged codewords.
-            QRCoder.QRCodeData qrCodeData = qg.CreateQrCode(url, QRCoder.QRCodeGenerator.ECCLevel.Q);
+            QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(url, QRCoder.QRCodeGenerator.ECCLevel.Q);
             QRCoder.QRCode qrCode = new QRCoder.QRCode(qrCodeData);
             // 20 pixels per module; the picture box stretches the bitmap to its 150x150 size.
             Bitmap qrCodeImage = qrCode.GetGraphic(20);
@@ -246,20 +246,17 @@ namespace NetExtender.PopupForms
 
             if (m_otp.email == 1)
             {
-                Point location = m_location.Dequeue();
-                emailPanel.Location = location;
+                emailPanel.Location = m_location.Dequeue();
                 emailPanel.Show();
             }
             if (m_otp.app == 1)
             {
-                Point location = m_location.Dequeue();
-                appPanel.Location = location;
+                appPanel.Location = m_location.Dequeue();
                 appPanel.Show();
             }
             if (m_otp.sms == 1)
             {
-                Point location = m_location.Dequeue();
-                smsPanel.Location = location;
+                smsPanel.Location = m_location.Dequeue();
                 smsPanel.Show();
             }
             if (m_otp.backupcode == 1)
@@ -319,8 +316,8 @@ namespace NetExtender.PopupForms
                 MessageLabel.labelType = NEClientLabel.LabelType.OTP;
 
 
-                QRCoder.QRCodeGenerator qg = new QRCoder.QRCodeGenerator();
-                QRCoder.QRCodeData qrCodeData = qg.CreateQrCode(m_otp.appBoundMessage, QRCoder.QRCodeGenerator.ECCLevel.Q);
+                QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
+                QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(m_otp.appBoundMessage, QRCoder.QRCodeGenerator.ECCLevel.Q);
                 QRCoder.QRCode qrCode = new QRCoder.QRCode(qrCodeData);
                 Bitmap qrCodeImage = qrCode.GetGraphic(20);
                 qrCodePictureBox.Image = qrCodeImage;
@@ -454,7 +451,7 @@ namespace NetExtender.PopupForms
             MessageLabel.Location = location;
             location.Y += MessageLabel.Height + 20;
             passcodeLabel.Location = location;
-            location.X += passcodeLabel.Width + 10;
+            location.X += passcodeLabel.Width + NECommonUtil.s_controlGrap;
             passcodeTextbox.Location = location;
 
             // The QR code sits 15 pixels left of picBox, level with MessageLabel's top, and

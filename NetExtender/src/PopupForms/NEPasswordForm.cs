@@ -553,8 +553,7 @@ namespace NetExtender.PopupForms
         {
             // Keys are copied first because setting a value while enumerating the dictionary's own
             // Keys throws InvalidOperationException on .NET Framework.
-            var dic = new List<NEClientTextbox>(TextBoxFocusEx.Keys);
-            foreach (var item in dic)
+            foreach (var item in new List<NEClientTextbox>(TextBoxFocusEx.Keys))
             {
                 TextBoxFocusEx[item] = false;
             }

@@ -86,8 +86,8 @@ namespace NetExtender.PopupForms
             // The keys are copied to a list first because setting a value through the indexer
             // while enumerating Keys changes the dictionary version, and the enumerator would then
             // throw.
-            List<NEClientTextbox> tempParConfigTextBoxKeys = new List<NEClientTextbox>(TextBoxFocusEx.Keys);
-            foreach (NEClientTextbox keyEx in tempParConfigTextBoxKeys)
+            List<NEClientTextbox> keys = new List<NEClientTextbox>(TextBoxFocusEx.Keys);
+            foreach (NEClientTextbox keyEx in keys)
             {
                 TextBoxFocusEx[keyEx] = false;
             }
@@ -175,7 +175,7 @@ namespace NetExtender.PopupForms
             g.PixelOffsetMode = PixelOffsetMode.HighQuality;
 
             Pen normalPen = new Pen(new SolidBrush(NECommonUtil.s_controlNormalBorderColor), 1);
-            Pen selectedEnPen = new Pen(new SolidBrush(NECommonUtil.s_controlSelectBorderColor), 1);
+            Pen selectedPen = new Pen(new SolidBrush(NECommonUtil.s_controlSelectBorderColor), 1);
 
             Rectangle rect = Rectangle.Empty;
             // Each border lies 1 px outside its textbox. A box at (144,113) of size 190x23 gets
@@ -199,9 +199,9 @@ namespace NetExtender.PopupForms
                         continue;
                     }
 
-                    if (item.Value && (null != selectedEnPen))
+                    if (item.Value && (null != selectedPen))
                     {
-                        g.DrawPath(selectedEnPen, path);
+                        g.DrawPath(selectedPen, path);
                     }
                 }
             }
@@ -229,8 +229,7 @@ namespace NetExtender.PopupForms
             // and the message is built from that config.
             vpnArgs.proxyConfig.username = userNameTextbox.UserText;
             vpnArgs.proxyConfig.password = passwordTextbox.UserText;
-            VpnMessage proxyArg = m_vpnMsgHandler.GenerateProxyAuthenticateMsg(vpnArgs.proxyConfig);
-            proxyArg.SendVpnMessage(3000);
+            m_vpnMsgHandler.GenerateProxyAuthenticateMsg(vpnArgs.proxyConfig).SendVpnMessage(3000);
         }
         #endregion
 

@@ -97,8 +97,7 @@ namespace NetExtender.Settings
                 m_propertyArgs = args;
             }
 
-            MessageHandler vpnMsgHandler = MessageHandler.Instance;
-            vpnMsgHandler.GenerateSavePropertiesMsg(JsonConvert.SerializeObject(args)).SendVpnMessage(3000);
+            MessageHandler.Instance.GenerateSavePropertiesMsg(JsonConvert.SerializeObject(args)).SendVpnMessage(3000);
         }
     }
 }
