@@ -129,8 +129,7 @@ namespace NEUpgradeUI
         {
             foreach (MessageCallBackData.MessageResponseType responseType in Enum.GetValues(typeof(MessageCallBackData.MessageResponseType)))
             {
-                List<Func<MessageCallBackData.MessageData, int>> callBackList = new List<Func<MessageCallBackData.MessageData, int>>();
-                m_vpnMsgCBs.Add(responseType, callBackList);
+                m_vpnMsgCBs.Add(responseType, new List<Func<MessageCallBackData.MessageData, int>>());
             }
         }
 
@@ -165,9 +164,8 @@ namespace NEUpgradeUI
         /// </summary>
         private static int NotifyHandlerCallBack(string jsonData, MessageCallBackData.MessageType msgType)
         {
-            MessageCallBackData.MessageType currentMsgType = msgType;
             SetLastMessageType(MessageCallBackData.MessageType.none);
-            MessageCallBackData.MessageData response = m_upgradeResponseParser.ParseJson(jsonData, currentMsgType);
+            MessageCallBackData.MessageData response = m_upgradeResponseParser.ParseJson(jsonData, msgType);
             if (response != null)
             {
                 NotifyFormCallBackFunc(response);

@@ -95,10 +95,10 @@ namespace NEUpgradeUI
             {
                 // Replies with an unrecognised status must have an object as data. Empty data
                 // throws here.
-                JObject jsonData1 = JObject.Parse(messageData.m_data);
-                if(jsonData1.ContainsKey("type"))
+                JObject dataObject = JObject.Parse(messageData.m_data);
+                if(dataObject.ContainsKey("type"))
                 {
-                    if("customizedData" == jsonData1["type"].ToString())
+                    if("customizedData" == dataObject["type"].ToString())
                     {
                         messageData.m_responseType = MessageCallBackData.MessageResponseType.customized_data_type;
                     }

@@ -103,10 +103,8 @@ namespace NetExtender
         private static int NotifyHandlerCallBack(string jsonData, MessageCallBackData.MessageType msgType)
         {
             // The message type handed in by the pipe decides how ParseJson reads the reply.
-            MessageCallBackData.MessageType lastType = msgType;
-
             //parse data and callback by message form directly
-            MessageCallBackData.MessageData response = m_vpnResponseParser.ParseJson(jsonData, lastType);
+            MessageCallBackData.MessageData response = m_vpnResponseParser.ParseJson(jsonData, msgType);
 
             // Status query replies are never written to the debug log. All other parsed replies
             // are logged with secrets masked.
@@ -121,7 +119,7 @@ namespace NetExtender
                 // Strips trailing NUL characters left over from the pipe buffer before the text
                 // goes into the log.
                 NETraceLogs.Write(NETraceLogs.LogLevel.Debug, NETraceLogs.FormType.NEUnknown,
-                    String.Format("lastType:{0},responseType:{1},data:{2}", lastType.ToString(), response.m_responseType.ToString(), filterPassword.TrimEnd('\0')));
+                    String.Format("lastType:{0},responseType:{1},data:{2}", msgType.ToString(), response.m_responseType.ToString(), filterPassword.TrimEnd('\0')));
             }
 
             // Replies the parser could not turn into MessageData are dropped without notifying any
@@ -324,11 +322,11 @@ namespace NetExtender
             return new VpnMessage(FormatJsonData(MessageCallBackData.MessageTypeToString[MessageCallBackData.MessageType.otpCode], dataContent), MessageCallBackData.MessageType.otpCode);
         }
 
-        public VpnMessage GenerateTfaCodeMsg(string otpCode)
+        public VpnMessage GenerateTfaCodeMsg(string tfaCode)
         {
             JObject dataContent = new JObject();
 
-            dataContent.Add("tfaCode", otpCode);
+            dataContent.Add("tfaCode", tfaCode);
 
             return new VpnMessage(FormatJsonData(MessageCallBackData.MessageTypeToString[MessageCallBackData.MessageType.tfaCode], dataContent), MessageCallBackData.MessageType.tfaCode);
         }
