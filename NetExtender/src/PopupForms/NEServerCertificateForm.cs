@@ -73,8 +73,15 @@ namespace NetExtender.PopupForms
             X509Certificate2 serverCert = null;
             X509Certificate2Collection issuerCerts = new X509Certificate2Collection();
 
+            // Issuer certificates are added to CurrentUser\My only for the duration of the viewer.
+            // Only those not already present are added and then removed, so certificates the user
+            // already had stay.
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+
             try
             {
+                // A block that does not parse lands in the catch below, as a failed viewer does.
                 for (int i = 0; i < certificateChain.Length; i++)
                 {
                     certificateChain[i] = "-----BEGIN CERTIFICATE-----" + certificateChain[i];
@@ -90,22 +97,7 @@ namespace NetExtender.PopupForms
 
                     issuerCerts.Add(tempCert);
                 }
-            }
-            catch (Exception ex)
-            {
-                MainForm.ShowMessageForm(Localization.OpenFileFailed, NEFloatingMsg.FloatingType.Error);
-                NETraceLogs.Write(NETraceLogs.LogLevel.Error, NETraceLogs.FormType.NELogs, String.Format("Failed to open {0} file, error is {1}", m_certificateFile, ex.Message));
-                return;
-            }
 
-            // Issuer certificates are added to CurrentUser\My only for the duration of the viewer.
-            // Only those not already present are added and then removed, so certificates the user
-            // already had stay.
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-
-            try
-            {
                 List<X509Certificate2> needRemoveCerts = new List<X509Certificate2>();
 
                 foreach (var trustCert in issuerCerts)
