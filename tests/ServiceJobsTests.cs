@@ -125,6 +125,24 @@ namespace NetExtender.Tests
             }
         }
 
+        /// <summary>
+        /// Connect pressed with no profile to connect sends nothing, and the page goes on following
+        /// the service's status, as a connection made another way then shows.
+        /// </summary>
+        [Fact]
+        public void ConnectWithNoProfileLeavesThePageFollowingTheStatus()
+        {
+            using (ClientWindow client = new ClientWindow(null))
+            {
+                client.Run(() =>
+                {
+                    client.Connect();
+                    Reply("CONNECTED", new JObject { ["type"] = "queryStatus", ["vpnProto"] = "sslvpn", ["profileName"] = "Office", ["profileUser"] = "alice" });
+                    client.Until(() => client.Status() == Localization.Connected);
+                });
+            }
+        }
+
         [Fact]
         public void ConnectRunsTheGatewaysScriptThroughCmd()
         {
@@ -511,6 +529,32 @@ QwwqdeiwaqF3
                         ["hostname"] = client.Profile["hostname"], ["username"] = "alice", ["domain"] = "LocalDomain", ["authType"] = "local", ["vpnProto"] = "auto" });
                     JObject session = client.Service.Next("connectWithSession");
                     Assert.Equal(new[] { "S2", (string)client.Profile["id"] }, new[] { (string)session["sessionID"], (string)session["id"] });
+                });
+            }
+        }
+
+        /// <summary>
+        /// A saved session or a link whose profile list does not come within ten seconds is
+        /// reported on the window's own thread: a banner for the session, a dialog for the link.
+        /// </summary>
+        [Fact]
+        public void SessionWhoseProfileListNeverComesIsReportedOnTheWindowsThread()
+        {
+            using (ClientWindow client = new ClientWindow())
+            {
+                string link = NECommonUtil.URI_SCHEME_STR + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"sessionID\":\"S1\",\"hostname\":\"vpn.lab:4433\",\"username\":\"dave\"}"));
+                client.Run(() =>
+                {
+                    // The tunnel ends, and the profile list the client then asks for never comes.
+                    client.ConnectWithTheSavedCredentials();
+                    client.ListProfiles(client.Profile);
+                    Reply("IDLE", Typed("queryStatus"));
+                    client.Service.Next("listProfiles");
+                    Reply("IDLE", new JObject { ["type"] = "customizedData", ["sessionID"] = "S2", ["id"] = client.Profile["id"], ["name"] = client.Profile["name"] });
+                    client.Post(() => client.Form.UpdateUriScheme(link));
+                    client.Until(() => client.Banners().Contains(Localization.ConnectAgain), 20000);
+                    Assert.False(client.Ui(() => client.Form.Controls.OfType<NEFloatingMsg>().Single().InvokeRequired));
+                    client.Answer<NEErrorForm>(form => Assert.False(form.InvokeRequired));
                 });
             }
         }

@@ -825,7 +825,7 @@ namespace NetExtender
             else
             {
                 //在listprofiles时失败，需告知用户重新连接
-                ShowMessageForm(NetExtender.Properties.Localization.ConnectAgain, NEFloatingMsg.FloatingType.Error);
+                BeginInvoke(new MethodInvoker(() => ShowMessageForm(NetExtender.Properties.Localization.ConnectAgain, NEFloatingMsg.FloatingType.Error)));
                 StartHandleQueryTimer();
             }
         }
@@ -1109,7 +1109,8 @@ namespace NetExtender
             }
             else
             {
-                ShowErrorDialog(NetExtender.Properties.Localization.InvalidURI);
+                // On the window's thread, and waited for, so the poll starts again once it is closed.
+                Invoke(new MethodInvoker(() => ShowErrorDialog(NetExtender.Properties.Localization.InvalidURI)));
                 StartHandleQueryTimer();
             }
         }

@@ -1219,7 +1219,7 @@ namespace NetExtender
         {
             MainForm.ShowMainForm();
             var profiles = GetCurrentProfiles();
-            var profile = profiles.First();
+            var profile = profiles.FirstOrDefault();
             if (profiles.Count() == 1 && profile.isAlwaysOn == 1 && MainForm.GetCurrentStatus() == "IDLE")
             {
                 SetAlwaysOnStatus(true);
@@ -2271,6 +2271,13 @@ namespace NetExtender
                         this.UpdateAuthenticatingStatus();
                         break;
                     }
+                }
+                // No listed profile has the shown name (none, or the add-connection text after a
+                // disconnect): back to disconnected, with the status poll handled again.
+                if (m_currentStatus != LoginStatus.connecting)
+                {
+                    m_currentStatus = LoginStatus.disconnected;
+                    MainForm.SetHandleQueryStatus(true);
                 }
             }
             else if (m_currentStatus == LoginStatus.connecting)
